@@ -4,7 +4,6 @@ using System.Globalization;
 
 namespace Raldano.Common
 {
-using Raldano.Common.Util;
 
 
 	namespace Control

@@ -1,9 +1,6 @@
 using System;
 
-using Raldano.Common.Control.Models.Shared;
-using Raldano.Common.Control.Utils;
 using PushSharp.Client;
-using System.Web.Services.Description;
 using System.Reactive.Linq;
 
 namespace Raldano.Common.Control

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Android.Graphics;
 using System.Collections.Generic;
-using Java.Net;
 using System.Threading.Tasks.Schedulers;
 using Android.Content;
 using System.Security.Cryptography;

@@ -1,4 +1,3 @@
-using Raldano.Common.Connector.WebObjects;
 using Raldano.Common.Control;
 using Newtonsoft.Json;
 using System;

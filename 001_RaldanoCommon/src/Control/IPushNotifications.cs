@@ -1,0 +1,6 @@
+namespace Raldano.Common.Control
+{
+	public interface IPushNotifications
+	{
+	}
+}

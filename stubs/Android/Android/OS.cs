@@ -1,0 +1,127 @@
+// Stand-in for Android.OS: the main looper (one thread with a queue), Handler and Bundle.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+
+namespace Android.OS
+{
+	public sealed class Looper
+	{
+		static readonly Lazy<Looper> main = new Lazy<Looper> (() => new Looper ());
+
+		public static Looper MainLooper { get { return main.Value; } }
+
+		readonly BlockingCollection<Action> queue = new BlockingCollection<Action> ();
+		readonly Thread thread;
+		int pending;
+
+		Looper ()
+		{
+			SynchronizationContext = new LooperSynchronizationContext (this);
+			thread = new Thread (Loop) { IsBackground = true, Name = "main" };
+			thread.Start ();
+		}
+
+		public SynchronizationContext SynchronizationContext { get; private set; }
+
+		public bool IsCurrentThread { get { return Thread.CurrentThread == thread; } }
+
+		/// <summary>True while nothing is queued, running or waiting for its delay.</summary>
+		public bool IsIdle { get { return Volatile.Read (ref pending) == 0; } }
+
+		public void Post (Action action)
+		{
+			Interlocked.Increment (ref pending);
+			queue.Add (action);
+		}
+
+		public void PostDelayed (Action action, long delayMillis)
+		{
+			if (delayMillis <= 0) {
+				Post (action);
+				return;
+			}
+			Interlocked.Increment (ref pending);
+			Timer timer = null;
+			timer = new Timer (_ => {
+				timer.Dispose ();
+				queue.Add (action);
+			}, null, delayMillis, Timeout.Infinite);
+		}
+
+		void Loop ()
+		{
+			SynchronizationContext.SetSynchronizationContext (SynchronizationContext);
+			foreach (var action in queue.GetConsumingEnumerable ()) {
+				try {
+					action ();
+				} catch (Exception e) {
+					Console.Error.WriteLine ("main thread: {0}", e);
+				} finally {
+					Interlocked.Decrement (ref pending);
+				}
+			}
+		}
+
+		sealed class LooperSynchronizationContext : SynchronizationContext
+		{
+			readonly Looper looper;
+
+			public LooperSynchronizationContext (Looper looper)
+			{
+				this.looper = looper;
+			}
+
+			public override void Post (SendOrPostCallback d, object state)
+			{
+				looper.Post (() => d (state));
+			}
+
+			public override void Send (SendOrPostCallback d, object state)
+			{
+				if (looper.IsCurrentThread) {
+					d (state);
+					return;
+				}
+				using (var done = new ManualResetEventSlim ()) {
+					looper.Post (() => {
+						try {
+							d (state);
+						} finally {
+							done.Set ();
+						}
+					});
+					done.Wait ();
+				}
+			}
+
+			public override SynchronizationContext CreateCopy ()
+			{
+				return this;
+			}
+		}
+	}
+
+	public class Handler : Java.Lang.Object
+	{
+		public Handler () { }
+
+		public Handler (Looper looper) { }
+
+		public bool Post (Action action)
+		{
+			Looper.MainLooper.Post (action);
+			return true;
+		}
+
+		public bool PostDelayed (Action action, long delayMillis)
+		{
+			Looper.MainLooper.PostDelayed (action, delayMillis);
+			return true;
+		}
+	}
+
+	public class Bundle : Java.Lang.Object
+	{
+	}
+}

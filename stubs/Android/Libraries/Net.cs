@@ -1,0 +1,26 @@
+// Stand-in for ModernHttpClient: every request goes to the web stand-in named by STANDIN_WEB,
+// keeping the original host as the first path segment (http://HOST/a?b -> STANDIN_WEB/HOST/a?b).
+using System;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace ModernHttpClient
+{
+	public class NativeMessageHandler : HttpClientHandler
+	{
+		public static Uri Redirect (Uri uri)
+		{
+			var web = Environment.GetEnvironmentVariable ("STANDIN_WEB");
+			if (string.IsNullOrEmpty (web))
+				throw new HttpRequestException ("STANDIN_WEB names no web stand-in.");
+			return new Uri (web.TrimEnd ('/') + "/" + uri.Host + uri.PathAndQuery);
+		}
+
+		protected override Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, CancellationToken cancellationToken)
+		{
+			request.RequestUri = Redirect (request.RequestUri);
+			return base.SendAsync (request, cancellationToken);
+		}
+	}
+}
