@@ -307,8 +307,11 @@ namespace Raldano.Common
 				return d;
 			case "array":
 				return ParseArray(val.Elements());
+			case "date":
+				// Read back with the clock time as written, the Z suffix ignored.
+				return DateTime.ParseExact(val.Value, "yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
 			default:
-				// Any other element type, including date, makes the whole load fail.
+				// Any other element type makes the whole load fail.
 				throw new ArgumentException("Unsupported");
 			}
 		}

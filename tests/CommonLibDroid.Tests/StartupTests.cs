@@ -31,6 +31,11 @@ namespace CommonLibDroid.Tests
 			Assert.Equal ("JETZT LIVE", config.GetStrings ().GetString ("labelNow"));
 			Assert.NotNull (Host.Module<PlistParser> (AppLogic.MODULE.CONFIG_LOCAL));
 			Assert.NotNull (Host.Module<LiveLoader> (AppLogic.MODULE.LIVE_LOADER));
+			// The settings texts follow into the cache.
+			var cache = Host.Module<ICache> (AppLogic.MODULE.CACHE);
+			Host.Until (() => cache.GetPrivacy () != null);
+			Assert.Equal ("Mit der Nutzung der App stimmen Sie diesen Bedingungen zu.", cache.GetEULA ().Body);
+			Assert.Equal ("http://www.streaming-portal.example/impressum", cache.GetImprint ().uri);
 		}
 	}
 }

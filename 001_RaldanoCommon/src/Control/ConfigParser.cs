@@ -44,6 +44,9 @@ namespace Raldano.Common.Control
 				return;
 			try {
 				config = new PlistParser (content);
+				// The new table is empty until LoadStringTableAsync fills it: on a restart, take back
+				// the lock an earlier load released, so GetString waits for this table.
+				StringsSettings.MutexLock.Wait (0);
 				Strings = new StringsSettings ();
 			} catch (Exception e) {
 				NonBlockingConsole.WriteLine ("Error parsing config {0}: {1}", url, e.Message);
