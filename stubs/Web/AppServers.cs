@@ -8,6 +8,8 @@ namespace StandIn.Web
 			ConfigServer.Register (server);
 			LiveServer.Register (server);
 			NewsServer.Register (server);
+			VenueServer.Register (server);
+			GeoServer.Register (server);
 		}
 	}
 }

@@ -18,6 +18,8 @@ namespace StandIn.Web
 		public string Host { get; internal set; }
 		public string Path { get; internal set; }
 		public NameValueCollection Query { get; internal set; }
+		/// <summary>The query as sent, for parameters encoded other than in UTF-8.</summary>
+		public string RawQuery { get; internal set; }
 		public DateTime Now { get; internal set; }
 	}
 
@@ -126,6 +128,7 @@ namespace StandIn.Web
 				Host = slash < 0 ? target : target.Substring (0, slash),
 				Path = slash < 0 ? "/" : target.Substring (slash),
 				Query = System.Web.HttpUtility.ParseQueryString (query ?? ""),
+				RawQuery = query ?? "",
 				Now = DateTime.Now
 			});
 		}

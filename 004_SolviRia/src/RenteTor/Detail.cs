@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Raldano.Common;
 
@@ -25,6 +26,23 @@ namespace RenteTor
                 writer.WriteValue(o.Value);
             }
             writer.WriteEndObject();
+        }
+
+        /// <summary>
+        /// Reads an object as its name/value pairs and an array as positional offers.
+        /// </summary>
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            JToken token = JToken.Load(reader);
+            if (token.Type == JTokenType.Object)
+            {
+                return ((JObject)token).Properties().Select(fs).ToList();
+            }
+            if (token.Type == JTokenType.Array)
+            {
+                return ((JArray)token).Select(ft).ToList();
+            }
+            return null;
         }
 
         private object ConvertValue(object o)

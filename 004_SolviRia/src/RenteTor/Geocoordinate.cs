@@ -241,7 +241,7 @@ namespace RenteTor
                 url = string.Format(LOCATION_QUERY_URL_WITHOUT_POS, System.Web.HttpUtility.UrlEncode(address));
             }
 
-            string resp = await AppLogic.Instance.GetModule<WebRequestorNew>().LoadStringFromURLAsync(url);
+            string resp = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url);
             return ParseGoogleLocationResponse(resp, maxResults);
 
         }
@@ -259,7 +259,7 @@ namespace RenteTor
                 url = string.Format(LOCATION_QUERY_REVERS_URL_WITHOUT_POS, lat.ToString(CultureInfo.InvariantCulture), lon.ToString(CultureInfo.InvariantCulture));
             }
 
-            string resp = await AppLogic.Instance.GetModule<WebRequestorNew>().LoadStringFromURLAsync(url);
+            string resp = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url);
             return ParseGoogleLocationResponse(resp, maxResults);
 
         }
@@ -354,7 +354,7 @@ namespace RenteTor
             {
                 url = string.Format(AUTOCOMPLETE_QUERY_URL, System.Web.HttpUtility.UrlEncode(address), GOOLGE_PLACES_KEY);
             }
-            string resp = await AppLogic.Instance.GetModule<WebRequestorNew>().LoadStringFromURLAsync(url);
+            string resp = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url);
             if (resp != null)
             {
                 JsonValue obj = JsonValue.Parse(resp);
@@ -410,7 +410,7 @@ namespace RenteTor
                 return ipGeoLoction;
             }
 
-            string publicIP = await AppLogic.Instance.GetModule<WebRequestorNew>().LoadStringFromURLAsync("http://freegeoip.net/json/");
+            string publicIP = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync("http://freegeoip.net/json/");
             if (publicIP != null && publicIP.Length > 0)
             {
                 try
@@ -552,7 +552,7 @@ namespace RenteTor
 
         static async Task<string> GetDirections(string url)
         {
-            return await AppLogic.Instance.GetModule<WebRequestorNew>().LoadStringFromURLAsync(url);
+            return await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url);
         }
         #endregion
         public double Distance(GeoCoordinate point, UNIT unit)

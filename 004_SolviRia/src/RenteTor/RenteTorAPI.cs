@@ -324,10 +324,10 @@ namespace RenteTor
 			{
 				if (CachedUrls == null)
 				{
-					String fromCachedUrl = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromUrlAndWriteToCacheAsync(URL, GetCachedFilePath("config_cached.xml"));
+					String fromCachedUrl = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromUrlAndWriteToCacheAsync(URL, GetCachedFilePath("config_cached.xml"));
 					if (fromCachedUrl == null || fromCachedUrl.Equals(""))
 					{
-						fromCachedUrl = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(GetCachedOrDefaultFile("config_cached.xml", "config.xml"));
+						fromCachedUrl = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(GetCachedOrDefaultFile("config_cached.xml", "config.xml"));
 					}
 					// If loading fails, CachedUrls stays null, and the next call tries again.
 					if (fromCachedUrl != null)
@@ -390,7 +390,7 @@ namespace RenteTor
 						// null).
 						String currentRawPoisStr = string.Format(url, searchRegion.TopLeft.Lat.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.TopLeft.Lon.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.BottomRight.Lat.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.BottomRight.Lon.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), (currentType & POI.TYPE.BAR) == POI.TYPE.BAR, (currentType & POI.TYPE.THREE_D_BAR) == POI.TYPE.THREE_D_BAR, (currentType & POI.TYPE.HOTEL) == POI.TYPE.HOTEL, (currentType & POI.TYPE.HOTELBAR) == POI.TYPE.HOTELBAR, HttpUtility.UrlEncode(clubFilter == null ? "" : clubFilter, Encoding.GetEncoding("iso-8859-1")));
 
-						String queryResults = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(currentRawPoisStr);
+						String queryResults = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(currentRawPoisStr);
 						if (queryResults != null)
 						{
 
@@ -468,8 +468,8 @@ namespace RenteTor
 					ElimDuplicatesHigherPrio(rawPois);
 					if (rawPois.Count < MAX_RESULTS_OVERALL && notAddedPois.Count > 0)
 					{
-						// Each round removes exhausted keys from notAddedPois. Every key takes at
-						// least one item per round, so the loop ends.
+						// Each round removes exhausted keys from notAddedPois. Every round adds
+						// at least one item, so the loop ends.
 						while (rawPois.Count < MAX_RESULTS_OVERALL && notAddedPois.Count > 0)
 						{
 							notAddedPois = FillUp(rawPois, notAddedPois, types, MAX_RESULTS_OVERALL - rawPois.Count);
@@ -599,12 +599,13 @@ namespace RenteTor
 		/// <summary>
 		/// Shares out missingNumberOfPois among the remaining types in proportion to their shares,
 		/// scaled to add up to 1. For example, with ALL, missing 10, and BAR and HOTEL left: factor
-		/// = 1/0.78, so BAR takes (int)7.69 = 7 and HOTEL takes 2. The sum can run past the missing
-		/// count, because each type takes at least 1.
+		/// = 1/0.78, so BAR takes (int)7.69 = 7 and HOTEL takes 2. Each type takes at least 1, but
+		/// never more than are still missing.
 		/// </summary>
 		private Dictionary<POI.TYPE, IList<POI>> FillUp(List<POI> tempCache, Dictionary<POI.TYPE, IList<POI>> overlapsDict, POI.TYPE types, int missingNumberOfPois)
 		{
 			List<POI.TYPE> keys = overlapsDict.Keys.ToList();
+			int startCount = tempCache.Count;
 			float percentage = 0;
 			foreach (POI.TYPE key in keys)
 			{
@@ -614,7 +615,7 @@ namespace RenteTor
 			float factor = 1f / percentage;
 			foreach (POI.TYPE key in keys)
 			{
-				int percentageOfValuesToTake = (int)Math.Max(GetPurePercantage(types, key).percent * factor * missingNumberOfPois, 1);
+				int percentageOfValuesToTake = Math.Min((int)Math.Max(GetPurePercantage(types, key).percent * factor * missingNumberOfPois, 1), missingNumberOfPois - (tempCache.Count - startCount));
 				IList<POI> overlapList = overlapsDict[key];
 				tempCache.AddRange(overlapList.Take(percentageOfValuesToTake));
 				if (overlapList.Count > percentageOfValuesToTake)
@@ -636,7 +637,7 @@ namespace RenteTor
 			{
 				if (CachedDummyPois == null)
 				{
-					String cachedSearch = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(Tools.GetBundledFile("Search.json"));
+					String cachedSearch = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(Tools.GetBundledFile("Search.json"));
 
 					CachedDummyPois = JsonConvert.DeserializeObject<IList<POI>>(cachedSearch, new JsonSerializerSettings
 					{
@@ -696,7 +697,7 @@ namespace RenteTor
 							details.Details.Insert(index >= 0 ? index : details.Details.Count, new Detail
 							{
 								section_type = SECTION_TYPE.RESERVE,
-								Name = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.LOCALIZATION).GetStrings().GetString("labelReserveRoomHeaderTitle"),
+								Name = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelReserveRoomHeaderTitle"),
 								Tags = new List<KeyValuePair<String, Object>>()
 							});
 						}
@@ -845,7 +846,7 @@ namespace RenteTor
 					String urlStr = urls.SimpleSearchUrl;
 
 
-					String jsonResult = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(string.Format(urlStr, HttpUtility.UrlEncode(term, Encoding.GetEncoding("iso-8859-1"))));
+					String jsonResult = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(string.Format(urlStr, HttpUtility.UrlEncode(term, Encoding.GetEncoding("iso-8859-1"))));
 					if (jsonResult == null || jsonResult.Length == 0)
 					{
 						return null;
@@ -927,7 +928,7 @@ namespace RenteTor
 					String url = urls.SearchApiDetailsUrl;
 
 
-					String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(string.Format(url, id));
+					String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(string.Format(url, id));
 					if (results == null || results.Length == 0)
 					{
 						return null;
@@ -950,7 +951,7 @@ namespace RenteTor
 		{
 			return await await taskFact.StartNew(async () =>
 			{
-				String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(Tools.GetBundledFile("JsonDetail.json"));
+				String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(Tools.GetBundledFile("JsonDetail.json"));
 				return JsonConvert.DeserializeObject<HotelDetails>(results, new JsonSerializerSettings
 				{
 					MissingMemberHandling = MissingMemberHandling.Ignore
@@ -967,7 +968,7 @@ namespace RenteTor
 		{
 			return await await taskFact.StartNew(async () =>
 			{
-				String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(Tools.GetBundledFile("Clubs.json"));
+				String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(Tools.GetBundledFile("Clubs.json"));
 				return JsonConvert.DeserializeObject<IList<Clubs>>(results);
 			});
 		}
@@ -979,7 +980,7 @@ namespace RenteTor
 				Urls urls = await GetUrlAsync();
 				String url = urls.SearchApiClubsUrl;
 
-				String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(url, true);
+				String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url, true);
 				if (results == null || results.Length == 0)
 				{
 					return null;
@@ -995,7 +996,7 @@ namespace RenteTor
 
 
 			// The format arguments are the id followed by four true type flags.
-			String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEBREQUESTOR).LoadStringFromURLAsync(string.Format(url, id, true, true, true, true));
+			String results = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(string.Format(url, id, true, true, true, true));
 			if (results != null)
 			{
 				return JsonConvert.DeserializeObject<IList<POI>>(results, new JsonSerializerSettings

@@ -11,6 +11,7 @@ namespace Android.Content
 	public abstract class Context : Java.Lang.Object
 	{
 		public const string ConnectivityService = "connectivity";
+		public const string TelephonyService = "phone";
 
 		static readonly List<KeyValuePair<BroadcastReceiver, IntentFilter>> receivers = new List<KeyValuePair<BroadcastReceiver, IntentFilter>> ();
 
@@ -31,6 +32,8 @@ namespace Android.Content
 
 		public virtual Java.Lang.Object GetSystemService (string name)
 		{
+			if (name == TelephonyService)
+				return Android.Telephony.TelephonyManager.Instance;
 			return name == ConnectivityService ? Android.Net.ConnectivityManager.Instance : null;
 		}
 
@@ -78,6 +81,7 @@ namespace Android.Content
 	public class Intent : Java.Lang.Object
 	{
 		public const string ActionView = "android.intent.action.VIEW";
+		public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
 
 		public Intent (Context context, Type type)
 		{
