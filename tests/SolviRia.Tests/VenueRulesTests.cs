@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using CommonLibDroid.Tests;
+using Raldano.Common.Control;
+using RenteTor;
+using Xunit;
+
+namespace SolviRia.Tests
+{
+	/// <summary>The rules, branches and error paths that the venue jobs rest on.</summary>
+	public class VenueRulesTests
+	{
+		[Fact]
+		public async Task Details_OutdatedOffersDropTheSection_ReserveGoesLastWithoutSocialMedia_BarsKeepOffers_UnknownIsNull ()
+		{
+			await Host.StartAsync ();
+			var hotel = await new RenteTorAPI ().DetailsAsync ("h206");
+			Assert.Equal (new [] { SECTION_TYPE.DETAILS, SECTION_TYPE.TAGS, SECTION_TYPE.CONTACT, SECTION_TYPE.DESC, SECTION_TYPE.RESERVE },
+				hotel.Details.Select (d => d.section_type));
+
+			var bar = await new RenteTorAPI ().DetailsAsync ("b101");
+			Assert.DoesNotContain (bar.Details, d => d.section_type == SECTION_TYPE.RESERVE);
+			Assert.Equal ("offer0", bar.Details.Single (d => d.section_type == SECTION_TYPE.OFFERS).Tags.Single ().Key);
+
+			Assert.Null (await new RenteTorAPI ().DetailsAsync ("x999"));
+		}
+
+		[Fact]
+		public async Task Geocoding_NoMatchIsEmpty_AKnownPositionPutsTheNearestFirst ()
+		{
+			await Host.StartAsync ();
+			Assert.Null (await GeoCoordinate.SearchForLocationSingleAsync ("Nirgendwoweg 1"));
+			Assert.Empty (await GeoCoordinate.SearchForLocationAutocompleteAsync ("Nirgendwoweg"));
+			var sea = await new GeoCoordinate (54.5, 4.0).QueryLocationAsync ();
+			Assert.Null (sea.AddressString);
+
+			GeoCoordinate.LastPos = new GeoCoordinate (47.26, 11.40);
+			try {
+				Assert.Equal ("Innsbruck", (await GeoCoordinate.SearchForLocationAsync ("Bahnhofstraße")).First ().City);
+				Assert.StartsWith ("Bahnhofstraße 10, Innsbruck", (await GeoCoordinate.SearchForLocationAutocompleteAsync ("Bahnhofstr")).First ());
+				Assert.Equal ("Tirol", (await new GeoCoordinate (47.263, 11.401).QueryLocationAsync ()).AdministrativeArea);
+			} finally {
+				GeoCoordinate.LastPos = null;
+			}
+		}
+
+		[Fact]
+		public async Task WhenTheServersFail_EndpointsComeFromTheCachedThenTheBundledConfig_FavouritesKeepTheirSavedData_GeocodingIsNull ()
+		{
+			await Host.StartAsync ();
+			File.Delete (Path.Combine (AppLogic.PathToMyDocuments (), "favourites.json"));
+			var favs = new Favourites ();
+			await favs.AddToFavAsync (await new RenteTorAPI ().GetSingleItemAsync ("b402"));
+			var web = Environment.GetEnvironmentVariable ("STANDIN_WEB");
+			Environment.SetEnvironmentVariable ("STANDIN_WEB", null);
+			try {
+				Assert.Equal ("http://api.rentetor.example/clubs", (await new RenteTorAPI ().GetUrlAsync ()).SearchApiClubsUrl);
+				File.Delete (Path.Combine (AppLogic.PathToMyDocuments (), "config_cached.xml"));
+				Assert.Equal ("http://api.rentetor.example/clubs", (await new RenteTorAPI ().GetUrlAsync ()).SearchApiClubsUrl);
+
+				var saved = (await favs.GetFavsAsync (POI.TYPE.ALL)).Single ();
+				Assert.Equal ("Domblick Sportsbar", saved.Name);
+				Assert.True (saved.IsFavourite);
+
+				Assert.Null (await GeoCoordinate.SearchForLocationAsync ("Marienplatz"));
+			} finally {
+				Environment.SetEnvironmentVariable ("STANDIN_WEB", web);
+			}
+		}
+
+		[Fact]
+		public async Task Favourites_HoldEachVenueAndEventOnce_AndMatchCopiesByTheirId ()
+		{
+			await Host.StartAsync ();
+			File.Delete (Path.Combine (AppLogic.PathToMyDocuments (), "favourites.json"));
+			var favs = new Favourites ();
+			var api = new RenteTorAPI ();
+			await favs.AddToFavAsync (await api.GetSingleItemAsync ("b501"));
+			await favs.AddToFavAsync (await api.GetSingleItemAsync ("b501"));
+			await favs.AddToFavAsync (new LiveEvent { AssetID = 7101 });
+			await favs.AddToFavAsync (new LiveEvent { AssetID = 7101 });
+			Assert.Equal (2, favs.TotalNrOfFavs ());
+
+			var copy = new LiveEvent { AssetID = 7101 };
+			favs.EnrichFav (copy);
+			Assert.True (copy.IsFavourit);
+			await favs.RemoveFromFavAsync (await api.GetSingleItemAsync ("b501"));
+			await favs.RemoveFromFavAsync (copy);
+			Assert.Equal (0, new Favourites ().TotalNrOfFavs ());
+		}
+	}
+}
