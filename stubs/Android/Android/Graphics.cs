@@ -15,6 +15,10 @@ namespace Android.Graphics
 	{
 	}
 
+	public class Rect : Java.Lang.Object
+	{
+	}
+
 	public struct Color
 	{
 		public Color (int argb)

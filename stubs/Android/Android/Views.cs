@@ -29,6 +29,8 @@ namespace Android.Views
 
 		public View (Context context, Android.Util.IAttributeSet attrs, int defStyle) : this (context) { }
 
+		protected View (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }
+
 		public Context Context { get; private set; }
 
 		public int Id { get; set; }
@@ -84,6 +86,14 @@ namespace Android.Views
 		public class TouchEventArgs : EventArgs
 		{
 		}
+
+		public interface IOnClickListener : Android.Runtime.IJavaObject
+		{
+		}
+	}
+
+	public class KeyEvent : Java.Lang.Object
+	{
 	}
 
 	public class ViewGroup : View, IViewParent
@@ -93,6 +103,8 @@ namespace Android.Views
 		public ViewGroup (Context context) : base (context) { }
 
 		public ViewGroup (Context context, Android.Util.IAttributeSet attrs) : base (context, attrs) { }
+
+		protected ViewGroup (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }
 
 		public int ChildCount { get { return children.Count; } }
 
@@ -274,6 +286,44 @@ namespace Android.Widget
 		{
 			ImageResource = 0;
 		}
+	}
+
+	public class RelativeLayout : ViewGroup
+	{
+		protected RelativeLayout (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }
+	}
+
+	public class FrameLayout : ViewGroup
+	{
+		public FrameLayout (Context context) : base (context) { }
+	}
+
+	/// <summary>The adapter of an expandable list; its subclasses give the groups and children.</summary>
+	public abstract class BaseExpandableListAdapter : Java.Lang.Object
+	{
+		public BaseExpandableListAdapter () { }
+
+		protected BaseExpandableListAdapter (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }
+
+		public abstract int GroupCount { get; }
+
+		public abstract bool HasStableIds { get; }
+
+		public abstract Java.Lang.Object GetGroup (int groupPosition);
+
+		public abstract long GetGroupId (int groupPosition);
+
+		public abstract View GetGroupView (int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
+
+		public abstract int GetChildrenCount (int groupPosition);
+
+		public abstract Java.Lang.Object GetChild (int groupPosition, int childPosition);
+
+		public abstract long GetChildId (int groupPosition, int childPosition);
+
+		public abstract View GetChildView (int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent);
+
+		public abstract bool IsChildSelectable (int groupPosition, int childPosition);
 	}
 
 	public class LinearLayout : ViewGroup

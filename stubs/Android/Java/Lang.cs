@@ -6,11 +6,57 @@ namespace Java.Lang
 {
 	public class Object : IJavaObject, IDisposable
 	{
+		static readonly Java.Interop.JniPeerMembers _members = new XAPeerMembers ("java/lang/Object", typeof (Object));
+
+		IntPtr handle;
+
+		// Set on the bindings' path: the Java object comes from SetHandle, not from this object.
+		readonly bool bound;
+
 		public Object () { }
 
-		public Object (IntPtr handle, JniHandleOwnership transfer) { }
+		public Object (IntPtr handle, JniHandleOwnership transfer)
+		{
+			bound = true;
+			if (handle != IntPtr.Zero)
+				SetHandle (handle, transfer);
+		}
 
-		public IntPtr Handle { get; protected set; }
+		/// <summary>A handle to the Java object; a plain managed object is its own Java object.</summary>
+		public IntPtr Handle {
+			get {
+				if (handle == IntPtr.Zero && !bound)
+					handle = JNIEnv.NewRef (this);
+				return handle;
+			}
+		}
+
+		public virtual Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected virtual IntPtr ThresholdClass {
+			get { return JniPeerMembers.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected virtual Type ThresholdType {
+			get { return JniPeerMembers.ManagedPeerType; }
+		}
+
+		protected void SetHandle (IntPtr value, JniHandleOwnership transfer)
+		{
+			handle = JNIEnv.Bind (value, this, transfer);
+		}
+
+		public static T GetObject<T> (IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+		{
+			return (T)JNIEnv.GetObject (handle, transfer, typeof (T));
+		}
+
+		public static T GetObject<T> (IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+		{
+			return GetObject<T> (handle, transfer);
+		}
 
 		public void Dispose ()
 		{
@@ -18,6 +64,20 @@ namespace Java.Lang
 		}
 
 		protected virtual void Dispose (bool disposing) { }
+	}
+
+	public interface IRunnable : IJavaObject
+	{
+	}
+
+	public class Exception : Object
+	{
+		public Exception (string message)
+		{
+			Message = message;
+		}
+
+		public string Message { get; private set; }
 	}
 
 	public sealed class String : Object

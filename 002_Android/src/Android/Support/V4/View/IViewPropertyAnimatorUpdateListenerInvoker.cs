@@ -1,0 +1,87 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Android.Support.V4.View {
+
+	/// <summary>
+	/// Wraps a Java update listener that has no managed peer, so managed code can call it. Named by
+	/// the Register attribute on the interface.
+	/// </summary>
+	[global::Android.Runtime.Register ("android/support/v4/view/ViewPropertyAnimatorUpdateListener", DoNotGenerateAcw=true)]
+	internal class IViewPropertyAnimatorUpdateListenerInvoker : global::Java.Lang.Object, IViewPropertyAnimatorUpdateListener {
+
+		static readonly JniPeerMembers _members = new JniPeerMembers ("android/support/v4/view/ViewPropertyAnimatorUpdateListener", typeof (IViewPropertyAnimatorUpdateListenerInvoker));
+
+		static IntPtr java_class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return class_ref; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		IntPtr class_ref;
+
+		public static IViewPropertyAnimatorUpdateListener GetObject (IntPtr handle, JniHandleOwnership transfer)
+		{
+			return global::Java.Lang.Object.GetObject<IViewPropertyAnimatorUpdateListener> (handle, transfer);
+		}
+
+		static IntPtr Validate (IntPtr handle)
+		{
+			if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
+				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
+							JNIEnv.GetClassNameFromInstance (handle), "android.support.v4.view.ViewPropertyAnimatorUpdateListener"));
+			return handle;
+		}
+
+		protected override void Dispose (bool disposing)
+		{
+			if (this.class_ref != IntPtr.Zero)
+				JNIEnv.DeleteGlobalRef (this.class_ref);
+			this.class_ref = IntPtr.Zero;
+			base.Dispose (disposing);
+		}
+
+		public IViewPropertyAnimatorUpdateListenerInvoker (IntPtr handle, JniHandleOwnership transfer) : base (Validate (handle), transfer)
+		{
+			IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+			this.class_ref = JNIEnv.NewGlobalRef (local_ref);
+			JNIEnv.DeleteLocalRef (local_ref);
+		}
+
+		static Delegate cb_onAnimationUpdate_Landroid_view_View_;
+		static Delegate GetOnAnimationUpdate_Landroid_view_View_Handler ()
+		{
+			if (cb_onAnimationUpdate_Landroid_view_View_ == null)
+				cb_onAnimationUpdate_Landroid_view_View_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_OnAnimationUpdate_Landroid_view_View_);
+			return cb_onAnimationUpdate_Landroid_view_View_;
+		}
+
+		static void n_OnAnimationUpdate_Landroid_view_View_ (IntPtr jnienv, IntPtr native__this, IntPtr native_view)
+		{
+			global::Android.Support.V4.View.IViewPropertyAnimatorUpdateListener __this = global::Java.Lang.Object.GetObject<global::Android.Support.V4.View.IViewPropertyAnimatorUpdateListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Android.Views.View view = global::Java.Lang.Object.GetObject<global::Android.Views.View> (native_view, JniHandleOwnership.DoNotTransfer);
+			__this.OnAnimationUpdate (view);
+		}
+
+		IntPtr id_onAnimationUpdate_Landroid_view_View_;
+		public unsafe void OnAnimationUpdate (global::Android.Views.View view)
+		{
+			if (id_onAnimationUpdate_Landroid_view_View_ == IntPtr.Zero)
+				id_onAnimationUpdate_Landroid_view_View_ = JNIEnv.GetMethodID (class_ref, "onAnimationUpdate", "(Landroid/view/View;)V");
+			JValue* __args = stackalloc JValue [1];
+			__args [0] = new JValue (view);
+			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_onAnimationUpdate_Landroid_view_View_, __args);
+		}
+	}
+}

@@ -1,0 +1,147 @@
+// Stand-in for the fgelv library's Java classes (com.quavalia.fgelv.lib), which the binding in
+// 003_ComQuavaliaFgelvLib calls through JNI: the adapter base the app subclasses, and the wrapper that
+// shows the wrapped adapter's groups, children and floating header.
+using Android.Runtime;
+using Android.Views;
+
+namespace com.quavalia.fgelv.lib
+{
+	/// <summary>
+	/// An abstract Java adapter: only managed subclasses make one, so each method goes to the managed
+	/// adapter, as the Java callable wrapper of such a subclass does.
+	/// </summary>
+	public class FloatingBaseExpandableListAdapter
+	{
+		Android.Widget.BaseExpandableListAdapter Adapter {
+			get { return (Android.Widget.BaseExpandableListAdapter)JNIEnv.PeerOf (this); }
+		}
+
+		public int getGroupCount ()
+		{
+			return Adapter.GroupCount;
+		}
+
+		public bool hasStableIds ()
+		{
+			return Adapter.HasStableIds;
+		}
+
+		public Java.Lang.Object getGroup (int groupPosition)
+		{
+			return Adapter.GetGroup (groupPosition);
+		}
+
+		public long getGroupId (int groupPosition)
+		{
+			return Adapter.GetGroupId (groupPosition);
+		}
+
+		public View getGroupView (int groupPosition, bool isExpanded, View convertView, ViewGroup parent)
+		{
+			return Adapter.GetGroupView (groupPosition, isExpanded, convertView, parent);
+		}
+
+		public int getChildrenCount (int groupPosition)
+		{
+			return Adapter.GetChildrenCount (groupPosition);
+		}
+
+		public Java.Lang.Object getChild (int groupPosition, int childPosition)
+		{
+			return Adapter.GetChild (groupPosition, childPosition);
+		}
+
+		public long getChildId (int groupPosition, int childPosition)
+		{
+			return Adapter.GetChildId (groupPosition, childPosition);
+		}
+
+		public View getChildView (int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent)
+		{
+			return Adapter.GetChildView (groupPosition, childPosition, isLastChild, convertView, parent);
+		}
+
+		public bool isChildSelectable (int groupPosition, int childPosition)
+		{
+			return Adapter.IsChildSelectable (groupPosition, childPosition);
+		}
+
+		/// <summary>Abstract in Java: the subclass's override answers through the binding.</summary>
+		public View getGroupViewFloatingHeader (int groupPosition, bool isExpanded, View convertView, ViewGroup parent)
+		{
+			return (View)JNIEnv.CallVirtual (this, "getGroupViewFloatingHeader", "(IZLandroid/view/View;Landroid/view/ViewGroup;)Landroid/view/View;",
+				groupPosition, isExpanded, convertView, parent);
+		}
+	}
+
+	/// <summary>Shows the wrapped adapter: its groups and children, their views, ids and counts, and its floating header.</summary>
+	public class WrapperExpandableListAdapter
+	{
+		readonly FloatingBaseExpandableListAdapter wrapped;
+
+		public WrapperExpandableListAdapter (FloatingBaseExpandableListAdapter adapter)
+		{
+			wrapped = adapter;
+		}
+
+		public FloatingBaseExpandableListAdapter getWrappedAdapter ()
+		{
+			return wrapped;
+		}
+
+		public int getGroupCount ()
+		{
+			return wrapped.getGroupCount ();
+		}
+
+		public bool hasStableIds ()
+		{
+			return wrapped.hasStableIds ();
+		}
+
+		public Java.Lang.Object getGroup (int groupPosition)
+		{
+			return wrapped.getGroup (groupPosition);
+		}
+
+		public long getGroupId (int groupPosition)
+		{
+			return wrapped.getGroupId (groupPosition);
+		}
+
+		public View getGroupView (int groupPosition, bool isExpanded, View convertView, ViewGroup parent)
+		{
+			return wrapped.getGroupView (groupPosition, isExpanded, convertView, parent);
+		}
+
+		public View getGroupViewFloatingHeader (int groupPosition, bool isExpanded, View convertView, ViewGroup parent)
+		{
+			return wrapped.getGroupViewFloatingHeader (groupPosition, isExpanded, convertView, parent);
+		}
+
+		public int getChildrenCount (int groupPosition)
+		{
+			return wrapped.getChildrenCount (groupPosition);
+		}
+
+		public Java.Lang.Object getChild (int groupPosition, int childPosition)
+		{
+			return wrapped.getChild (groupPosition, childPosition);
+		}
+
+		public long getChildId (int groupPosition, int childPosition)
+		{
+			return wrapped.getChildId (groupPosition, childPosition);
+		}
+
+		public View getChildView (int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent)
+		{
+			return wrapped.getChildView (groupPosition, childPosition, isLastChild, convertView, parent);
+		}
+
+		public bool isChildSelectable (int groupPosition, int childPosition)
+		{
+			return wrapped.isChildSelectable (groupPosition, childPosition);
+		}
+	}
+}
