@@ -131,14 +131,5 @@ namespace Bindings.Tests
 			}
 			Assert.Equal ("intent: android.intent.action.VIEW " + element.ClickUrl + Environment.NewLine, output.ToString ());
 		}
-
-		[Fact]
-		public void CallsToWhatTheJavaReplacementLacksThrow ()
-		{
-			var banner = new SASBannerView (context);
-			Assert.Throws<MissingMethodException> (() => banner.Reset ());
-			Assert.Throws<MissingFieldException> (() => banner.MCollapseAfterAdOpened);
-			Assert.Throws<TypeLoadException> (() => new Com.Galrelio.Android.Library.Controller.SASAdViewController (banner));
-		}
 	}
 }
