@@ -9,13 +9,6 @@ using Android.Views;
 namespace Android.App
 {
 	[AttributeUsage (AttributeTargets.Class)]
-	public sealed class ApplicationAttribute : Attribute
-	{
-		public string Label { get; set; }
-		public string Theme { get; set; }
-	}
-
-	[AttributeUsage (AttributeTargets.Class)]
 	public sealed class ActivityAttribute : Attribute
 	{
 		public string Label { get; set; }

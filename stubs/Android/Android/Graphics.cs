@@ -3,8 +3,6 @@ namespace Android.Graphics
 {
 	public class Typeface : Java.Lang.Object
 	{
-		public static readonly Typeface Default = new Typeface ();
-
 		public static Typeface CreateFromAsset (Android.Content.Res.AssetManager mgr, string path)
 		{
 			return new Typeface ();

@@ -13,7 +13,6 @@ namespace Android.OS
 
 		readonly BlockingCollection<Action> queue = new BlockingCollection<Action> ();
 		readonly Thread thread;
-		int pending;
 
 		Looper ()
 		{
@@ -26,12 +25,8 @@ namespace Android.OS
 
 		public bool IsCurrentThread { get { return Thread.CurrentThread == thread; } }
 
-		/// <summary>True while nothing is queued, running or waiting for its delay.</summary>
-		public bool IsIdle { get { return Volatile.Read (ref pending) == 0; } }
-
 		public void Post (Action action)
 		{
-			Interlocked.Increment (ref pending);
 			queue.Add (action);
 		}
 
@@ -41,7 +36,6 @@ namespace Android.OS
 				Post (action);
 				return;
 			}
-			Interlocked.Increment (ref pending);
 			Timer timer = null;
 			timer = new Timer (_ => {
 				timer.Dispose ();
@@ -57,8 +51,6 @@ namespace Android.OS
 					action ();
 				} catch (Exception e) {
 					Console.Error.WriteLine ("main thread: {0}", e);
-				} finally {
-					Interlocked.Decrement (ref pending);
 				}
 			}
 		}
