@@ -88,7 +88,7 @@ namespace SolviRia
         {
             view = inflater.Inflate(Resource.Layout.routing_fragment_layout, container, false);
             textView = view.FindViewById<TextView>(Resource.Id.tv_info);
-            textView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER)
+            textView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL)
                     .Strings.GetString("routingBottomText");
             infoButton = (ImageButton)view.FindViewById<ImageButton>(Resource.Id.focused_view);            
             arrowButton = (ImageButton)view.FindViewById<ImageButton>(Resource.Id.iv_send);            
@@ -143,7 +143,7 @@ namespace SolviRia
         private void HandleInfoButtonClick(object sender, EventArgs e)
         {
                 alert = new AlertFragment(false);
-                alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER)
+                alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL)
                     .Strings.GetString("routingInfoText");
                 alert.Show();
         }
@@ -265,7 +265,7 @@ namespace SolviRia
        
         private async static Task<string> GetDirections(string url)
         {
-            return await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB_COMM).LoadStringFromURLAsync(url);            
+            return await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url);            
         }
 
         /// <summary>

@@ -9,16 +9,13 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Com.FortySevenDeg.SwipeListView;
-using Com.Refractored.Components;
 using MoreLinq;
-using PullToRefresharp;
 using RenteTor;
 using SolviRia.UI;
 using Raldano.Common.Control;
 using Raldano.Common.UI;
 using Android.Content;
 using Android.Util;
-using Android.Animation;
 
 namespace SolviRia.UI
 {
@@ -107,7 +104,7 @@ namespace SolviRia.UI
             changedFavPois = new List<POI>();
             maskImageView = view.FindViewById<ImageView>(Resource.Id.montureList);
 
-            StringsSettings settings = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings();
+            StringsSettings settings = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings();
 
             locationTitleTextView.Text = settings.GetString("labelYouAreHere");
             nearestPOIsTextView.Text = settings.GetString("labelNearestPlaces");
@@ -123,11 +120,11 @@ namespace SolviRia.UI
             header = view.FindViewById(Resource.Id.divider_top_header_map);
             header.Visibility = IsFav ? ViewStates.Visible : ViewStates.Gone;
             headerTextView = view.FindViewById<TextView>(Resource.Id.headerTextView);
-            headerTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("labelFavEventsHeader");
+            headerTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelFavEventsHeader");
             headerTextView.Typeface = GlobalConstants.Font.HELVETICA_BOLD;
             headerTextView.SetTextSize(ComplexUnitType.Dip, 17);
 
-            RouteButton.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("labelRoute");
+            RouteButton.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelRoute");
             ExpandCollapseButton = view.FindViewById<ToggleButton>(Resource.Id.expandCollapseToggleButton);
 
             POIListView = view.FindViewById<SwipeListView>(Resource.Id.POIListView);
@@ -178,7 +175,7 @@ namespace SolviRia.UI
                         lpr.LeftMargin = lpr.RightMargin = lpr.TopMargin = margin;
                         EmptyTextView.Typeface = GlobalConstants.Font.RALDANO_TEXT_MEDIUM;
                         EmptyTextView.SetTextSize(ComplexUnitType.Dip, 14);
-                        EmptyTextView.Text = IsFav ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("labelNoEventFavsDescriptions") : AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("labelNoNearestPlaces");
+                        EmptyTextView.Text = IsFav ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelNoEventFavsDescriptions") : AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelNoNearestPlaces");
 
                         l.AddView(EmptyTextView, lpr);
                     }
@@ -304,8 +301,8 @@ namespace SolviRia.UI
 			}
 			set {
 				// Edit mode repurposes the route button as a remove button by swapping its label.
-				this.RouteButton.Text = value ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString
-				("labelRemove") : AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("labelRoute");
+				this.RouteButton.Text = value ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString
+				("labelRemove") : AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelRoute");
 				_EditMode = value;
 			}
 		}
@@ -430,19 +427,19 @@ namespace SolviRia.UI
 					// restores the menu only when at most one is outstanding and then decrements
 					// it.
 					alertCount++;
-					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString("noPosToRouteText");
+					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("noPosToRouteText");
 
-					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noGPSSettings");
-					alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noGpsButton");
+					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noGPSSettings");
+					alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noGpsButton");
 					alert.Accepted += HandleGoToSettings;
 					alert.Show ();
 					return;
 				} else if (SelectedPOI == null) {
 					alert = new AlertFragment(false);
 					alertCount++;
-					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noListItemToRouteText");
+					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noListItemToRouteText");
 
-					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noGpsButton");
+					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noGpsButton");
 					alert.Show ();
 					return;
 				}
@@ -546,14 +543,14 @@ namespace SolviRia.UI
 
                             locationDescTextView.Text = CurrentAddressString;
 
-                            locationTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("labelYouAreHere");
+                            locationTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelYouAreHere");
 
 						} else {
 
-                            locationDescTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("labelYouAreHereNoPos");
+                            locationDescTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelYouAreHereNoPos");
 
                             // With no position, both labels switch to the no-position texts.
-                            locationTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString("titelYouAreHereNoPos");
+                            locationTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("titelYouAreHereNoPos");
 						}
 					}
 				});
@@ -913,17 +910,17 @@ namespace SolviRia.UI
 			{
 					alert = new AlertFragment(b);
 					
-					alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString("alertStandardHeader");
+					alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("alertStandardHeader");
 					alertCount++;
 
 					if (b) {
-						alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString("labelDeleteFavouriteAlertDescription");
-						alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString("labelDeleteFavouriteAlertYes");
+						alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertDescription");
+						alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertYes");
 						alert.Accepted += HandleRemoveFavAccepted;
 					} else {
 						
-						alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString("labelAddFavouriteAlertDescription");
-						alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).Strings.GetString("labelAlertClose");
+						alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelAddFavouriteAlertDescription");
+						alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelAlertClose");
 						alert.Accepted += this.HandleAddFav;
 					}
 					

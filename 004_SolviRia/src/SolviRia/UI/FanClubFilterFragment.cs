@@ -183,7 +183,7 @@ namespace SolviRia.UI
 					view = new FanClubListViewWrapper(convertView);
 					convertView.Tag = view;
                     convertView.SetBackgroundColor(Color.Rgb(35,42,49));
-					view.FanClubNameTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.STRINGS).GetStrings().GetString("fanFilterInactive");
+					view.FanClubNameTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("fanFilterInactive");
                     view.FanClubIcon.SetImageResource(Resource.Drawable.fanclub_list_ticket);
 				} else {
 					view = convertView.Tag as FanClubListViewWrapper;
@@ -280,7 +280,7 @@ namespace SolviRia.UI
             ATButton = view.FindViewById<Button>(Resource.Id.FanClubFilterAT);
             FilterCloseButton = view.FindViewById<ImageButton>(Resource.Id.FanClubCloseFilter);
 
-			StringsSettings strings=AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.STRINGS).GetStrings();
+			StringsSettings strings=AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings();
 			
 			fanClubTextView.Text = strings.GetString("buttonFanBars");
             DEButton.Text = strings.GetString("buttonFanClubDE");

@@ -70,9 +70,9 @@ namespace SolviRia.UI
 								filterContainer = view.FindViewById<FrameLayout> (Resource.Id.filter_container);
 								loadingProgressBar = view.FindViewById<ProgressBar> (Resource.Id.loadingProgressBar2);
 
-								NoFavsTitleLabel.Text = AppLogic.Instance.GetModule<ConfigParser> ((AppLogic.MODULE) AppLogic.ClientModule.RENTETOR).GetStrings().GetString ("labelFavEventsHeader");
-								EmptyTitle.Text = AppLogic.Instance.GetModule<ConfigParser> ((AppLogic.MODULE) AppLogic.ClientModule.RENTETOR).GetStrings ().GetString ("labelNoFavsInfo") + "\n\n" +  AppLogic.Instance.GetModule<ConfigParser> ((AppLogic.MODULE) AppLogic.ClientModule.RENTETOR).GetStrings ().GetString ("labelNoFavsHint");
-								EmptyContent.Text = AppLogic.Instance.GetModule<ConfigParser> ((AppLogic.MODULE) AppLogic.ClientModule.RENTETOR).GetStrings ().GetString ("labelNoFavsDescription");
+								NoFavsTitleLabel.Text = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString ("labelFavEventsHeader");
+								EmptyTitle.Text = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ().GetString ("labelNoFavsInfo") + "\n\n" +  AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ().GetString ("labelNoFavsHint");
+								EmptyContent.Text = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ().GetString ("labelNoFavsDescription");
 								NoFavsTitleLabel.Typeface = GlobalConstants.Font.HELVETICA_BOLD;
 								NoFavsTitleLabel.SetTextSize (Android.Util.ComplexUnitType.Dip, 17);
 								EmptyContent.Typeface = GlobalConstants.Font.RALDANO_TEXT_REGULAR;

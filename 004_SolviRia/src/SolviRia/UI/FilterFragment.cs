@@ -62,7 +62,7 @@ namespace SolviRia.UI
             filter3DBarButton = view.FindViewById<ToggleButton>(Resource.Id.Filter3DBarButton);
             filterHotelButton = view.FindViewById<ToggleButton>(Resource.Id.FilterHotelButton);
 
-            StringsSettings strings=AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.STRINGS).GetStrings();
+            StringsSettings strings=AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings();
 
             filterBarButton.TextOn = filterBarButton.TextOff = strings.GetString("filterRaldanoBar");
             filterHotelBarButton.TextOn = filterHotelBarButton.TextOff = strings.GetString("filterHotelBar");

@@ -38,7 +38,7 @@ namespace SolviRia.UI
 		private LiveGlimpseFragment LiveGlimpeFragment { get; set; }
 		private FavListFragment FavListFragment { get; set; }
         SettingsFragment SettingsFragment { get; set; }
-		private Common.UI.NewstickerFragment NewstickerFragment { get; set; }
+		private Raldano.Common.UI.NewstickerFragment NewstickerFragment { get; set; }
         private InfoListFragment InfoListFragment { get; set; }
 
 		private bool IsFirstTime { get; set; }
@@ -94,7 +94,7 @@ namespace SolviRia.UI
 		    // Both child fragments are looked up by id and may be null; Resume and Pause check for
 		    // that before forwarding.
 		    LiveGlimpeFragment = FragmentManager.FindFragmentById(Resource.Id.liveglimpseFragment) as LiveGlimpseFragment;
-		    NewstickerFragment = FragmentManager.FindFragmentById (Resource.Id.newsticker_fragment) as Common.UI.NewstickerFragment;
+		    NewstickerFragment = FragmentManager.FindFragmentById (Resource.Id.newsticker_fragment) as Raldano.Common.UI.NewstickerFragment;
 
 		    hotelButton.Typeface = barButton.Typeface = favButton.Typeface = liveButton.Typeface = GlobalConstants.Font.RALDANO_TEXT_MEDIUM;
 		    hotelButton.TextSize = barButton.TextSize = favButton.TextSize = liveButton.TextSize = 16;
@@ -114,7 +114,7 @@ namespace SolviRia.UI
 	    /// </summary>
 	    private async void LoadStrings()
 	    {
-			var strings = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.APP_STRINGS).GetStrings ();
+			var strings = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ();
 			this.hotelButton.Text = await strings.GetStringAsync("buttonHotels");
 
 			if(view != null)
@@ -176,13 +176,13 @@ namespace SolviRia.UI
 				NewstickerFragment.TriggerResume ();
 			}
 
-			AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKERLOADER).Resume ();
+			AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKER_LOADER).Resume ();
 
 			// The first resume after creating the view forces a newsticker load; later resumes
 			// only continue the loader.
 			if(IsFirstTime)
 			{
-				AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKERLOADER).LoadNewstickerData (true);
+				AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKER_LOADER).LoadNewstickerData (true);
 				IsFirstTime = false;
 			}
 
@@ -263,7 +263,7 @@ namespace SolviRia.UI
 				NewstickerFragment.TriggerPause ();
 			}
 
-			AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKERLOADER).Pause ();
+			AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKER_LOADER).Pause ();
 		}
 
 		public override void Refresh ()

@@ -15,10 +15,8 @@ using Android.Gms.Maps.Model;
 using RenteTor;
 using Raldano.Common.UI;
 using Raldano.Common.Control;
-using Android.Animation;
 using Android.Graphics.Drawables;
 using Android.Support.V4.View;
-using Android.Support.V7.Widget;
 using Android.Net;
 
 namespace SolviRia.UI
@@ -68,7 +66,7 @@ namespace SolviRia.UI
 								infoList.Adapter = adapter;
 								versionLabel = view.FindViewById<TextView> (Resource.Id.versionLabel);
 								Context appContext = Android.App.Application.Context;
-								String version = AppLogic.Instance.GetModule<ConfigParser> ((AppLogic.MODULE) AppLogic.ClientModule.RENTETOR).AppVersion;
+								String version = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).AppVersion;
 								versionLabel.Text = "Version: " + version;
 								versionLabel.Typeface = GlobalConstants.Font.RALDANO_TEXT_REGULAR;
 								versionLabel.SetTextSize (Android.Util.ComplexUnitType.Dip, 10);

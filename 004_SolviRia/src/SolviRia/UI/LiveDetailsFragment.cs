@@ -78,7 +78,7 @@ namespace SolviRia.UI
             using (var scroller = new ScrollingMovementMethod())
                 contentTextView.MovementMethod = scroller;
 
-            headerTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.ConfigParser).GetStrings().GetString("buttonLive");
+            headerTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("buttonLive");
             // Half-transparent grey (alpha 128 of 255) used as the picture placeholder.
             DefaultDrawable = new ColorDrawable(Color.Argb(128, 125, 125, 125));
 
@@ -233,17 +233,17 @@ namespace SolviRia.UI
         {
             alert = new AlertFragment(twobuttons);
             alertCount++;
-            alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.ConfigParser).Strings.GetString("alertStandardHeader");
+            alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("alertStandardHeader");
             if (twobuttons == true)
             {
-                alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.ConfigParser).Strings.GetString("labelDeleteFavouriteAlertDescription");
-                alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.ConfigParser).Strings.GetString("labelDeleteFavouriteAlertYes");
+                alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertDescription");
+                alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertYes");
                 alert.Accepted += HandleRemoveFavAccepted;
             }
             else
             {
-                alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.ConfigParser).Strings.GetString("labelAddFavouriteAlertDescription");
-                alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.ConfigParser).Strings.GetString("labelAlertClose");
+                alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelAddFavouriteAlertDescription");
+                alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelAlertClose");
                 alert.Accepted += HandleAddFav;
             }
             alert.Show();
@@ -307,7 +307,7 @@ namespace SolviRia.UI
                 PicExt.Default().Load(ImageUrl).Placeholder(DefaultDrawable).Fit().CenterCrop().Into(imageView);
 
 
-                var liveLoader = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LiveLoader);
+                var liveLoader = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LIVE_LOADER);
                 Channels = await liveLoader.GetLiveEventChannelsAsync(false);
 
                 // SingleOrDefault returns null when no channel has the code, which

@@ -176,7 +176,7 @@ namespace SolviRia.UI
 
 		private async void ListRefresh()
 		{
-			var strings = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).GetStrings ();
+			var strings = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ();
 			
 			// The header is set from the previous list before the reload, so CurrentFilterId must
 			// still index that list; after Reset it is 0 and the default label is shown.

@@ -3,7 +3,6 @@ namespace SolviRia.UI
 	using System;
 	using Android.OS;
 	using Android.Views;
-	using SolviRia.UI.Adapter;
 	using Raldano.Common.Control;
 	using System.Json;
 	using Android.App;
@@ -12,7 +11,6 @@ namespace SolviRia.UI
 	using Android.Util;
 	using Android.Views.Animations;
 	using Android.Widget;
-	using SolviRia.Controls;
 	using Squareup.Picasso;
 	using global::Android.Graphics.Drawables;
 	using System.Linq;
@@ -194,8 +192,8 @@ namespace SolviRia.UI
 
 		async void LoadDefaultBannerText()
 		{
-			var topText = await AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.STRINGS).GetStrings().GetStringAsync("defTopText");
-			var bottomText = string.Format(AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.STRINGS).GetStrings().GetString("defBottomText"), AppLogic.Instance.CountryCode);
+			var topText = await AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetStringAsync("defTopText");
+			var bottomText = string.Format(AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("defBottomText"), AppLogic.Instance.CountryCode);
 
 			TopLabel.Text = topText;
 			BottomLabel.Text = bottomText;
@@ -284,7 +282,7 @@ namespace SolviRia.UI
 
 		void RefreshBanner()
 		{
-			var settings = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.STRINGS).GetStrings();
+			var settings = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings();
 			BannerView.LoadAd(int.Parse(settings.GetString("siteId")), settings.GetString("pageId"), int.Parse(settings.GetString("formatId")), true, "", this);
 		}
 
@@ -384,7 +382,7 @@ namespace SolviRia.UI
 
 		async void LoadLiveEvents()
 		{
-			var lm = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LIVE);
+			var lm = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LIVE_LOADER);
 			if (lm != null)
 			{
 				var result = await lm.GetLiveEventsAsync(false);
@@ -569,7 +567,7 @@ namespace SolviRia.UI
 			#region ICallback implementation
 			public void OnError()
 			{
-				using (var image = this.GetView<Android.Widget.ImageView>(Raldano.Common.UI.Resource.Id.image))
+				using (var image = this.GetView<Android.Widget.ImageView>(Resource.Id.image))
 				{
 					if (image != null)
 						image.Visibility = ViewStates.Invisible;
@@ -578,7 +576,7 @@ namespace SolviRia.UI
 
 			public void OnSuccess()
 			{
-				using (var image = this.GetView<Android.Widget.ImageView>(Raldano.Common.UI.Resource.Id.image))
+				using (var image = this.GetView<Android.Widget.ImageView>(Resource.Id.image))
 				{
 					if (image != null)
 					{

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 
 using Android.Content;
-using Android.Gestures;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -13,29 +12,14 @@ using Raldano.Common.UI;
 using Android.Graphics;
 using Android.Support.V4.App;
 using Android.Views.Animations;
-using AslDataRequest.Request;
-using AslDataRequest.Response;
-using Com;
 using Com.FortySevenDeg.SwipeListView;
-using Com.Nineoldandroids.Animation;
-using Com.Nineoldandroids.View.Animation;
-using Refractored.Components.StickyListHeaders;
 using Raldano.Common;
-using Raldano.Common.Control.data;
-using Raldano.Common.Device;
-using Raldano.Common.DataSource;
-using Raldano.Common.Util;
 using Java.Lang;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
-using Square.Picasso;
-using Raldano.Common.Service;
 using Exception = System.Exception;
-using Java.Util;
-using Java.IO;
 using System.Threading;
 using Android.App;
-using SolviRia.Modules;
 using Android.Runtime;
 using Android.Telephony;
 using SolviRia.UI;
@@ -283,15 +267,15 @@ namespace SolviRia.UI {
 
 			
 			//adjust texts
-			alert.header = AppLogic.Instance.GetModule<ConfigParser> ().Strings.GetString ("alertStandardHeader");
+			alert.header = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("alertStandardHeader");
 			
 			if (b) {
-				alert.message = AppLogic.Instance.GetModule<ConfigParser> ().Strings.GetString ("labelDeleteFavouriteAlertDescription");
-				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> ().Strings.GetString ("labelDeleteFavouriteAlertYes");
+				alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("labelDeleteFavouriteAlertDescription");
+				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("labelDeleteFavouriteAlertYes");
 				alert.Accepted += HandleRemoveFavAccepted;
 			} else {
-				alert.message = AppLogic.Instance.GetModule<ConfigParser> ().Strings.GetString ("labelAddFavouriteAlertDescription");
-				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> ().Strings.GetString ("labelAlertClose");
+				alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("labelAddFavouriteAlertDescription");
+				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("labelAlertClose");
 				alert.Accepted += HandleAddFav;
 			}
 

@@ -21,15 +21,12 @@ using Android.Util;
 using Squareup.Picasso;
 using Com.FortySevenDeg.SwipeListView;
 using PullToRefresharp.Android.Widget;
-using SolviRia.UI.Adapters;
 using RenteTor;
 
 
 
 using Raldano.Common.Control;
-using Raldano.Common.Control.Delegate;
 using Raldano.Common.UI;
-using SmartAdSDK;
 
 namespace SolviRia.UI
 {
@@ -103,7 +100,7 @@ namespace SolviRia.UI
 			ExpandButton.Visibility = IsFav ? ViewStates.Visible : ViewStates.Gone;
 
 			dialogTitleTextView = view.FindViewById<TextView>(Resource.Id.dialog_title_textview);
-			dialogTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG).GetStrings().GetString("buttonLive");
+			dialogTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("buttonLive");
 			dialogTitleTextView.Typeface = GlobalConstants.Font.HELVETICA_BOLD;
 			dialogTitleTextView.SetTextSize(ComplexUnitType.Sp, 17);
 
@@ -129,7 +126,7 @@ namespace SolviRia.UI
 					p3.LeftMargin = p3.RightMargin = p3.TopMargin = UIUtils.ToDip(6f, Activity);
 					v2.Typeface = GlobalConstants.Font.RALDANO_TEXT_MEDIUM;
 					v2.SetTextSize(ComplexUnitType.Sp, 14f);
-					v2.Text = IsFav ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG).GetStrings().GetString("labelNoLiveFavsDescription") : "" ;
+					v2.Text = IsFav ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelNoLiveFavsDescription") : "" ;
 					v.AddView(v2, p3);
 				}
 
@@ -327,11 +324,11 @@ namespace SolviRia.UI
 
 				IList<LiveEventSection> sections = null;
 
-				var liveLoader = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LIVE);
+				var liveLoader = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LIVE_LOADER);
 
 				Channels = await liveLoader.GetLiveEventChannelsAsync(force);
 
-				var tempSections = await liveLoader.GetSectionedEventsAsync(force, LiveEventSection.TYPE.DATE, CurrentCatFilter);
+				var tempSections = await liveLoader.GetSectionedEventsAsync(force, LiveEventSection.TYPE.ALL, CurrentCatFilter);
 
 				if (this.ListView != null)
 				{
@@ -517,7 +514,7 @@ namespace SolviRia.UI
 				// The title becomes "label: name" only when a real category is chosen, for example
 				// a category named Football gives the live label, a colon and Football.
 				dialogTitleTextView.Text = string.Format(obj == null || obj.Id == null ? "{0}" : "{0}: {1}",
-					AppLogic.Instance.GetModule <ConfigParser>(AppLogic.MODULE.CONFIG).GetStrings().GetString("buttonLive"),
+					AppLogic.Instance.GetModule <ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("buttonLive"),
 					(obj != null ? obj.Name : ""));
 			}
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using CommonLibDroid.Activities;
 
 using Android.App;
 using Android.Content;
@@ -9,8 +8,6 @@ using Android.Content.PM;
 using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
-using Android.Support.V4.Widget;
-using Android.Support.V7.View;
 using Android.Util;
 using Android.Views;
 using Android.Views.Animations;

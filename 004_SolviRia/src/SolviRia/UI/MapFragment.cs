@@ -25,15 +25,12 @@ using Fragment = Android.Support.V4.App.Fragment;
 using Location = RenteTor.Location;
 using RenteTor;
 using Xamarin.Geolocation;
-using Refractored.Controls;
 
 using Raldano.Common.Control;
 using Raldano.Common.UI;
 using SolviRia;
 
-using com.refractored.monodroidtoolkit.views;
 using Xamarin.NineOldAndroids.Animations;
-using Android.App.Admin;
 
 namespace SolviRia.UI
 {
@@ -412,7 +409,7 @@ namespace SolviRia.UI
 			if (AppLogic.Instance.FirstTimeBootUp) {
 				alert = new AlertFragment (false);
 				alertCount++;
-				alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("filterSelectionHint");
+				alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("filterSelectionHint");
 				alert.ImageID = Resource.Drawable.BarIcon;
 				alert.Show ();
 				AppLogic.Instance.FirstTimeBootUp = false;
@@ -619,7 +616,7 @@ namespace SolviRia.UI
 					} else {
 						alert = new AlertFragment(false);
 						alertCount++;
-						alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).
+						alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).
 							Strings.GetString ("noSearchResultText");
 						alert.Show ();
 					}
@@ -631,13 +628,13 @@ namespace SolviRia.UI
 
 		void SetNoTextEnteredHint ()
 		{
-			searchTextView.Hint = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString ("noSearchKeyword");
+			searchTextView.Hint = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString ("noSearchKeyword");
 			searchTextView.SetHintTextColor (Android.Content.Res.ColorStateList.ValueOf (Android.Graphics.Color.Red));
 		}
 
 		void SetStandardSearchHint ()
 		{
-			searchTextView.Hint = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).GetStrings().GetString ("searchHint");
+			searchTextView.Hint = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString ("searchHint");
 			searchTextView.SetHintTextColor (Android.Content.Res.ColorStateList.ValueOf (Android.Graphics.Color.Gray));
 		}
 		
@@ -744,18 +741,18 @@ namespace SolviRia.UI
 				if (currentPos == null) {
 					alert = new AlertFragment (true);
 					alertCount++;
-					alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noPosToRouteText");
-					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noGPSSettings");
-					alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noGpsButton");
+					alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noPosToRouteText");
+					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noGPSSettings");
+					alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noGpsButton");
 					alert.Accepted += HandleGoToSettings;
 					alert.Show ();
 					noGPSAlertShown = true;
 				} else if (BarsHotelsListFragment.SelectedPOI == null) {
 					alert = new AlertFragment(false);
 					alertCount++;
-					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).
+					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).
 						Strings.GetString ("noListItemToRouteText");
-					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).Strings.GetString ("noGpsButton");
+					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("noGpsButton");
 					alert.Show ();
 				} else {
 					if (RoutingFragment == null) {
@@ -1052,17 +1049,17 @@ namespace SolviRia.UI
 				alert = new AlertFragment(true);
 				alertCount++;
 				if ((routeFrag != null && routeFrag.IsVisible) || (BarsHotelsListFragment != null && BarsHotelsListFragment.IsVisible)) {
-					alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).
+					alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).
 						Strings.GetString ("noPosToRouteText");
 				} else {
-					alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_PARSER).
+					alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).
 						Strings.GetString ("noGpsText");
 				}
-				alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).
+				alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).
 					Strings.GetString ("noGpsHeader");
-				alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).
+				alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).
 					Strings.GetString ("noGpsButton");
-				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_PARSER).
+				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).
 					Strings.GetString ("noGPSSettings");
 				alert.Accepted += HandleGoToSettings;
 				alert.Show ();

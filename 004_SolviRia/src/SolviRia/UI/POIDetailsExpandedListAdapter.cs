@@ -829,7 +829,7 @@ namespace SolviRia.UI
 				else if (type == VIEW_TYPES.SOCIAL_CELL_EMPTY_LOADING)
 				{
 					vh = new SoicalEmptyLoadingViewHolder (v) {
-						TitleTextView = { Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIGPARSER).GetStrings().GetString(RenteTor.Strings.NO_FEED_FOUND) }
+						TitleTextView = { Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString(RenteTor.Strings.NO_FEED_FOUND) }
 					};
 
 				}
@@ -950,9 +950,9 @@ namespace SolviRia.UI
 
 						vh.RouteReserveTitleTextView.Visibility = Android.Views.ViewStates.Visible;
 						
-						vh.RouteReserveButton.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIGPARSER).GetStrings().GetString("labelReserveRoomButton");
-						vh.RouteReserveTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIGPARSER).GetStrings().GetString("labelReserveRoomTitle");
-						vh.InfoTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIGPARSER).GetStrings().GetString("labelReserveInfo");
+						vh.RouteReserveButton.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelReserveRoomButton");
+						vh.RouteReserveTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelReserveRoomTitle");
+						vh.InfoTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelReserveInfo");
 
 						// The reservation URL comes from the CONTACT section's "website" tag,
 						// matched without regard to case. This needs a CONTACT section with
@@ -972,8 +972,8 @@ namespace SolviRia.UI
 					else if (detail.section_type == SECTION_TYPE.CONNECTION && tag.Key == null && tag.Value == null)
 					{
 						vh.RouteReserveTitleTextView.Visibility = ViewStates.Gone;
-						vh.RouteReserveButton.Text = Raldano.Common.Control.AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIGPARSER).GetStrings().GetString("labelRoute");
-						vh.InfoTextView.Text = Raldano.Common.Control.AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIGPARSER).GetStrings().GetString("labelInfo");
+						vh.RouteReserveButton.Text = Raldano.Common.Control.AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelRoute");
+						vh.InfoTextView.Text = Raldano.Common.Control.AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelInfo");
 						
 						vh.RouteReserveButton.Click += 
 							new EventHandler(fragment.HandleRoutePressed);
@@ -1055,7 +1055,7 @@ namespace SolviRia.UI
 				{
 					if (detail.section_type == SECTION_TYPE.CONTACT)
 					{
-						tmpviewholder.POIHorTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIGPARSER).GetStrings().GetString("labelContactAddress");
+						tmpviewholder.POIHorTitleTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelContactAddress");
 						tmpviewholder.POIHorDescriptionTextView.Text = 
 							fragment.HotelDetail.Name + "\n"
 								+ fragment.HotelDetail.StreetName + " " + fragment.HotelDetail.StreetNumber + "\n" 

@@ -14,7 +14,6 @@ namespace SolviRia.UI
 	using Android.Views;
 	using Android.Widget;
 	using Com.Quavalia.Fgelv.Lib;
-	using NineOldAndroids.View;
 	using Raldano.Common.Control;
 	using Raldano.Common.Control.Facebook;
 	using Raldano.Common.UI;
@@ -91,7 +90,7 @@ namespace SolviRia.UI
 			using (View listViewFooter = inflater.Inflate(Resource.Layout.ExpandableListViewFooter, null))
 			{
 				UpButton = listViewFooter.FindViewById<Button>(Resource.Id.buttonUp);
-	            UpButton.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).GetStrings().GetString("labelGotoTop");
+	            UpButton.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelGotoTop");
 				UpButton.Typeface = Raldano.Common.UI.GlobalConstants.Font.HELVETICA_BOLD;
 				UpButton.SetTextSize(ComplexUnitType.Sp, 16f);
 
@@ -225,17 +224,17 @@ namespace SolviRia.UI
 			// and HandleAddFav acts only if it reports true.
 			alert = new AlertFragment(twobuttons);
 			alertCount++;
-			alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("alertStandardHeader");
+			alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("alertStandardHeader");
 			if (twobuttons)
 			{
-				alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("labelDeleteFavouriteAlertDescription");
-				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("labelDeleteFavouriteAlertYes");
+				alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertDescription");
+				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertYes");
 				alert.Accepted += HandleRemoveFavAccepted;
 			}
 			else
 			{
-				alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("labelAddFavouriteAlertDescription");
-				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("labelAlertClose");
+				alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelAddFavouriteAlertDescription");
+				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelAlertClose");
 				alert.Accepted += HandleAddFav;
 			}
 			alert.Show();
@@ -308,9 +307,9 @@ namespace SolviRia.UI
 					//show alert  
 					alert = new AlertFragment(true);
 					alertCount++;
-					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("noPosToRouteText");
-					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("noGPSSettings");
-					alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.SETTINGS).Strings.GetString("noGpsButton");
+					alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("noPosToRouteText");
+					alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("noGPSSettings");
+					alert.cancelButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("noGpsButton");
 					alert.Accepted += HandleGoToSettings;
 					alert.Show();
 				}
@@ -562,7 +561,7 @@ namespace SolviRia.UI
 				foreach (KeyValuePair<string, object> social_item in social.Tags) {
 					if (social_item.Key.Equals ("facebookId")) {
 						//get from facebook API
-						FacebookFeed = await	 new FacebookFeedParser (AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.SETTINGS).GetFacebookToken ()).GetFeedAsync (social_item.Value as string, new KeyValuePair<string, string> ("limit", "5"));
+						FacebookFeed = await	 new FacebookFeedParser (AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetFacebookToken ()).GetFeedAsync (social_item.Value as string, new KeyValuePair<string, string> ("limit", "5"));
 						if (FacebookFeed != null) {
 							FacebookFeed.data.RemoveAll(new Predicate<Raldano.Common.Control.Facebook.Item>((item) => {
 								return item.message == null && item.story == null;
