@@ -3,8 +3,8 @@
 namespace CommonLibDroid
 {
 	/// <summary>
-	/// The library's resource ids. They are fields, not constants: at start the app's designer
-	/// (ResourceIdManager.UpdateIdValues) sets them to the app's values, as Xamarin does.
+	/// The library's resource ids. They are fields, not constants: the first use of any of them
+	/// runs ResourceIdManager.UpdateIdValues, which sets them to the app's values, as Xamarin does.
 	/// </summary>
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource
@@ -16,6 +16,11 @@ namespace CommonLibDroid
 
 		public partial class Id
 		{
+			static Id()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
 			public static int background_image_view = 2131361792;
 			public static int imageLogoView = 2131361793;
 			public static int imagViewMap = 2131361794;
@@ -30,17 +35,32 @@ namespace CommonLibDroid
 
 		public partial class Layout
 		{
+			static Layout()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
 			public static int loading_screen = 2130903040;
 			public static int newsticker_fragment = 2130903041;
 		}
 
 		public partial class Attribute
 		{
+			static Attribute()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
 			public static int typeface = 2130771968;
 		}
 
 		public partial class Styleable
 		{
+			static Styleable()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
 			public static int[] assetFont = new int[] {
 					2130771968};
 			public static int assetFont_typeface = 0;

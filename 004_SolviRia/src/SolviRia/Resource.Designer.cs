@@ -5,7 +5,7 @@ namespace SolviRia
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource
 	{
-		public class Drawable
+		public partial class Drawable
 		{
 			public const int abc_ab_share_pack_mtrl_alpha = 0x7f020000;
 			public const int abc_action_bar_item_background_material = 0x7f020001;
