@@ -187,6 +187,10 @@ namespace Raldano.Common.Control
 				if (!LocalProperties.ContainsKey("tracking_disabled")) return false;
 				return (bool)LocalProperties["tracking_disabled"];
 			}
+			set {
+				LocalProperties["tracking_disabled"] = value;
+				SaveData();
+			}
 		}
 		string GetUnencodedReceiptID() {
 			if (!LocalProperties.ContainsKey("receipt_id")) return "";

@@ -11,6 +11,12 @@ namespace Raldano.Common.UI
 		public static class Font
 		{
 			public static Typeface BERTHOLD_AKZIDENZ { get { return FontTextView.GetCachedFontFromAsset ("fonts/BertholdAkzidenz.ttf"); } }
+			public static Typeface RALDANO_TEXT_REGULAR { get { return FontTextView.GetCachedFontFromAsset ("fonts/RaldanoText-Regular.ttf"); } }
+			public static Typeface RALDANO_TEXT_MEDIUM { get { return FontTextView.GetCachedFontFromAsset ("fonts/RaldanoText-Medium.ttf"); } }
+			public static Typeface RALDANO_TEXT_BOLD { get { return FontTextView.GetCachedFontFromAsset ("fonts/RaldanoText-Bold.ttf"); } }
+			public static Typeface HELVETICA_FONT { get { return FontTextView.GetCachedFontFromAsset ("fonts/Helvetica.ttf"); } }
+			public static Typeface HELVETICA_LIGHT { get { return FontTextView.GetCachedFontFromAsset ("fonts/Helvetica-Light.ttf"); } }
+			public static Typeface HELVETICA_BOLD { get { return FontTextView.GetCachedFontFromAsset ("fonts/Helvetica-Bold.ttf"); } }
 		}
 
 		public static class Color

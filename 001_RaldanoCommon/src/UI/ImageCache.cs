@@ -12,8 +12,18 @@ namespace Raldano.Common.UI
 
 		readonly Dictionary<string, Bitmap> images = new Dictionary<string, Bitmap> ();
 
+		/// <summary>
+		/// The number of images at which the cache stops taking more; screens with many images set it.
+		/// </summary>
+		int stopCacheSize = int.MaxValue;
+
 		ImageCache ()
 		{
+		}
+
+		public void SetStopCacheSize (int size)
+		{
+			stopCacheSize = size;
 		}
 
 		public void Clear ()

@@ -410,7 +410,7 @@ namespace SolviRia.UI
 				// with CurrentSelectedIndex, which is -1 until a row has been chosen.
 				POI poi = CurrentPois[CurrentSelectedIndex];
 				await Favourites.Instance.RemoveFromFavAsync(poi);
-				(POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged();
+				((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged();
 				return;
 			}
 
@@ -510,7 +510,7 @@ namespace SolviRia.UI
 
             if (POIListView != null)
             {
-                (POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged();
+                ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged();
             }
 
             if (EmptyTextView != null)
@@ -561,7 +561,7 @@ namespace SolviRia.UI
         {
 			if (POIListView != null)
 			{
-				(POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged();
+				((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged();
 
                 // The address is looked up only when the position actually changed, so repeated
                 // identical fixes cause no extra lookups.
@@ -699,7 +699,7 @@ namespace SolviRia.UI
                     if(map!=null)map.UpdateSelectedPoi(this.barsHotelsListFragment.SelectedPOI);
                 }
 
-                (this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged();
+                ((this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged();
             }
 
             public override View GetView(int position, View convertView, ViewGroup parent)
@@ -869,7 +869,7 @@ namespace SolviRia.UI
 						this.BuildFavAlert(false);
 					}
 
-					(this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged ();
+					((this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged ();
 				}
 			}
 
@@ -896,7 +896,7 @@ namespace SolviRia.UI
                     {
                         if (barsHotelsListFragment.View != null)
                         {
-                            (this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged();
+                            ((this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged();
                         }
                     });
                 }
@@ -934,7 +934,7 @@ namespace SolviRia.UI
 				{
 					await Favourites.Instance.AddToFavAsync (this.changeFavPOi);
                     this.barsHotelsListFragment.changedFavPois.Add(this.changeFavPOi);
-					(this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged ();
+					((this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged ();
 				}
 			}
 
@@ -943,7 +943,7 @@ namespace SolviRia.UI
 				if (obj && this.changeFavPOi != null) {
 					await Favourites.Instance.RemoveFromFavAsync (this.changeFavPOi);
                     this.barsHotelsListFragment.changedFavPois.Add(this.changeFavPOi);
-					(this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.NotifyDataSetChanged ();
+					((this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged ();
 				}
 			}
 

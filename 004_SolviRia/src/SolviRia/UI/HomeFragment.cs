@@ -31,7 +31,7 @@ namespace SolviRia.UI
 	    ImageButton infoButton;
 	    ImageButton settingsButton;
         
-	    private AGBFragment agbFragment;
+	    private WebViewFragment agbFragment;
 
 	    private MapFragment MapFragment { get; set; }
 		private LivePlannerFragment LivePlannerFragment { get; set; }

@@ -26,6 +26,7 @@ using Xamarin.NineOldAndroids.Views;
 
 namespace SolviRia.UI
 {
+    [Activity(Label = "RenteTor", Theme = "@style/Theme.AppCompat")]
     [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = "http", DataHost = "www.streaming-guide.example", DataPath = "/rentetor/rentetor.html")]
     public class MainActivity : ActionBarActivity
 	{
@@ -473,6 +474,7 @@ namespace SolviRia.UI
             // Paired with the pause call in OnPause so usage tracking sees foreground time.
             OmnitureHelper.CollectLifeCycleData();
 
+            AppLogic.Instance.CurrentActivity = this;
             base.OnResume();
         }
 
