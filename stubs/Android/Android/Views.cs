@@ -263,11 +263,6 @@ namespace Android.Widget
 		}
 	}
 
-	public abstract class AdapterView : ViewGroup
-	{
-		protected AdapterView (Context context) : base (context) { }
-	}
-
 	public class ImageView : View
 	{
 		public ImageView (Context context) : base (context) { }
@@ -296,34 +291,6 @@ namespace Android.Widget
 	public class FrameLayout : ViewGroup
 	{
 		public FrameLayout (Context context) : base (context) { }
-	}
-
-	/// <summary>The adapter of an expandable list; its subclasses give the groups and children.</summary>
-	public abstract class BaseExpandableListAdapter : Java.Lang.Object
-	{
-		public BaseExpandableListAdapter () { }
-
-		protected BaseExpandableListAdapter (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }
-
-		public abstract int GroupCount { get; }
-
-		public abstract bool HasStableIds { get; }
-
-		public abstract Java.Lang.Object GetGroup (int groupPosition);
-
-		public abstract long GetGroupId (int groupPosition);
-
-		public abstract View GetGroupView (int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
-
-		public abstract int GetChildrenCount (int groupPosition);
-
-		public abstract Java.Lang.Object GetChild (int groupPosition, int childPosition);
-
-		public abstract long GetChildId (int groupPosition, int childPosition);
-
-		public abstract View GetChildView (int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent);
-
-		public abstract bool IsChildSelectable (int groupPosition, int childPosition);
 	}
 
 	public class LinearLayout : ViewGroup

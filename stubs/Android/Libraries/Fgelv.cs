@@ -10,7 +10,7 @@ namespace com.quavalia.fgelv.lib
 	/// An abstract Java adapter: only managed subclasses make one, so each method goes to the managed
 	/// adapter, as the Java callable wrapper of such a subclass does.
 	/// </summary>
-	public class FloatingBaseExpandableListAdapter
+	public class FloatingBaseExpandableListAdapter : android.widget.BaseExpandableListAdapter
 	{
 		Android.Widget.BaseExpandableListAdapter Adapter {
 			get { return (Android.Widget.BaseExpandableListAdapter)JNIEnv.PeerOf (this); }
@@ -74,8 +74,11 @@ namespace com.quavalia.fgelv.lib
 		}
 	}
 
-	/// <summary>Shows the wrapped adapter: its groups and children, their views, ids and counts, and its floating header.</summary>
-	public class WrapperExpandableListAdapter
+	/// <summary>
+	/// Shows the wrapped adapter: its groups and children, their views, ids, counts and view types, and its
+	/// floating header; its observers are the wrapped adapter's, so either one's change reaches them.
+	/// </summary>
+	public class WrapperExpandableListAdapter : android.widget.BaseExpandableListAdapter
 	{
 		readonly FloatingBaseExpandableListAdapter wrapped;
 
@@ -142,6 +145,41 @@ namespace com.quavalia.fgelv.lib
 		public bool isChildSelectable (int groupPosition, int childPosition)
 		{
 			return wrapped.isChildSelectable (groupPosition, childPosition);
+		}
+
+		public override int getGroupTypeCount ()
+		{
+			return (int)JNIEnv.CallVirtual (wrapped, "getGroupTypeCount", "()I");
+		}
+
+		public override int getGroupType (int groupPosition)
+		{
+			return (int)JNIEnv.CallVirtual (wrapped, "getGroupType", "(I)I", groupPosition);
+		}
+
+		public override int getChildTypeCount ()
+		{
+			return (int)JNIEnv.CallVirtual (wrapped, "getChildTypeCount", "()I");
+		}
+
+		public override int getChildType (int groupPosition, int childPosition)
+		{
+			return (int)JNIEnv.CallVirtual (wrapped, "getChildType", "(II)I", groupPosition, childPosition);
+		}
+
+		public override void registerDataSetObserver (Android.Database.DataSetObserver observer)
+		{
+			JNIEnv.CallVirtual (wrapped, "registerDataSetObserver", "(Landroid/database/DataSetObserver;)V", observer);
+		}
+
+		public override void unregisterDataSetObserver (Android.Database.DataSetObserver observer)
+		{
+			JNIEnv.CallVirtual (wrapped, "unregisterDataSetObserver", "(Landroid/database/DataSetObserver;)V", observer);
+		}
+
+		public override void notifyDataSetChanged ()
+		{
+			JNIEnv.CallVirtual (wrapped, "notifyDataSetChanged", "()V");
 		}
 	}
 }
