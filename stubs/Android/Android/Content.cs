@@ -2,6 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Xml.Linq;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -12,6 +15,8 @@ namespace Android.Content
 	{
 		public const string ConnectivityService = "connectivity";
 		public const string TelephonyService = "phone";
+		public const string InputMethodService = "input_method";
+		public const string LayoutInflaterService = "layout_inflater";
 
 		static readonly List<KeyValuePair<BroadcastReceiver, IntentFilter>> receivers = new List<KeyValuePair<BroadcastReceiver, IntentFilter>> ();
 
@@ -25,6 +30,8 @@ namespace Android.Content
 
 		public virtual string PackageName { get { return PackageManager.Instance.Manifest.Root.Attribute ("package").Value; } }
 
+		public virtual Resources Resources { get { return Resources.Instance; } }
+
 		public TypedArray ObtainStyledAttributes (Android.Util.IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes)
 		{
 			return new TypedArray (set, attrs);
@@ -32,16 +39,24 @@ namespace Android.Content
 
 		public virtual Java.Lang.Object GetSystemService (string name)
 		{
-			if (name == TelephonyService)
+			switch (name) {
+			case TelephonyService:
 				return Android.Telephony.TelephonyManager.Instance;
-			return name == ConnectivityService ? Android.Net.ConnectivityManager.Instance : null;
+			case ConnectivityService:
+				return Android.Net.ConnectivityManager.Instance;
+			case InputMethodService:
+				return Android.Views.InputMethods.InputMethodManager.Instance;
+			case LayoutInflaterService:
+				return Android.Views.LayoutInflater.From (this);
+			}
+			return null;
 		}
 
 		public Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter)
 		{
 			lock (receivers)
 				receivers.Add (new KeyValuePair<BroadcastReceiver, IntentFilter> (receiver, filter));
-			if (filter.Action == Android.Net.ConnectivityManager.ConnectivityAction)
+			if (filter.HasAction (Android.Net.ConnectivityManager.ConnectivityAction))
 				Android.Net.ConnectivityManager.Watch ();
 			return null;
 		}
@@ -57,7 +72,7 @@ namespace Android.Content
 		{
 			lock (receivers)
 				foreach (var r in receivers)
-					if (r.Value.Action == intent.Action) {
+					if (r.Value.HasAction (intent.Action)) {
 						var receiver = r.Key;
 						Android.OS.Looper.MainLooper.Post (() => receiver.OnReceive (Android.App.Application.Context, intent));
 					}
@@ -78,12 +93,36 @@ namespace Android.Content
 	{
 	}
 
+	[Flags]
+	public enum ActivityFlags
+	{
+		ClearWhenTaskReset = 0x80000,
+		NewDocument = 0x80000,
+	}
+
 	public class Intent : Java.Lang.Object
 	{
+		public const string ActionMain = "android.intent.action.MAIN";
 		public const string ActionView = "android.intent.action.VIEW";
+		public const string ActionSend = "android.intent.action.SEND";
+		public const string ActionSendto = "android.intent.action.SENDTO";
+		public const string ActionDial = "android.intent.action.DIAL";
+		public const string ActionScreenOn = "android.intent.action.SCREEN_ON";
 		public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
+		public const string CategoryDefault = "android.intent.category.DEFAULT";
+		public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
+		public const string CategoryLauncher = "android.intent.category.LAUNCHER";
+		public const string ExtraText = "android.intent.extra.TEXT";
+		public const string ExtraSubject = "android.intent.extra.SUBJECT";
 
-		public Intent (Context context, Type type)
+		const string ActionChooser = "android.intent.action.CHOOSER";
+		const string ExtraIntent = "android.intent.extra.INTENT";
+		const string ExtraTitle = "android.intent.extra.TITLE";
+
+		string mimeType, className;
+		readonly List<KeyValuePair<string, object>> extras = new List<KeyValuePair<string, object>> ();
+
+		public Intent (Context context, System.Type type)
 		{
 			Component = type;
 		}
@@ -100,15 +139,78 @@ namespace Android.Content
 		}
 
 		/// <summary>The activity class this intent starts inside the app; null for other apps.</summary>
-		public Type Component { get; private set; }
+		public System.Type Component { get; internal set; }
 
 		public string Action { get; set; }
 
 		public Android.Net.Uri Data { get; set; }
 
+		internal readonly List<string> Categories = new List<string> ();
+
+		internal ActivityFlags Flags { get; private set; }
+
+		public Intent AddFlags (ActivityFlags flags)
+		{
+			Flags |= flags;
+			return this;
+		}
+
+		/// <summary>Names an activity of another app (package/class); such an intent goes to that app.</summary>
+		public Intent SetClassName (string packageName, string className)
+		{
+			this.className = packageName + "/" + className;
+			return this;
+		}
+
+		internal bool NamesOtherApp { get { return className != null; } }
+
+		public Intent SetType (string type)
+		{
+			mimeType = type;
+			Data = null;
+			return this;
+		}
+
+		public Intent PutExtra (string name, string value)
+		{
+			return Put (name, value);
+		}
+
+		Intent Put (string name, object value)
+		{
+			extras.RemoveAll (e => e.Key == name);
+			extras.Add (new KeyValuePair<string, object> (name, value));
+			return this;
+		}
+
+		public static Intent CreateChooser (Intent target, string title)
+		{
+			var chooser = new Intent (ActionChooser).Put (ExtraIntent, target);
+			return title == null ? chooser : chooser.Put (ExtraTitle, title);
+		}
+
+		/// <summary>
+		/// The action, data, type, other app's class (cmp=package/class) and extras on one line, e.g.
+		/// "android.intent.action.SEND text/plain EXTRA_TEXT=Title\nhttp://..." (a line break in a value
+		/// shows as \n; an intent inside an extra shows in brackets).
+		/// </summary>
 		public override string ToString ()
 		{
-			return Data == null ? Action : Action + " " + Data;
+			var parts = new List<string> ();
+			if (Action != null)
+				parts.Add (Action);
+			if (Data != null)
+				parts.Add (Data.ToString ());
+			if (mimeType != null)
+				parts.Add (mimeType);
+			if (className != null)
+				parts.Add ("cmp=" + className);
+			foreach (var extra in extras) {
+				var name = extra.Key.StartsWith ("android.intent.extra.", StringComparison.Ordinal) ? "EXTRA_" + extra.Key.Substring ("android.intent.extra.".Length) : extra.Key;
+				var value = extra.Value is Intent ? "[" + extra.Value + "]" : Convert.ToString (extra.Value);
+				parts.Add (name + "=" + (value ?? "").Replace ("\r", "\\r").Replace ("\n", "\\n"));
+			}
+			return string.Join (" ", parts);
 		}
 	}
 
@@ -119,12 +221,34 @@ namespace Android.Content
 
 	public class IntentFilter : Java.Lang.Object
 	{
+		readonly List<string> actions = new List<string> ();
+
 		public IntentFilter (string action)
 		{
-			Action = action;
+			AddAction (action);
 		}
 
-		public string Action { get; private set; }
+		public void AddAction (string action)
+		{
+			if (!actions.Contains (action))
+				actions.Add (action);
+		}
+
+		internal bool HasAction (string action)
+		{
+			return actions.Contains (action);
+		}
+	}
+
+	public class IntentSender : Java.Lang.Object
+	{
+		public class SendIntentException : System.Exception
+		{
+			public void PrintStackTrace ()
+			{
+				Console.Error.WriteLine (this);
+			}
+		}
 	}
 
 	public sealed class ContentResolver : Java.Lang.Object
@@ -187,6 +311,22 @@ namespace Android.Content.PM
 			XNamespace android = "http://schemas.android.com/apk/res/android";
 			return new PackageInfo { VersionName = (string)Manifest.Root.Attribute (android + "versionName") };
 		}
+
+		/// <summary>The app's own package starts its [Activity (MainLauncher = true)] activity; other packages have none here.</summary>
+		public Intent GetLaunchIntentForPackage (string packageName)
+		{
+			if (packageName != (string)Manifest.Root.Attribute ("package"))
+				return null;
+			var launcher = Android.App.Activity.Types ().FirstOrDefault (t => {
+				var a = (Android.App.ActivityAttribute)Attribute.GetCustomAttribute (t, typeof (Android.App.ActivityAttribute), false);
+				return a != null && a.MainLauncher;
+			});
+			if (launcher == null)
+				return null;
+			var intent = new Intent (Intent.ActionMain) { Component = launcher };
+			intent.Categories.Add (Intent.CategoryLauncher);
+			return intent;
+		}
 	}
 }
 
@@ -220,6 +360,142 @@ namespace Android.Content.Res
 		public string GetString (int index)
 		{
 			return set == null ? null : set.GetAttributeValue (attrs [index]);
+		}
+	}
+
+	public class ColorStateList : Java.Lang.Object
+	{
+		ColorStateList (int color)
+		{
+			DefaultColor = color;
+		}
+
+		/// <summary>The colour (ARGB) in every state.</summary>
+		public int DefaultColor { get; private set; }
+
+		public static ColorStateList ValueOf (Android.Graphics.Color color)
+		{
+			return new ColorStateList (color.ToArgb);
+		}
+	}
+
+	/// <summary>
+	/// The app's resources: the stand-in screen's metrics, and names found by reflection over the app's
+	/// designer class (the assembly's [ResourceDesigner (IsApplication = true)]). The platform's own
+	/// resources (package "android") are not there. Drawables are blank placeholders.
+	/// </summary>
+	public class Resources : Java.Lang.Object
+	{
+		internal static readonly Resources Instance = new Resources ();
+
+		static readonly Dictionary<string, string> classNames = new Dictionary<string, string> {
+			{ "anim", "Animation" }, { "attr", "Attribute" }, { "dimen", "Dimension" }, { "bool", "Boolean" },
+		};
+
+		readonly Android.Util.DisplayMetrics metrics = new Android.Util.DisplayMetrics ();
+		Dictionary<string, string> strings;
+
+		public Android.Util.DisplayMetrics DisplayMetrics { get { return metrics; } }
+
+		public int GetIdentifier (string name, string defType, string defPackage)
+		{
+			if (defPackage == "android")
+				return 0;
+			var type = DesignerClass (defType);
+			var field = type == null ? null : type.GetField (name, BindingFlags.Public | BindingFlags.Static);
+			return field != null && field.FieldType == typeof (int) ? (int)field.GetValue (null) : 0;
+		}
+
+		public int GetDimensionPixelSize (int id)
+		{
+			throw new InvalidOperationException (string.Format ("Resource ID #0x{0:x}: the stand-in holds no dimension values.", id));
+		}
+
+		public Android.Graphics.Drawables.Drawable GetDrawable (int id)
+		{
+			return new Android.Graphics.Drawables.Drawable ();
+		}
+
+		static Type designer;
+
+		internal static Type Designer {
+			get {
+				if (designer != null)
+					return designer;
+				foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies ()) {
+					var attribute = (Android.Runtime.ResourceDesignerAttribute)Attribute.GetCustomAttribute (assembly, typeof (Android.Runtime.ResourceDesignerAttribute));
+					if (attribute != null && attribute.IsApplication)
+						return designer = assembly.GetType (attribute.FullName);
+				}
+				return null;
+			}
+		}
+
+		/// <summary>The designer's nested class for a resource type ("id" -> Id, "anim" -> Animation).</summary>
+		static Type DesignerClass (string type)
+		{
+			if (Designer == null || string.IsNullOrEmpty (type))
+				return null;
+			string name;
+			if (!classNames.TryGetValue (type, out name))
+				name = char.ToUpperInvariant (type [0]) + type.Substring (1);
+			return Designer.GetNestedType (name, BindingFlags.Public);
+		}
+
+		/// <summary>The name of the resource with this id in the designer's class for the type, or null.</summary>
+		internal static string NameOf (int id, string type)
+		{
+			var cls = DesignerClass (type);
+			if (cls == null)
+				return null;
+			var field = cls.GetFields (BindingFlags.Public | BindingFlags.Static)
+				.FirstOrDefault (f => f.FieldType == typeof (int) && (int)f.GetValue (null) == id);
+			return field == null ? null : field.Name;
+		}
+
+		/// <summary>The id a resource reference such as "@+id/x", "@drawable/x" or "@android:drawable/x" names; 0 if none.</summary>
+		internal int IdOf (string reference)
+		{
+			if (string.IsNullOrEmpty (reference) || reference [0] != '@')
+				return 0;
+			var body = reference.Substring (1).TrimStart ('+');
+			var slash = body.IndexOf ('/');
+			if (slash < 0)
+				return 0;
+			var type = body.Substring (0, slash);
+			var colon = type.IndexOf (':');
+			var package = colon < 0 ? null : type.Substring (0, colon);
+			return GetIdentifier (body.Substring (slash + 1), colon < 0 ? type : type.Substring (colon + 1), package);
+		}
+
+		/// <summary>A text as a layout or menu gives it: a literal, or "@string/x" from Resources/values/strings.xml.</summary>
+		internal string TextOf (string value)
+		{
+			if (value == null || !value.StartsWith ("@string/", StringComparison.Ordinal))
+				return value;
+			if (strings == null) {
+				var table = new Dictionary<string, string> ();
+				var file = Path.Combine (AppContext.BaseDirectory, "Resources", "values", "strings.xml");
+				if (File.Exists (file))
+					foreach (var s in XDocument.Load (file).Root.Elements ("string"))
+						table [(string)s.Attribute ("name")] = Unescape (s.Value);
+				strings = table;
+			}
+			string text;
+			return strings.TryGetValue (value.Substring ("@string/".Length), out text) ? text : null;
+		}
+
+		static string Unescape (string value)
+		{
+			var text = new StringBuilder ();
+			for (int i = 0; i < value.Length; i++) {
+				if (value [i] == '\\' && i + 1 < value.Length) {
+					var c = value [++i];
+					text.Append (c == 'n' ? '\n' : c == 't' ? '\t' : c);
+				} else
+					text.Append (value [i]);
+			}
+			return text.ToString ();
 		}
 	}
 }

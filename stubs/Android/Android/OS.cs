@@ -1,4 +1,4 @@
-// Stand-in for Android.OS: the main looper (one thread with a queue), Handler and Bundle.
+// Stand-in for Android.OS: the main looper (one thread with a queue), Handler, Bundle, IBinder and the platform version.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -115,5 +115,26 @@ namespace Android.OS
 
 	public class Bundle : Java.Lang.Object
 	{
+	}
+
+	/// <summary>A handle the system gives out (a window's token); the stand-in's are plain objects.</summary>
+	public interface IBinder : Android.Runtime.IJavaObject
+	{
+	}
+
+	public enum BuildVersionCodes
+	{
+		Honeycomb = 11,
+		JellyBeanMr2 = 18,
+		Lollipop = 21,
+	}
+
+	public static class Build
+	{
+		/// <summary>The stand-in device runs Android 5.0.</summary>
+		public static class VERSION
+		{
+			public static BuildVersionCodes SdkInt { get { return BuildVersionCodes.Lollipop; } }
+		}
 	}
 }

@@ -58,6 +58,19 @@ namespace Java.Lang
 			return GetObject<T> (handle, transfer);
 		}
 
+		/// <summary>An int stands as a java.lang.Integer where a Java object is wanted (a view's tag).</summary>
+		public static implicit operator Object (int value)
+		{
+			return new Integer (value);
+		}
+
+		public static explicit operator int (Object value)
+		{
+			if (value == null)
+				throw new InvalidCastException ("null is no Integer.");
+			return ((Integer)value).IntValue ();
+		}
+
 		public void Dispose ()
 		{
 			Dispose (true);
@@ -70,6 +83,11 @@ namespace Java.Lang
 	{
 	}
 
+	public interface ICharSequence : IJavaObject
+	{
+		string ToString ();
+	}
+
 	public class Exception : Object
 	{
 		public Exception (string message)
@@ -80,7 +98,13 @@ namespace Java.Lang
 		public string Message { get; private set; }
 	}
 
-	public sealed class String : Object
+	/// <summary>Thrown by the host when a call comes at the wrong time (a fragment added twice).</summary>
+	public class IllegalStateException : System.Exception
+	{
+		public IllegalStateException (string message) : base (message) { }
+	}
+
+	public sealed class String : Object, ICharSequence
 	{
 		readonly string value;
 
@@ -92,6 +116,26 @@ namespace Java.Lang
 		public override string ToString ()
 		{
 			return value;
+		}
+	}
+
+	public sealed class Integer : Object
+	{
+		readonly int value;
+
+		public Integer (int value)
+		{
+			this.value = value;
+		}
+
+		public int IntValue ()
+		{
+			return value;
+		}
+
+		public override string ToString ()
+		{
+			return value.ToString (System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 
