@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.Mobile's Xamarin.Geolocation: the device position is the setting
 // STANDIN_LOCATION=lat,lon; unset means the location providers are off.
 using System;
-using System.Globalization;
 using System.Threading.Tasks;
 using Android.Content;
 
@@ -96,14 +95,8 @@ namespace Xamarin.Geolocation
 
 		static Position Current ()
 		{
-			var setting = Environment.GetEnvironmentVariable ("STANDIN_LOCATION");
-			var parts = string.IsNullOrEmpty (setting) ? null : setting.Split (',');
-			if (parts == null || parts.Length != 2)
-				return null;
-			return new Position {
-				Latitude = double.Parse (parts [0], CultureInfo.InvariantCulture),
-				Longitude = double.Parse (parts [1], CultureInfo.InvariantCulture)
-			};
+			var fix = Android.Locations.LocationManager.DeviceFix ();
+			return fix == null ? null : new Position { Latitude = fix.Latitude, Longitude = fix.Longitude };
 		}
 	}
 }
