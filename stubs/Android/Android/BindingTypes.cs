@@ -1,14 +1,6 @@
 // Stand-in for the Android and Java classes that the ad SDK binding (005_Com) names and nothing else
-// uses: its web and video views' bases, media player listeners and JSON objects.
+// uses: its video view's base, media player listeners and JSON objects.
 using System;
-
-namespace Android.Webkit
-{
-	public class WebView : Android.Views.ViewGroup
-	{
-		protected WebView (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }
-	}
-}
 
 namespace Android.Widget
 {
