@@ -118,8 +118,6 @@ namespace Android.Graphics
 
 		public int ToArgb { get; private set; }
 
-		public byte A { get { return (byte)(ToArgb >> 24); } }
-
 		public byte R { get { return (byte)(ToArgb >> 16); } }
 
 		public byte G { get { return (byte)(ToArgb >> 8); } }
@@ -137,7 +135,7 @@ namespace Android.Graphics
 		}
 
 		/// <summary>"#RRGGBB" or "#AARRGGBB".</summary>
-		public static Color ParseColor (string colorString)
+		internal static Color ParseColor (string colorString)
 		{
 			var hex = colorString.TrimStart ('#');
 			var value = uint.Parse (hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
@@ -185,14 +183,14 @@ namespace Android.Graphics.Drawables
 
 		public virtual int IntrinsicHeight { get { return PlaceholderSize; } }
 
-		public Rect Bounds { get; } = new Rect ();
+		internal Rect Bounds { get; } = new Rect ();
 
 		public void SetBounds (int left, int top, int right, int bottom)
 		{
 			Bounds.Set (left, top, right, bottom);
 		}
 
-		public ICallback Callback { get; private set; }
+		internal ICallback Callback { get; private set; }
 
 		public void SetCallback (ICallback cb)
 		{

@@ -98,15 +98,12 @@ namespace Android.Text.Style
 		public abstract void UpdateMeasureState (TextPaint p);
 	}
 
-	/// <summary>Sets the text's font family; the stand-in keeps the family's name.</summary>
+	/// <summary>Sets the text's font family; with nothing drawn it only marks its range.</summary>
 	public class TypefaceSpan : MetricAffectingSpan
 	{
 		public TypefaceSpan (string family)
 		{
-			Family = family;
 		}
-
-		public string Family { get; private set; }
 
 		public override void UpdateDrawState (TextPaint ds)
 		{

@@ -97,8 +97,6 @@ namespace Android.Views
 
 		public bool Clickable { get; set; }
 
-		public virtual bool Selected { get; set; }
-
 		public bool Focusable {
 			get { return focusable; }
 			set {
@@ -122,7 +120,7 @@ namespace Android.Views
 			}
 		}
 
-		public bool IsFocused { get { return focused == this; } }
+		internal bool IsFocused { get { return focused == this; } }
 
 		/// <summary>This view or one below it has the focus.</summary>
 		public bool HasFocus {
@@ -200,11 +198,11 @@ namespace Android.Views
 
 		public int PaddingLeft { get; private set; }
 
-		public int PaddingTop { get; private set; }
+		internal int PaddingTop { get; private set; }
 
 		public int PaddingRight { get; private set; }
 
-		public int PaddingBottom { get; private set; }
+		internal int PaddingBottom { get; private set; }
 
 		public void SetPadding (int left, int top, int right, int bottom)
 		{
@@ -221,7 +219,7 @@ namespace Android.Views
 		public float TranslationY { get; set; }
 
 		/// <summary>The background: a placeholder for a resource, a colour or a drawable.</summary>
-		public Drawable Background { get; set; }
+		internal Drawable Background { get; private set; }
 
 		/// <summary>The drawable resource id the background was set from; 0 for a colour or a drawable.</summary>
 		internal int BackgroundResource { get; private set; }
@@ -272,10 +270,6 @@ namespace Android.Views
 			if (Animation != null)
 				Animation.Cancel ();
 			Animation = null;
-		}
-
-		public void Invalidate ()
-		{
 		}
 
 		public void RequestLayout ()
@@ -398,7 +392,7 @@ namespace Android.Views
 				if (FocusableInTouchMode && !IsFocused)
 					focusTaken = RequestFocus ();
 				if (IsFocused && this is Android.Widget.EditText)
-					InputMethodManager.Instance.ShowSoftInput (this, 0);
+					InputMethodManager.Instance.Show ();
 				if (!focusTaken)
 					PerformClick ();
 			}
@@ -471,9 +465,10 @@ namespace Android.Views
 
 		public MotionEventActions Action { get; private set; }
 
-		public long DownTime { get; private set; }
+		internal long DownTime { get; private set; }
 
-		public long EventTime { get; private set; }
+		/// <summary>When the touch happened, in ms.</summary>
+		internal long EventTime { get; private set; }
 
 		public float GetX ()
 		{
@@ -689,7 +684,7 @@ namespace Android.Views
 			return index >= 0 && index < children.Count ? children [index] : null;
 		}
 
-		public int IndexOfChild (View child)
+		internal int IndexOfChild (View child)
 		{
 			return children.IndexOf (child);
 		}
@@ -737,7 +732,7 @@ namespace Android.Views
 				RemoveViewAt (index);
 		}
 
-		public virtual void RemoveViewAt (int index)
+		internal virtual void RemoveViewAt (int index)
 		{
 			RemoveViews (index, 1);
 		}
@@ -1327,10 +1322,17 @@ namespace Android.Views.Animations
 	{
 	}
 
-	/// <summary>Runs on the main looper: start at once, end after its duration (times its runs) or when cancelled.</summary>
+	/// <summary>
+	/// Runs on the main looper as Android runs it: it starts with the first frame after StartAnimation
+	/// (16 ms), then ends after its duration (times its runs). Cancelled once started, it ends at once;
+	/// cancelled before, it never starts.
+	/// </summary>
 	public class Animation : Java.Lang.Object
 	{
+		const long FrameMillis = 16;
+
 		int run;
+		bool started;
 
 		public IInterpolator Interpolator { get; set; }
 
@@ -1352,24 +1354,32 @@ namespace Android.Views.Animations
 		internal void Start ()
 		{
 			int current = ++run;
-			if (AnimationStart != null)
-				AnimationStart (this, new AnimationStartEventArgs ());
-			if (RepeatCount < 0)
-				return;
+			started = false;
 			Looper.MainLooper.PostDelayed (() => {
-				if (current == run)
-					End ();
-			}, Duration * (RepeatCount + 1));
+				if (current != run)
+					return;
+				started = true;
+				if (AnimationStart != null)
+					AnimationStart (this, new AnimationStartEventArgs ());
+				if (RepeatCount < 0)
+					return;
+				Looper.MainLooper.PostDelayed (() => {
+					if (current == run)
+						End ();
+				}, Duration * (RepeatCount + 1));
+			}, FrameMillis);
 		}
 
 		public void Cancel ()
 		{
 			run++;
-			End ();
+			if (started)
+				End ();
 		}
 
 		void End ()
 		{
+			started = false;
 			if (AnimationEnd != null)
 				AnimationEnd (this, new AnimationEndEventArgs ());
 		}
@@ -1436,11 +1446,6 @@ namespace Android.Views.InputMethods
 		None = 0,
 	}
 
-	public enum ShowFlags
-	{
-		Implicit = 1,
-	}
-
 	/// <summary>The soft keyboard: shown or not. While shown it covers the lower part of the window.</summary>
 	public class InputMethodManager : Java.Lang.Object
 	{
@@ -1455,13 +1460,13 @@ namespace Android.Views.InputMethods
 		/// <summary>The px the keyboard takes from the bottom of the window; 0 while it is hidden.</summary>
 		internal int KeyboardHeight { get { return shown ? Height : 0; } }
 
-		public bool ShowSoftInput (View view, ShowFlags flags)
+		/// <summary>The keyboard comes up (a text field took the focus by a tap).</summary>
+		internal void Show ()
 		{
 			if (shown)
-				return false;
+				return;
 			shown = true;
 			ViewTreeObserver.Instance.LayoutChanged ();
-			return true;
 		}
 
 		public bool HideSoftInputFromWindow (IBinder windowToken, HideSoftInputFlags flags)

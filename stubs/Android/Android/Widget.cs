@@ -35,7 +35,7 @@ namespace Android.Widget
 		/// <summary>The text; setting it (even to the same text) tells the text listeners, as Android does.</summary>
 		public string Text {
 			get { return text; }
-			set { SetText (value, null); }
+			set { ChangeText (value, null); }
 		}
 
 		/// <summary>The text with its spans, as a copy: the caller may dispose what it gave.</summary>
@@ -47,10 +47,10 @@ namespace Android.Widget
 		public void SetText (Java.Lang.ICharSequence text, BufferType type)
 		{
 			var builder = text as SpannableStringBuilder;
-			SetText (text == null ? null : text.ToString (), builder == null ? null : builder.Copy ());
+			ChangeText (text == null ? null : text.ToString (), builder == null ? null : builder.Copy ());
 		}
 
-		void SetText (string value, Java.Lang.ICharSequence spanned)
+		void ChangeText (string value, Java.Lang.ICharSequence spanned)
 		{
 			int before = text.Length;
 			text = value ?? "";
@@ -69,7 +69,7 @@ namespace Android.Widget
 
 		public string Hint { get; set; }
 
-		public Color HintTextColor { get; private set; }
+		internal Color HintTextColor { get; private set; }
 
 		public void SetHintTextColor (Color color)
 		{
@@ -110,7 +110,7 @@ namespace Android.Widget
 
 		public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
 
-		public bool CursorVisible { get; private set; } = true;
+		internal bool CursorVisible { get; private set; } = true;
 
 		public void SetCursorVisible (bool visible)
 		{
@@ -145,7 +145,6 @@ namespace Android.Widget
 		{
 			Normal = 0,
 			Spannable = 1,
-			Editable = 2,
 		}
 
 		public class EditorActionEventArgs : EventArgs
@@ -246,7 +245,7 @@ namespace Android.Widget
 
 		public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
-		public virtual void Toggle ()
+		internal virtual void Toggle ()
 		{
 			Checked = !Checked;
 		}
@@ -261,7 +260,7 @@ namespace Android.Widget
 		}
 
 		/// <summary>The drawable resource shown as the button's mark.</summary>
-		public int ButtonDrawable { get; private set; }
+		internal int ButtonDrawable { get; private set; }
 
 		public void SetButtonDrawable (int resid)
 		{
@@ -325,7 +324,7 @@ namespace Android.Widget
 
 		public RadioButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
-		public override void Toggle ()
+		internal override void Toggle ()
 		{
 			if (!Checked)
 				base.Toggle ();
@@ -354,11 +353,6 @@ namespace Android.Widget
 		{
 			ImageResource = 0;
 			Drawable = drawable;
-		}
-
-		public void SetImageBitmap (Bitmap bm)
-		{
-			SetImageDrawable (bm == null ? null : new BitmapDrawable (bm));
 		}
 
 		ScaleType scaleType;
@@ -613,7 +607,7 @@ namespace Android.Widget
 				RemoveViewAt (index);
 		}
 
-		public override void RemoveViewAt (int index)
+		internal override void RemoveViewAt (int index)
 		{
 			base.RemoveViews (index, 1);
 			int childCount = ChildCount;
