@@ -268,7 +268,9 @@ namespace Android.Widget
 
 		protected AdapterView (Context context, Android.Util.IAttributeSet attrs) : base (context, attrs) { }
 
-		/// <summary>All rows are laid out, from position 0, so the last visible one is the last child.</summary>
+		/// <summary>All rows are laid out, from position 0, so the first visible one is 0 and the last the last child.</summary>
+		public int FirstVisiblePosition { get { return 0; } }
+
 		public int LastVisiblePosition { get { return ChildCount - 1; } }
 
 		public event EventHandler<ItemClickEventArgs> ItemClick;
@@ -452,7 +454,7 @@ namespace Android.Widget
 			public int TotalItemCount { get; private set; }
 		}
 
-		public class LayoutParams : ShimWLayoutParams
+		public class LayoutParams : ViewGroup.LayoutParams
 		{
 			public LayoutParams (int width, int height) : base (width, height) { }
 		}

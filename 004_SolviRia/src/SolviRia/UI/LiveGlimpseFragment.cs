@@ -11,6 +11,7 @@ namespace SolviRia.UI
 	using Android.Util;
 	using Android.Views.Animations;
 	using Android.Widget;
+	using Android.Webkit;
 	using Squareup.Picasso;
 	using global::Android.Graphics.Drawables;
 	using System.Linq;
