@@ -25,6 +25,15 @@ namespace Android.OS
 
 		public bool IsCurrentThread { get { return Thread.CurrentThread == thread; } }
 
+		volatile bool running;
+		int soon;
+
+		/// <summary>
+		/// Nothing queued, running or posted to run within 600 ms (the app's short delays and animations; longer
+		/// ones, such as repeating pulses and tickers, do not count): the device driver waits for this.
+		/// </summary>
+		internal bool Idle { get { return queue.Count == 0 && !running && soon == 0; } }
+
 		public void Post (Action action)
 		{
 			queue.Add (action);
@@ -36,10 +45,15 @@ namespace Android.OS
 				Post (action);
 				return;
 			}
+			bool isSoon = delayMillis <= 600;
+			if (isSoon)
+				Interlocked.Increment (ref soon);
 			Timer timer = null;
 			timer = new Timer (_ => {
 				timer.Dispose ();
 				queue.Add (action);
+				if (isSoon)
+					Interlocked.Decrement (ref soon);
 			}, null, delayMillis, Timeout.Infinite);
 		}
 
@@ -47,11 +61,13 @@ namespace Android.OS
 		{
 			SynchronizationContext.SetSynchronizationContext (SynchronizationContext);
 			foreach (var action in queue.GetConsumingEnumerable ()) {
+				running = true;
 				try {
 					action ();
 				} catch (Exception e) {
 					Console.Error.WriteLine ("main thread: {0}", e);
 				}
+				running = false;
 			}
 		}
 

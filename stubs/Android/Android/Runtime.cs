@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android's Android.Runtime: the binding attributes and handle ownership.
 using System;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("Device")]
+
 namespace Android.Runtime
 {
 	public enum JniHandleOwnership

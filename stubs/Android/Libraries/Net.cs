@@ -17,10 +17,20 @@ namespace ModernHttpClient
 			return new Uri (web.TrimEnd ('/') + "/" + uri.Host + uri.PathAndQuery);
 		}
 
-		protected override Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, CancellationToken cancellationToken)
+		static int inFlight;
+
+		/// <summary>The requests sent and not yet answered: the device driver waits for none.</summary>
+		internal static int InFlight { get { return inFlight; } }
+
+		protected override async Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, CancellationToken cancellationToken)
 		{
 			request.RequestUri = Redirect (request.RequestUri);
-			return base.SendAsync (request, cancellationToken);
+			Interlocked.Increment (ref inFlight);
+			try {
+				return await base.SendAsync (request, cancellationToken);
+			} finally {
+				Interlocked.Decrement (ref inFlight);
+			}
 		}
 	}
 }

@@ -1,0 +1,201 @@
+// What the user sees, as text: the activity on top, its visible views top-down (id name, type and text or
+// state, list rows as the adapter rendered them, maps with their markers and lines), the options menu and
+// the open dialogs.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Android.App;
+using Android.Gms.Maps;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+
+namespace StandIn.Device
+{
+	static class Screen
+	{
+		public static Activity Top { get { return Activity.Running.LastOrDefault (); } }
+
+		/// <summary>The views the user can reach: the newest dialog's while one is open, else the top activity's.</summary>
+		public static View Root {
+			get {
+				var dialog = Dialog.Open.LastOrDefault ();
+				if (dialog != null)
+					return dialog.ContentView;
+				return Top == null ? null : Top.Window.DecorView;
+			}
+		}
+
+		/// <summary>
+		/// The visible views under root, top-down with their depth: hidden subtrees are left out, and in a
+		/// frame the children below the last one that fills it are covered.
+		/// </summary>
+		public static IEnumerable<KeyValuePair<View, int>> Visible (View root, int depth = 0)
+		{
+			if (root == null || root.Visibility != ViewStates.Visible)
+				yield break;
+			yield return new KeyValuePair<View, int> (root, depth);
+			var group = root as ViewGroup;
+			if (group == null || SupportMapFragment.MapOf (root) != null)
+				yield break;
+			int first = 0;
+			if (group is FrameLayout)
+				for (int i = 0; i < group.ChildCount; i++)
+					if (Fills (group.GetChildAt (i)))
+						first = i;
+			for (int i = first; i < group.ChildCount; i++)
+				foreach (var child in Visible (group.GetChildAt (i), depth + 1))
+					yield return child;
+		}
+
+		static bool Fills (View view)
+		{
+			var size = view.LayoutParameters;
+			return view.Visibility == ViewStates.Visible && size != null
+				&& size.Width == ViewGroup.LayoutParams.MatchParent && size.Height == ViewGroup.LayoutParams.MatchParent;
+		}
+
+		public static string IdName (View view)
+		{
+			return view.Id == 0 || view.Id == -1 ? null : ResourceNames.Name ("Id", view.Id);
+		}
+
+		/// <summary>How the user names a view: its id, or for an image without id the image it shows.</summary>
+		public static string Name (View view)
+		{
+			var image = view as ImageView;
+			return IdName (view) ?? (image == null ? null : Drawable (image));
+		}
+
+		static string Drawable (ImageView image)
+		{
+			var drawable = image.Drawable == null ? image.ImageResource : image.Drawable.ResourceId;
+			return drawable == 0 ? null : ResourceNames.Name ("Drawable", drawable) ?? ResourceNames.Name ("Mipmap", drawable) ?? drawable.ToString ();
+		}
+
+		public static string Print ()
+		{
+			var text = new StringBuilder ();
+			var top = Top;
+			text.AppendLine ("screen: " + (top == null ? "(none)" : top.GetType ().Name));
+			if (top == null)
+				return text.ToString ();
+			PrintViews (text, top.Window.DecorView, "");
+			var menu = top.OptionsMenu;
+			if (menu != null)
+				for (int i = 0; i < menu.Size (); i++) {
+					var item = menu.GetItem (i);
+					if (item.IsVisible)
+						text.AppendLine ("menu " + Describe (item));
+				}
+			foreach (var dialog in Dialog.Open) {
+				var alert = dialog as AlertDialog;
+				if (alert != null) {
+					text.AppendLine ("dialog " + Quote (alert.Title) + " " + Quote (alert.Message) + string.Concat (alert.Buttons.Values.Select (b => " [" + b.Key + "]")));
+					continue;
+				}
+				text.AppendLine ("dialog");
+				PrintViews (text, dialog.ContentView, "  ");
+			}
+			return text.ToString ();
+		}
+
+		static void PrintViews (StringBuilder text, View root, string indent)
+		{
+			var rows = new Dictionary<View, int> ();
+			foreach (var entry in Visible (root)) {
+				var view = entry.Key;
+				var list = view.Parent as AdapterView;
+				var line = Describe (view);
+				if (list != null)
+					line = "row " + list.IndexOfChild (view) + ":" + (line.Length == 0 ? "" : " " + line);
+				if (line.Length > 0)
+					text.Append (indent).Append (' ', 2 * Depth (view, root)).AppendLine (line);
+				var map = SupportMapFragment.MapOf (view);
+				if (map != null)
+					PrintMap (text, map, indent + new string (' ', 2 * Depth (view, root) + 2));
+			}
+		}
+
+		/// <summary>The number of described views above view, so that plain containers add no indentation.</summary>
+		static int Depth (View view, View root)
+		{
+			int depth = 0;
+			for (var parent = view.Parent as View; parent != null && view != root; view = parent, parent = parent.Parent as View)
+				if (Describe (parent).Length > 0 || parent.Parent is AdapterView)
+					depth++;
+			return depth;
+		}
+
+		static string Describe (View view)
+		{
+			var id = IdName (view);
+			var state = State (view);
+			if (id == null && state.Length == 0)
+				return "";
+			return view.GetType ().Name + (id == null ? "" : " " + id) + state + (view.Enabled ? "" : " [disabled]");
+		}
+
+		static string State (View view)
+		{
+			var compound = view as CompoundButton;
+			if (compound != null)
+				return (string.IsNullOrEmpty (compound.Text) ? "" : " " + Quote (compound.Text)) + (compound.Checked ? " [on]" : " [off]");
+			var textView = view as TextView;
+			if (textView != null) {
+				if (!string.IsNullOrEmpty (textView.Text))
+					return " " + Quote (textView.Text);
+				return string.IsNullOrEmpty (textView.Hint) ? "" : " hint " + Quote (textView.Hint);
+			}
+			var image = view as ImageView;
+			if (image != null) {
+				var url = Squareup.Picasso.Picasso.ImageUrl (image);
+				if (url != null)
+					return " [image " + url + "]";
+				var drawable = Drawable (image);
+				return drawable == null ? "" : " [" + drawable + "]";
+			}
+			var progress = view as ProgressBar;
+			if (progress != null)
+				return progress.Indeterminate ? " [busy]" : " [" + progress.Progress + "/" + progress.Max + "]";
+			var web = view as WebView;
+			if (web != null && web.Data != null)
+				return " " + Quote (System.Text.RegularExpressions.Regex.Replace (web.Data, "<[^>]*>", " ").Trim ());
+			return "";
+		}
+
+		static string Describe (IMenuItem item)
+		{
+			var id = item.ItemId == 0 ? "" : ResourceNames.Name ("Id", item.ItemId) ?? "";
+			var title = ((MenuItem)item).Title;
+			var icon = ((MenuItem)item).IconResource;
+			return id + (string.IsNullOrEmpty (title) ? "" : " " + Quote (title)) + (icon == 0 ? "" : " [" + ResourceNames.Name ("Drawable", icon) + "]")
+				+ (item.ActionView == null ? "" : " (action view " + item.ActionView.GetType ().Name + ")") + (item.IsEnabled ? "" : " [disabled]");
+		}
+
+		static void PrintMap (StringBuilder text, GoogleMap map, string indent)
+		{
+			var camera = map.CameraPosition;
+			text.Append (indent).AppendLine ("camera " + Position (camera.Target) + " zoom " + camera.Zoom.ToString ("0.#", CultureInfo.InvariantCulture));
+			for (int i = 0; i < map.Markers.Count; i++) {
+				var marker = map.Markers [i];
+				text.Append (indent).AppendLine ("marker " + i + ": " + Position (marker.Position) + (string.IsNullOrEmpty (marker.Snippet) ? "" : " " + Quote (marker.Snippet))
+					+ (marker.Icon == null ? "" : " [" + ResourceNames.Name ("Drawable", marker.Icon.ResourceId) + "]"));
+			}
+			foreach (var line in map.Polylines)
+				text.Append (indent).AppendLine ("polyline " + line.Points.Count + " points " + Position (line.Points.First ()) + " .. " + Position (line.Points.Last ()));
+		}
+
+		static string Position (Android.Gms.Maps.Model.LatLng position)
+		{
+			return position == null ? "-" : position.Latitude.ToString ("0.#####", CultureInfo.InvariantCulture) + "," + position.Longitude.ToString ("0.#####", CultureInfo.InvariantCulture);
+		}
+
+		static string Quote (string text)
+		{
+			return "\"" + (text ?? "").Replace ("\r", "").Replace ("\n", "\\n") + "\"";
+		}
+	}
+}
