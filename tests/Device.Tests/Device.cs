@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using StandIn.Device;
+using StandIn.Web;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace Device.Tests
+{
+	/// <summary>
+	/// The device as the start command runs it, in this process: each test starts the app afresh with the
+	/// settings it needs and then gives the user's commands.
+	/// </summary>
+	static class Device
+	{
+		public static readonly Host Host = Host.Start ();
+
+		static readonly string web = Environment.GetEnvironmentVariable ("STANDIN_WEB");
+
+		public static string NewHome ()
+		{
+			return Path.Combine (Path.GetTempPath (), "standin-home-" + Guid.NewGuid ().ToString ("N"));
+		}
+
+		/// <summary>
+		/// Starts the app again from its launcher: in the files folder home (a new one by default), offline or
+		/// not, against the usual web data or a copy of it changed by editData.
+		/// </summary>
+		public static string Start (string home = null, bool offline = false, Action<string> editData = null)
+		{
+			Environment.SetEnvironmentVariable ("STANDIN_OFFLINE", offline ? "1" : null);
+			Environment.SetEnvironmentVariable ("STANDIN_WEB", web);
+			if (editData != null) {
+				var folder = Path.Combine (Path.GetTempPath (), "standin-data-" + Guid.NewGuid ().ToString ("N"));
+				Directory.CreateDirectory (folder);
+				foreach (var file in Directory.GetFiles (Path.Combine (AppContext.BaseDirectory, "webdata")))
+					File.Copy (file, Path.Combine (folder, Path.GetFileName (file)));
+				editData (folder);
+				Environment.SetEnvironmentVariable ("STANDIN_WEB", WebServer.Start (folder).BaseUrl);
+			}
+			return Host.Restart (home ?? NewHome ());
+		}
+
+		/// <summary>Starts the app in a new files folder and closes the first boot's cookie notice.</summary>
+		public static string StartAtHome ()
+		{
+			Start ();
+			return Run ("dialog OK");
+		}
+
+		public static string Run (string command)
+		{
+			return Host.Run (command);
+		}
+
+		/// <summary>Adds entries to a plist file of the web data, at the start of its dictionary.</summary>
+		public static void AddToPlist (string folder, string file, string entries)
+		{
+			var path = Path.Combine (folder, file);
+			File.WriteAllText (path, File.ReadAllText (path).Replace ("<dict>", "<dict>" + entries));
+		}
+	}
+}
