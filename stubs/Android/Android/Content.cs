@@ -388,22 +388,13 @@ namespace Android.Content.Res
 	{
 		internal static readonly Resources Instance = new Resources ();
 
-		static readonly Dictionary<string, string> classNames = new Dictionary<string, string> {
-			{ "anim", "Animation" }, { "attr", "Attribute" }, { "dimen", "Dimension" }, { "bool", "Boolean" },
-		};
-
 		readonly Android.Util.DisplayMetrics metrics = new Android.Util.DisplayMetrics ();
-		Dictionary<string, string> strings;
-
 		public Android.Util.DisplayMetrics DisplayMetrics { get { return metrics; } }
 
 		public int GetIdentifier (string name, string defType, string defPackage)
 		{
-			if (defPackage == "android")
-				return 0;
-			var type = DesignerClass (defType);
-			var field = type == null ? null : type.GetField (name, BindingFlags.Public | BindingFlags.Static);
-			return field != null && field.FieldType == typeof (int) ? (int)field.GetValue (null) : 0;
+			// The stand-in holds none of the platform's resources.
+			return defPackage == "android" ? 0 : Android.Views.ResourceNames.Reference ("@" + defType + "/" + name, null);
 		}
 
 		public int GetDimensionPixelSize (int id)
@@ -413,89 +404,7 @@ namespace Android.Content.Res
 
 		public Android.Graphics.Drawables.Drawable GetDrawable (int id)
 		{
-			return new Android.Graphics.Drawables.Drawable ();
-		}
-
-		static Type designer;
-
-		internal static Type Designer {
-			get {
-				if (designer != null)
-					return designer;
-				foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies ()) {
-					var attribute = (Android.Runtime.ResourceDesignerAttribute)Attribute.GetCustomAttribute (assembly, typeof (Android.Runtime.ResourceDesignerAttribute));
-					if (attribute != null && attribute.IsApplication)
-						return designer = assembly.GetType (attribute.FullName);
-				}
-				return null;
-			}
-		}
-
-		/// <summary>The designer's nested class for a resource type ("id" -> Id, "anim" -> Animation).</summary>
-		static Type DesignerClass (string type)
-		{
-			if (Designer == null || string.IsNullOrEmpty (type))
-				return null;
-			string name;
-			if (!classNames.TryGetValue (type, out name))
-				name = char.ToUpperInvariant (type [0]) + type.Substring (1);
-			return Designer.GetNestedType (name, BindingFlags.Public);
-		}
-
-		/// <summary>The name of the resource with this id in the designer's class for the type, or null.</summary>
-		internal static string NameOf (int id, string type)
-		{
-			var cls = DesignerClass (type);
-			if (cls == null)
-				return null;
-			var field = cls.GetFields (BindingFlags.Public | BindingFlags.Static)
-				.FirstOrDefault (f => f.FieldType == typeof (int) && (int)f.GetValue (null) == id);
-			return field == null ? null : field.Name;
-		}
-
-		/// <summary>The id a resource reference such as "@+id/x", "@drawable/x" or "@android:drawable/x" names; 0 if none.</summary>
-		internal int IdOf (string reference)
-		{
-			if (string.IsNullOrEmpty (reference) || reference [0] != '@')
-				return 0;
-			var body = reference.Substring (1).TrimStart ('+');
-			var slash = body.IndexOf ('/');
-			if (slash < 0)
-				return 0;
-			var type = body.Substring (0, slash);
-			var colon = type.IndexOf (':');
-			var package = colon < 0 ? null : type.Substring (0, colon);
-			return GetIdentifier (body.Substring (slash + 1), colon < 0 ? type : type.Substring (colon + 1), package);
-		}
-
-		/// <summary>A text as a layout or menu gives it: a literal, or "@string/x" from Resources/values/strings.xml.</summary>
-		internal string TextOf (string value)
-		{
-			if (value == null || !value.StartsWith ("@string/", StringComparison.Ordinal))
-				return value;
-			if (strings == null) {
-				var table = new Dictionary<string, string> ();
-				var file = Path.Combine (AppContext.BaseDirectory, "Resources", "values", "strings.xml");
-				if (File.Exists (file))
-					foreach (var s in XDocument.Load (file).Root.Elements ("string"))
-						table [(string)s.Attribute ("name")] = Unescape (s.Value);
-				strings = table;
-			}
-			string text;
-			return strings.TryGetValue (value.Substring ("@string/".Length), out text) ? text : null;
-		}
-
-		static string Unescape (string value)
-		{
-			var text = new StringBuilder ();
-			for (int i = 0; i < value.Length; i++) {
-				if (value [i] == '\\' && i + 1 < value.Length) {
-					var c = value [++i];
-					text.Append (c == 'n' ? '\n' : c == 't' ? '\t' : c);
-				} else
-					text.Append (value [i]);
-			}
-			return text.ToString ();
+			return Android.Graphics.Drawables.Drawable.FromResource (id);
 		}
 	}
 }

@@ -100,9 +100,6 @@ namespace Android.Views
 		/// <summary>The icon's drawable resource id; 0 for none or for a drawable that is no resource.</summary>
 		internal int IconResource { get; set; }
 
-		/// <summary>The item's android:showAsAction as written ("ifRoom", "always|withText", ...), or null.</summary>
-		internal string ShowAsAction { get; set; }
-
 		public IMenuItem SetActionView (View view)
 		{
 			ActionView = view;
@@ -143,37 +140,17 @@ namespace Android.Views
 	/// <summary>Adds the items of the app's Resources/menu/&lt;name&gt;.xml, the name being that of the Resource.Menu constant.</summary>
 	public class MenuInflater : Java.Lang.Object
 	{
-		readonly Context context;
-
-		internal MenuInflater (Context context)
-		{
-			this.context = context;
-		}
+		internal MenuInflater (Context context) { }
 
 		public void Inflate (int menuRes, IMenu menu)
 		{
-			var name = Resources.NameOf (menuRes, "menu");
-			if (name == null)
+			var file = ResourceNames.Path ("menu", ResourceNames.Name ("Menu", menuRes) ?? "");
+			if (file == null)
 				throw new ArgumentException (string.Format ("Resource ID #0x{0:x} names no menu.", menuRes));
-			var file = Path.Combine (AppContext.BaseDirectory, "Resources", "menu", name + ".xml");
-			foreach (var element in XDocument.Load (file).Root.Descendants ().Where (e => e.Name.LocalName == "item"))
-				Add ((Menu)menu, element);
-		}
-
-		void Add (Menu menu, XElement element)
-		{
-			var resources = context.Resources;
-			var item = menu.Add (resources.IdOf (Attribute (element, "id")), resources.TextOf (Attribute (element, "title")));
-			item.IconResource = resources.IdOf (Attribute (element, "icon"));
-			item.ShowAsAction = Attribute (element, "showAsAction");
-			item.SetVisible (Attribute (element, "visible") != "false");
-			item.SetEnabled (Attribute (element, "enabled") != "false");
-			var layout = resources.IdOf (Attribute (element, "actionLayout"));
-			if (layout != 0)
-				item.SetActionView (LayoutInflater.From (context).Inflate (layout, null));
-			var viewClass = Attribute (element, "actionViewClass");
-			if (viewClass != null)
-				item.SetActionView ((View)Activator.CreateInstance (ViewType (viewClass), context));
+			foreach (var element in XDocument.Load (file).Root.Descendants ().Where (e => e.Name.LocalName == "item")) {
+				var item = ((Menu)menu).Add (ResourceNames.Reference (Attribute (element, "id"), "Id"), ResourceNames.Text (Attribute (element, "title")));
+				item.IconResource = ResourceNames.Reference (Attribute (element, "icon"), "Drawable");
+			}
 		}
 
 		/// <summary>An attribute of the item in any namespace (android: or the app's own app:).</summary>
@@ -181,19 +158,6 @@ namespace Android.Views
 		{
 			var attribute = element.Attributes ().FirstOrDefault (a => a.Name.LocalName == name);
 			return attribute == null ? null : attribute.Value;
-		}
-
-		/// <summary>A plain name is a stand-in widget; a dotted one a managed type in the loaded assemblies.</summary>
-		static Type ViewType (string name)
-		{
-			var names = name.Contains (".") ? new[] { name } : new[] { "Android.Widget." + name, "Android.Views." + name };
-			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies ())
-				foreach (var n in names) {
-					var type = assembly.GetType (n);
-					if (type != null)
-						return type;
-				}
-			throw new ArgumentException ("No view class " + name + ".");
 		}
 	}
 }

@@ -73,7 +73,7 @@ namespace Android.Gms.Maps.Model
 		}
 
 		/// <summary>The drawable resource of the icon (for the device driver: there is no picture to show).</summary>
-		public int ResourceId { get; private set; }
+		internal int ResourceId { get; private set; }
 	}
 
 	public static class BitmapDescriptorFactory
@@ -145,9 +145,6 @@ namespace Android.Gms.Maps.Model
 	public sealed class PolylineOptions : Java.Lang.Object
 	{
 		internal readonly List<LatLng> points = new List<LatLng> ();
-		internal int color = unchecked((int)0xFF000000);
-		internal float width = 10;
-		internal bool geodesic;
 
 		public PolylineOptions Add (params LatLng[] points)
 		{
@@ -155,51 +152,32 @@ namespace Android.Gms.Maps.Model
 			return this;
 		}
 
+		/// <summary>Nothing is drawn, so the line's look is not kept.</summary>
 		public PolylineOptions InvokeColor (int color)
 		{
-			this.color = color;
 			return this;
 		}
 
 		public PolylineOptions InvokeWidth (float width)
 		{
-			this.width = width;
 			return this;
 		}
 
 		public PolylineOptions Geodesic (bool geodesic)
 		{
-			this.geodesic = geodesic;
 			return this;
 		}
 	}
 
-	/// <summary>A line on its map; the options it was made from are copied.</summary>
+	/// <summary>A line on its map, with the points of the options it was made from.</summary>
 	public sealed class Polyline : Java.Lang.Object
 	{
-		readonly GoogleMap map;
-
-		internal Polyline (GoogleMap map, PolylineOptions options)
+		internal Polyline (PolylineOptions options)
 		{
-			this.map = map;
 			Points = new List<LatLng> (options.points);
-			Color = options.color;
-			Width = options.width;
-			Geodesic = options.geodesic;
 		}
 
-		public IList<LatLng> Points { get; private set; }
-
-		public int Color { get; private set; }
-
-		public float Width { get; private set; }
-
-		public bool Geodesic { get; private set; }
-
-		public void Remove ()
-		{
-			map.Remove (this);
-		}
+		internal IList<LatLng> Points { get; private set; }
 	}
 }
 
@@ -282,7 +260,7 @@ namespace Android.Gms.Maps
 		/// For the device driver: the map shown by this view when it is a map fragment's view, else
 		/// null. Walking the screen's views finds the maps on it.
 		/// </summary>
-		public static GoogleMap MapOf (View view)
+		internal static GoogleMap MapOf (View view)
 		{
 			GoogleMap map;
 			return view != null && maps.TryGetValue (view, out map) ? map : null;
@@ -400,10 +378,10 @@ namespace Android.Gms.Maps
 		}
 
 		/// <summary>For the device driver: the markers on the map, in the order they were added.</summary>
-		public IReadOnlyList<Marker> Markers { get { return markers; } }
+		internal IReadOnlyList<Marker> Markers { get { return markers; } }
 
 		/// <summary>For the device driver: the lines on the map, in the order they were added.</summary>
-		public IReadOnlyList<Polyline> Polylines { get { return polylines; } }
+		internal IReadOnlyList<Polyline> Polylines { get { return polylines; } }
 
 		public event EventHandler<MarkerClickEventArgs> MarkerClick;
 
@@ -445,7 +423,7 @@ namespace Android.Gms.Maps
 
 		public Polyline AddPolyline (PolylineOptions options)
 		{
-			var polyline = new Polyline (this, options);
+			var polyline = new Polyline (options);
 			polylines.Add (polyline);
 			return polyline;
 		}
@@ -453,11 +431,6 @@ namespace Android.Gms.Maps
 		internal void Remove (Marker marker)
 		{
 			markers.Remove (marker);
-		}
-
-		internal void Remove (Polyline polyline)
-		{
-			polylines.Remove (polyline);
 		}
 
 		/// <summary>Removes every marker and line.</summary>
@@ -500,7 +473,7 @@ namespace Android.Gms.Maps
 		/// For the device driver: a tap on marker <paramref name="index"/> of <see cref="Markers"/>, on the
 		/// main looper. Unless a MarkerClick handler handles it, the camera centres on the marker.
 		/// </summary>
-		public void TapMarker (int index)
+		internal void TapMarker (int index)
 		{
 			var marker = markers [index];
 			Action tap = () => {

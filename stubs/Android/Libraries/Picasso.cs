@@ -65,7 +65,7 @@ namespace Squareup.Picasso
 		/// For the device driver: the URL of the image the view shows from a Picasso load, or null when it
 		/// shows none (a resource, a placeholder, nothing).
 		/// </summary>
-		public static string ImageUrl (ImageView view)
+		internal static string ImageUrl (ImageView view)
 		{
 			var drawable = view.Drawable as PicassoDrawable;
 			return drawable == null ? null : drawable.Url;

@@ -112,7 +112,7 @@ namespace Com.FortySevenDeg.SwipeListView
 		/// is a header or already open, the listener hears OnStartOpen, the back view shows, the front view
 		/// slides aside and the listener hears OnOpened.
 		/// </summary>
-		public void Swipe (int position)
+		internal void Swipe (int position)
 		{
 			if (!Looper.MainLooper.IsCurrentThread) {
 				Looper.MainLooper.Post (() => Swipe (position));
