@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Threading.Tasks;
 using RenteTor;
 using Xunit;
 
@@ -28,12 +28,12 @@ namespace Device.Tests
 		}
 
 		[Fact]
-		public void Settings_RemovesAllVenueFavourites_OrHintsThatThereAreNone ()
+		public async Task Settings_RemovesAllVenueFavourites_OrHintsThatThereAreNone ()
 		{
 			Device.StartAtHome ();
 			var api = RenteTorAPI.Instance;
 			foreach (var id in new [] { "b201", "h104" })
-				Favourites.Instance.AddToFavAsync (api.GetSingleItemAsync (id).Result).Wait ();
+				await Favourites.Instance.AddToFavAsync (await api.GetSingleItemAsync (id));
 			var screen = Device.Run ("tap settingsButton");
 			Assert.Contains ("Button settings_fav_button", screen);
 			Assert.DoesNotContain ("settings_fav_hint", screen);
