@@ -10,6 +10,7 @@ namespace StandIn.Web
 			NewsServer.Register (server);
 			VenueServer.Register (server);
 			GeoServer.Register (server);
+			ImageServer.Register (server);
 		}
 	}
 }
