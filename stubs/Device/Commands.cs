@@ -36,6 +36,9 @@ namespace StandIn.Device
 			case "back":
 				Activity.PressBack ();
 				return null;
+			case "power":
+				Activity.PressPower ();
+				return null;
 			case "open":
 				Activity.Launch (new Intent (Intent.ActionView, Android.Net.Uri.Parse (argument)));
 				return null;

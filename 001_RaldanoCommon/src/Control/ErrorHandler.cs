@@ -24,7 +24,7 @@ namespace Raldano.Common.Control
 					if(resp != null)
 					if(resp.StatusCode.ToString() == "ServiceUnavailable" &&
 					   resp.ContentLength == -1 && 
-					   resp.ContentType == null)
+					   string.IsNullOrEmpty(resp.ContentType))
 					{
 						isServiceUnavailable = true;
 						AppLogic.Instance.ShowNoBackEndMessage();

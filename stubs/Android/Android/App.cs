@@ -383,6 +383,30 @@ namespace Android.App
 			if (top != null)
 				top.OnBackPressed ();
 		}
+
+		static bool screenOff;
+		static Activity pausedByPower;
+
+		/// <summary>
+		/// The user presses the power button. Screen off: the activity on top pauses, then SCREEN_OFF is
+		/// broadcast; screen on: SCREEN_ON is broadcast, then that activity resumes.
+		/// </summary>
+		internal static void PressPower ()
+		{
+			screenOff = !screenOff;
+			if (screenOff) {
+				pausedByPower = Running.LastOrDefault (a => a.state == State.Resumed);
+				if (pausedByPower != null)
+					pausedByPower.PerformPause ();
+			}
+			Context.SendBroadcast (new Intent (screenOff ? Intent.ActionScreenOff : Intent.ActionScreenOn));
+			var top = pausedByPower;
+			if (!screenOff && top != null)
+				Looper.MainLooper.Post (() => {
+					if (top.state == State.Paused)
+						top.PerformResume ();
+				});
+		}
 	}
 
 	/// <summary>The platform's dialog fragment, which the app only declares a subclass of (never shown).</summary>
