@@ -14,7 +14,15 @@ namespace Device.Tests
 	/// </summary>
 	static class Device
 	{
-		public static readonly Host Host = Host.Start ();
+		public static readonly Host Host = Started ();
+
+		/// <summary>The device once started; what its first launch printed is left behind.</summary>
+		static Host Started ()
+		{
+			var host = Host.Start ();
+			host.Run ("screen");
+			return host;
+		}
 
 		static readonly string web = Environment.GetEnvironmentVariable ("STANDIN_WEB");
 
