@@ -14,7 +14,7 @@ namespace StandIn.Web
 		{
 			server.Route ("img.streaming-portal.example", "/", request => {
 				var live = JObject.Parse (server.ReadData ("live.json"));
-				var path = Regex.Match (request.Path, @"^/(channels/(\w+)\.png|live/(\d+)/teaser\.jpg|social/.+)$");
+				var path = Regex.Match (request.Path, @"^/(channels/(\w+)(?:@2x)?\.png|live/(\d+)/teaser\.jpg|social/.+)$");
 				bool found = path.Success && (path.Groups [2].Success ? live ["channels"].Any (c => (string)c ["code"] == path.Groups [2].Value.ToUpperInvariant ())
 					: path.Groups [3].Success ? live ["events"].Any (e => (string)e ["id"] == path.Groups [3].Value)
 					: server.ReadData ("facebook.json").Contains ("\"http://img.streaming-portal.example" + request.Path + "\""));
