@@ -179,7 +179,7 @@ namespace SolviRia.UI
 
                 StartActivity (Intent.CreateChooser (sendIntent, "Diesen Event teilen:"));
 
-                OmnitureHelper.TrackAction("share.title", LiveEvent.Title, "share.url", LiveEvent.WebvodCanonicalURL);
+                OmnitureHelper.TrackAction("share", "share.title", LiveEvent.Title, "share.url", LiveEvent.WebvodCanonicalURL);
             }
             else
             {
@@ -293,8 +293,7 @@ namespace SolviRia.UI
                 UpdateContent(liveEvent);
 
                 var now = DateTime.Now;
-                // Only the day of the year is compared, not the year.
-                var isToday = (now.DayOfYear >= liveEvent.StartDate.DayOfYear);
+                var isToday = (now.Date == liveEvent.StartDate.Date);
                 var isNow = (now >= liveEvent.StartDate && now <= liveEvent.EndDate);
 
                 // A running event shows "Jetzt Live" instead of any time format.

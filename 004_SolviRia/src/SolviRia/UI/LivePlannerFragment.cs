@@ -528,7 +528,6 @@ namespace SolviRia.UI
 		private void HandleFilterSelected(FilterCategory obj)
 		{
 			HandleFilterSelected(obj, true);
-			OmnitureHelper.TrackAction("live filter selected", "live.filter", obj == null || obj.Name == null ? "default" : obj.Name);
 		}
 
 		public void OnSelected(LiveEvent liveEvent)
