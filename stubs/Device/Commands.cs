@@ -27,6 +27,8 @@ namespace StandIn.Device
 				return Row (Find (argument), words.Length > 2 ? words [2] : "");
 			case "swipe":
 				return Swipe (Find (argument), words.Length > 2 ? words [2] : "left");
+			case "pull":
+				return Pull (Find (argument));
 			case "menu":
 				return Menu (argument);
 			case "dialog":
@@ -120,6 +122,19 @@ namespace StandIn.Device
 			view.DispatchTouchEvent (MotionEvent.Obtain (time, time, MotionEventActions.Down, from, y, MetaKeyStates.None));
 			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 50, MotionEventActions.Move, (from + to) / 2, y, MetaKeyStates.None));
 			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 100, MotionEventActions.Up, to, y, MetaKeyStates.None));
+			return null;
+		}
+
+		/// <summary>A finger goes down on the view's top, drags 120 dp down and lifts: a pull to refresh.</summary>
+		static string Pull (View view)
+		{
+			if (view == null)
+				return "no such view";
+			var time = Environment.TickCount64;
+			float x = view.Width / 2f, to = Android.Util.TypedValue.ApplyDimension (Android.Util.ComplexUnitType.Dip, 120, view.Context.Resources.DisplayMetrics);
+			view.DispatchTouchEvent (MotionEvent.Obtain (time, time, MotionEventActions.Down, x, 0, MetaKeyStates.None));
+			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 150, MotionEventActions.Move, x, to / 2, MetaKeyStates.None));
+			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 300, MotionEventActions.Up, x, to, MetaKeyStates.None));
 			return null;
 		}
 

@@ -34,7 +34,7 @@ namespace StandIn.Device
 		/// </summary>
 		public static IEnumerable<KeyValuePair<View, int>> Visible (View root, int depth = 0)
 		{
-			if (root == null || root.Visibility != ViewStates.Visible)
+			if (root == null || root.Visibility != ViewStates.Visible || SlidAside (root))
 				yield break;
 			yield return new KeyValuePair<View, int> (root, depth);
 			var group = root as ViewGroup;
@@ -53,8 +53,14 @@ namespace StandIn.Device
 		static bool Fills (View view)
 		{
 			var size = view.LayoutParameters;
-			return view.Visibility == ViewStates.Visible && size != null
+			return view.Visibility == ViewStates.Visible && !SlidAside (view) && size != null
 				&& size.Width == ViewGroup.LayoutParams.MatchParent && size.Height == ViewGroup.LayoutParams.MatchParent;
+		}
+
+		/// <summary>A view moved aside by its whole width (a swiped-open row's front) is out of sight.</summary>
+		static bool SlidAside (View view)
+		{
+			return view.Width > 0 && Math.Abs (view.TranslationX) >= view.Width;
 		}
 
 		public static string IdName (View view)
