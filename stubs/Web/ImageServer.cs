@@ -1,5 +1,5 @@
 // The picture hosts: an image the data names (a channel's logo, a live event's teaser, a club's logo, a
-// venue's or its offer's picture, a social post's picture) answers 200 with an empty image/png body (the
+// venue's or its offer's picture, a social post's picture or avatar) answers 200 with an empty image/png body (the
 // stand-in app shows a blank placeholder for any picture); any other path is not found.
 using System;
 using System.Linq;
@@ -17,7 +17,7 @@ namespace StandIn.Web
 				var path = Regex.Match (request.Path, @"^/(channels/(\w+)\.png|live/(\d+)/teaser\.jpg|social/.+)$");
 				bool found = path.Success && (path.Groups [2].Success ? live ["channels"].Any (c => (string)c ["code"] == path.Groups [2].Value.ToUpperInvariant ())
 					: path.Groups [3].Success ? live ["events"].Any (e => (string)e ["id"] == path.Groups [3].Value)
-					: server.ReadData ("facebook.json").Contains ("\"http://img.streaming-portal.example" + request.Path + "\""));
+					: (server.ReadData ("facebook.json") + server.ReadData ("twitter.json")).Contains ("\"http://img.streaming-portal.example" + request.Path + "\""));
 				return Image (found, request);
 			});
 

@@ -1,4 +1,4 @@
-// The newsticker and top news host, and the Graph API's page feed and page picture.
+// The newsticker and top news host, the Graph API's page feed and page picture, and Twitter's user timeline.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -53,6 +53,15 @@ namespace StandIn.Web
 					return post;
 				});
 				return Json (new JObject { { "data", new JArray (posts) }, { "paging", new JObject () } });
+			});
+
+			// The account's tweets, newest first, each with its author's name and avatar.
+			server.Route ("api.twitter.com", "/1.1/statuses/user_timeline.json", request => {
+				var account = JObject.Parse (server.ReadData ("twitter.json")) [request.Query ["screen_name"] ?? ""];
+				if (account == null)
+					return new Response { Status = 404, Body = "{\"errors\":[{\"code\":34,\"message\":\"Sorry, that page does not exist.\"}]}" };
+				return Json (new JArray (account ["tweets"].Select (text => new JObject { { "text", text },
+					{ "user", new JObject { { "name", account ["name"] }, { "screen_name", request.Query ["screen_name"] }, { "profile_image_url", account ["picture"] } } } })));
 			});
 		}
 

@@ -131,8 +131,9 @@ namespace StandIn.Web
 					{ "title", o ["title"] }, { "text", o ["text"] }, { "img", "http://img.rentetor.example/offers/" + venue ["id"] + ".jpg" },
 					{ "validFrom", now.Date.AddDays ((int)o ["from"]).ToString ("dd.MM.yyyy, HH:mm", CultureInfo.InvariantCulture) },
 					{ "validTo", now.Date.AddDays ((int)o ["to"]).AddHours (23).AddMinutes (59).ToString ("dd.MM.yyyy, HH:mm", CultureInfo.InvariantCulture) } })), null);
-			if (venue ["facebookId"] != null)
-				add ("SOCIALMEDIA", "Social Media", new JObject { { "facebookId", venue ["facebookId"] } }, null);
+			var social = new JObject (new [] { "facebookId", "twitterId" }.Where (id => venue [id] != null).Select (id => new JProperty (id, venue [id])));
+			if (social.HasValues)
+				add ("SOCIALMEDIA", "Social Media", social, null);
 			return new JObject {
 				{ "Name", venue ["name"] }, { "StreetName", venue ["street"] }, { "StreetNumber", venue ["nr"] },
 				{ "PostalCode", venue ["zip"] }, { "City", venue ["city"] }, { "Club", venue ["club"] },
