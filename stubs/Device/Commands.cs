@@ -37,7 +37,7 @@ namespace StandIn.Device
 				Activity.PressBack ();
 				return null;
 			case "open":
-				Activity.Launch (new Intent (Intent.ActionView, Android.Net.Uri.Parse (argument)));
+				Activity.Launch (new Intent (Intent.ActionView, Android.Net.Uri.Parse (argument)), true);
 				return null;
 			default:
 				return "unknown command: " + words [0];

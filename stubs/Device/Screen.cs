@@ -30,11 +30,11 @@ namespace StandIn.Device
 
 		/// <summary>
 		/// The visible views under root, top-down with their depth: hidden subtrees are left out, and in a
-		/// frame the children below the last one that fills it are covered.
+		/// frame the children below the last one that fills it are covered; a view slid aside by its width is out of sight.
 		/// </summary>
 		public static IEnumerable<KeyValuePair<View, int>> Visible (View root, int depth = 0)
 		{
-			if (root == null || root.Visibility != ViewStates.Visible)
+			if (root == null || root.Visibility != ViewStates.Visible || root.TranslationX != 0 && Math.Abs (root.TranslationX) >= root.Width)
 				yield break;
 			yield return new KeyValuePair<View, int> (root, depth);
 			var group = root as ViewGroup;
@@ -53,7 +53,7 @@ namespace StandIn.Device
 		static bool Fills (View view)
 		{
 			var size = view.LayoutParameters;
-			return view.Visibility == ViewStates.Visible && size != null
+			return view.Visibility == ViewStates.Visible && view.TranslationX == 0 && size != null
 				&& size.Width == ViewGroup.LayoutParams.MatchParent && size.Height == ViewGroup.LayoutParams.MatchParent;
 		}
 
@@ -163,7 +163,8 @@ namespace StandIn.Device
 			var web = view as WebView;
 			if (web != null && web.Data != null)
 				return " " + Quote (System.Text.RegularExpressions.Regex.Replace (web.Data, "<[^>]*>", " ").Trim ());
-			return "";
+			var list = view as ListView;
+			return list != null && list.Selection > 0 ? " [scrolled to row " + list.Selection + "]" : "";
 		}
 
 		static string Describe (IMenuItem item)

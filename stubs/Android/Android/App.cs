@@ -21,6 +21,7 @@ namespace Android.App
 		public bool NoHistory { get; set; }
 		public ConfigChanges ConfigurationChanges { get; set; }
 		public ScreenOrientation ScreenOrientation { get; set; }
+		public LaunchMode LaunchMode { get; set; }
 	}
 
 	/// <summary>An activity answers the intents its filters match (action, categories, data).</summary>
@@ -140,24 +141,43 @@ namespace Android.App
 
 		/// <summary>
 		/// Starts the activity the intent names or whose [IntentFilter] matches it, on the main thread; an intent
-		/// meant for another app is printed ("intent: ...").
+		/// meant for another app is printed ("intent: ..."), and the top activity pauses under it and resumes when the user is back.
+		/// An intent from another app (fromOtherApp) finds the app's top activity stopped, as the other app was in front.
 		/// </summary>
-		internal static void Launch (Intent intent)
+		internal static void Launch (Intent intent, bool fromOtherApp = false)
 		{
 			var type = intent.Component ?? (intent.NamesOtherApp ? null : Types ().FirstOrDefault (t => Attribute.GetCustomAttributes (t, typeof (IntentFilterAttribute), false)
 				.Cast<IntentFilterAttribute> ().Any (f => f.Matches (intent))));
 			if (type == null) {
 				Console.WriteLine ("intent: {0}", intent);
+				Looper.MainLooper.Post (() => {
+					var top = Running.LastOrDefault (a => a.state == State.Resumed && !a.IsFinishing);
+					if (top != null) {
+						top.PerformPause ();
+						top.PerformResume ();
+					}
+				});
 				return;
 			}
-			Looper.MainLooper.Post (() => Start (type, intent));
+			Looper.MainLooper.Post (() => Start (type, intent, fromOtherApp));
 		}
 
-		static void Start (Type type, Intent intent)
+		static void Start (Type type, Intent intent, bool fromOtherApp)
 		{
 			var top = Running.LastOrDefault (a => a.state != State.Destroyed);
 			if (top != null)
 				top.PerformPause ();
+			if (top != null && fromOtherApp)
+				top.PerformStop ();
+			// A single-top activity on top takes the intent itself in OnNewIntent, then starts again if it was stopped.
+			var attribute = (ActivityAttribute)Attribute.GetCustomAttribute (type, typeof (ActivityAttribute), false);
+			if (top != null && top.GetType () == type && !top.IsFinishing && attribute != null && attribute.LaunchMode == LaunchMode.SingleTop) {
+				top.OnNewIntent (intent);
+				if (top.state == State.Stopped)
+					top.PerformStart ();
+				top.PerformResume ();
+				return;
+			}
 			var activity = (Activity)Activator.CreateInstance (type);
 			activity.Intent = intent;
 			Running.Add (activity);

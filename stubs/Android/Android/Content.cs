@@ -283,6 +283,11 @@ namespace Android.Content.PM
 		ScreenSize = 0x400,
 	}
 
+	public enum LaunchMode
+	{
+		SingleTop = 1,
+	}
+
 	public enum ScreenOrientation
 	{
 		Unspecified = -1,

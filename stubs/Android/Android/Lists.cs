@@ -501,10 +501,14 @@ namespace Android.Widget
 				RequestRows ();
 		}
 
-		/// <summary>All rows are laid out from position 0 with no viewport, so the list has nothing to scroll to.</summary>
+		/// <summary>Positions the row at the top of the list (all rows are laid out, so only the position is kept).</summary>
 		public void SetSelection (int position)
 		{
+			Selection = position;
 		}
+
+		/// <summary>The row the list was last positioned at, at its top; 0 for the start.</summary>
+		internal int Selection { get; private set; }
 
 		internal sealed class FixedViewInfo
 		{
