@@ -132,10 +132,15 @@ namespace SolviRia.UI
         public async void ShowDetailExternal(String id)
         {
             var detailFragement = POIDetailsFragment.Instance;
-            detailFragement.PoiItem = await RenteTorAPI.Instance.GetSingleItemAsync(id);
+            var poi = await RenteTorAPI.Instance.GetSingleItemAsync(id);
+            // An unknown id (or no network) leaves the screen as it is.
+            if (poi == null)
+                return;
+            detailFragement.PoiItem = Favourites.Instance.EnrichFavsPois(new[] { poi })[0];
             if (detailFragement.IsAdded)
             {
                 detailFragement.Refresh();
+                Activity.InvalidateOptionsMenu();
             }
             else
             {

@@ -26,7 +26,7 @@ using Xamarin.NineOldAndroids.Views;
 
 namespace SolviRia.UI
 {
-    [Activity(Label = "RenteTor", Theme = "@style/Theme.AppCompat")]
+    [Activity(Label = "RenteTor", Theme = "@style/Theme.AppCompat", LaunchMode = LaunchMode.SingleTop)]
     [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = "http", DataHost = "www.streaming-guide.example", DataPath = "/rentetor/rentetor.html")]
     public class MainActivity : ActionBarActivity
 	{

@@ -139,8 +139,8 @@ namespace SolviRia.UI
 
 			if (!poiDetailsExpandedlistView.IsGroupExpanded (GroupPosition)) {
 			
-				// Feeds load only on expand and only while both are null. Refresh resets both, so
-				// the next expand after a refresh loads them again.
+				// Feeds load only on expand and only while both are null. A new place resets both,
+				// so its first expand loads them.
 				if (HotelDetail.Details.Count > GroupPosition && SectionType == RenteTor.SECTION_TYPE.SOCIALMEDIA && FacebookFeed == null && Tweets == null) {
 					LoadSocialMedia ();
 				}
@@ -373,7 +373,7 @@ namespace SolviRia.UI
 					var url = string.Format(urls.ShareRedirectUrl, PoiItem.ID, AppLogic.Instance.CountryCode);
 					sharingIntent.PutExtra(Intent.ExtraText, string.Format("{0}\n{1}", PoiItem.Name, url));
 					StartActivity(Intent.CreateChooser(sharingIntent, "Diesen Event teilen:"));
-					Raldano.Common.Control.OmnitureHelper.TrackAction("share.title", PoiItem.Name, "share.url", url);
+					Raldano.Common.Control.OmnitureHelper.TrackAction("share", "share.title", PoiItem.Name, "share.url", url);
 				}
 			}
 		}
@@ -605,15 +605,13 @@ namespace SolviRia.UI
 
 				if (PoiItem != null && PoiItem.ID != null) {
 
-					//reset social
-					FacebookFeed = null;
-					Tweets = null;
-
-					// The old sections are cleared only when the place changes. This keeps the
+					// The old sections and feeds are cleared only when the place changes. This keeps the
 					// previous place's data off screen while loading, while a reload of the same
 					// place keeps its content visible.
 					if (OldPoiId != PoiItem.ID) {
 						HotelDetail = null;
+						FacebookFeed = null;
+						Tweets = null;
 						(poiDetailsExpandedlistView.ExpandableListAdapter as BaseExpandableListAdapter).NotifyDataSetChanged ();
 					}
 
