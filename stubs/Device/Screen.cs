@@ -30,7 +30,7 @@ namespace StandIn.Device
 
 		/// <summary>
 		/// The visible views under root, top-down with their depth: hidden subtrees are left out, and in a
-		/// frame the children below the last one that fills it are covered.
+		/// frame the children below the last one that fills it are covered; a view slid aside by its width is out of sight.
 		/// </summary>
 		public static IEnumerable<KeyValuePair<View, int>> Visible (View root, int depth = 0)
 		{
@@ -169,7 +169,8 @@ namespace StandIn.Device
 			var web = view as WebView;
 			if (web != null && web.Data != null)
 				return " " + Quote (System.Text.RegularExpressions.Regex.Replace (web.Data, "<[^>]*>", " ").Trim ());
-			return "";
+			var list = view as ListView;
+			return list != null && list.Selection > 0 ? " [scrolled to row " + list.Selection + "]" : "";
 		}
 
 		static string Describe (IMenuItem item)
