@@ -1,4 +1,4 @@
-// The user's commands, run on the main thread: tap, type, row, menu, dialog, marker, swipe, back, open.
+// The user's commands, run on the main thread: tap, type, key, row, menu, dialog, marker, swipe, back, open.
 using System;
 using System.Linq;
 using Android.App;
@@ -25,6 +25,8 @@ namespace StandIn.Device
 				return Type (Find (argument), words.Length > 2 ? words [2] : "");
 			case "row":
 				return Row (Find (argument), words.Length > 2 ? words [2] : "");
+			case "key":
+				return Key (Find (argument), words.Length > 2 ? words [2] : "");
 			case "swipe":
 				return Swipe (Find (argument), words.Length > 2 ? words [2] : "left");
 			case "menu":
@@ -83,6 +85,20 @@ namespace StandIn.Device
 			return null;
 		}
 
+		/// <summary>Presses the keyboard's action key (e.g. "search") while the field has the focus.</summary>
+		static string Key (View view, string action)
+		{
+			var field = view as TextView;
+			Android.Views.InputMethods.ImeAction code;
+			if (field == null)
+				return "no such text field";
+			if (!Enum.TryParse (action, true, out code))
+				return "no such key";
+			field.RequestFocus ();
+			field.OnEditorAction (code);
+			return null;
+		}
+
 		/// <summary>Taps row N of a list, or group N / child N.M of an expandable list.</summary>
 		static string Row (View view, string position)
 		{
@@ -101,7 +117,7 @@ namespace StandIn.Device
 			return null;
 		}
 
-		/// <summary>Reveals the back view of row N of a swipe list, or flings a view "left" or "right".</summary>
+		/// <summary>Reveals the back view of row N of a swipe list, or flings a view (or drags the map it shows) "left" or "right".</summary>
 		static string Swipe (View view, string how)
 		{
 			if (view == null)
@@ -111,6 +127,8 @@ namespace StandIn.Device
 				list.Swipe (int.Parse (how));
 				return null;
 			}
+			// A finger on a view that shows a map lands on the map.
+			view = Screen.Visible (view).Select (v => v.Key).FirstOrDefault (v => SupportMapFragment.MapOf (v) != null) ?? view;
 			var time = Environment.TickCount64;
 			float from = view.Width * 0.9f, to = view.Width * 0.1f, y = view.Height / 2f;
 			if (how == "right") {

@@ -119,8 +119,9 @@ namespace StandIn.Device
 		}
 
 		/// <summary>
-		/// Waits until the main thread has had nothing to do and no request has been open for half a second,
-		/// at most 20 seconds.
+		/// Waits until the main thread has had nothing to do and no request has been open for longer than the
+		/// app's longest short delay (the map's 1-s throttles run on timers the looper does not see), at most
+		/// 20 seconds.
 		/// </summary>
 		public void WaitIdle ()
 		{
@@ -130,7 +131,7 @@ namespace StandIn.Device
 				Thread.Sleep (10);
 				if (!Looper.MainLooper.Idle || ModernHttpClient.NativeMessageHandler.InFlight > 0)
 					quietSince = DateTime.Now;
-				else if (DateTime.Now - quietSince > TimeSpan.FromMilliseconds (500))
+				else if (DateTime.Now - quietSince > TimeSpan.FromMilliseconds (1200))
 					return;
 			}
 		}

@@ -72,6 +72,8 @@ namespace StandIn.Device
 		static string Drawable (ImageView image)
 		{
 			var drawable = image.Drawable == null ? image.ImageResource : image.Drawable.ResourceId;
+			if (drawable == 0)
+				drawable = image.BackgroundResource;
 			return drawable == 0 ? null : ResourceNames.Name ("Drawable", drawable) ?? ResourceNames.Name ("Mipmap", drawable) ?? drawable.ToString ();
 		}
 
@@ -146,7 +148,7 @@ namespace StandIn.Device
 			var textView = view as TextView;
 			if (textView != null) {
 				if (!string.IsNullOrEmpty (textView.Text))
-					return " " + Quote (textView.Text);
+					return " " + Quote (Styled (textView));
 				return string.IsNullOrEmpty (textView.Hint) ? "" : " hint " + Quote (textView.Hint);
 			}
 			var image = view as ImageView;
@@ -166,12 +168,39 @@ namespace StandIn.Device
 			return "";
 		}
 
+		/// <summary>The text, with the parts that spans draw in a bold face between ** marks.</summary>
+		static string Styled (TextView view)
+		{
+			var text = view.Text;
+			var spanned = view.TextFormatted as Android.Text.SpannableStringBuilder;
+			var bold = new bool [text.Length + 1];
+			foreach (var span in spanned == null ? Enumerable.Empty<Tuple<Java.Lang.Object, int, int>> () : spanned.Spans ()) {
+				var style = span.Item1 as Android.Text.Style.CharacterStyle;
+				var paint = new Android.Text.TextPaint ();
+				if (style != null)
+					style.UpdateDrawState (paint);
+				if (paint.Typeface != null && paint.Typeface.IsBold)
+					for (int i = span.Item2; i < span.Item3; i++)
+						bold [i] = true;
+			}
+			var styled = new StringBuilder ();
+			for (int i = 0; i <= text.Length; i++) {
+				if (bold [i] != (i > 0 && bold [i - 1]))
+					styled.Append ("**");
+				if (i < text.Length)
+					styled.Append (text [i]);
+			}
+			return styled.ToString ();
+		}
+
 		static string Describe (IMenuItem item)
 		{
 			var id = item.ItemId == 0 ? "" : ResourceNames.Name ("Id", item.ItemId) ?? "";
 			var title = ((MenuItem)item).Title;
 			var icon = ((MenuItem)item).IconResource;
+			var bitmap = ((MenuItem)item).Icon as Android.Graphics.Drawables.BitmapDrawable;
 			return id + (string.IsNullOrEmpty (title) ? "" : " " + Quote (title)) + (icon == 0 ? "" : " [" + ResourceNames.Name ("Drawable", icon) + "]")
+				+ (bitmap == null || bitmap.Bitmap == null || bitmap.Bitmap.Url == null ? "" : " [image " + bitmap.Bitmap.Url + "]")
 				+ (item.ActionView == null ? "" : " (action view " + item.ActionView.GetType ().Name + ")") + (item.IsEnabled ? "" : " [disabled]");
 		}
 

@@ -49,10 +49,12 @@ namespace StandIn.Web
 					{ "name", name }, { "img", "http://img.rentetor.example/clubs/" + Uri.EscapeDataString (((string)name).ToLowerInvariant ().Replace (' ', '-')) + ".png" } })) } })));
 			});
 
-			// Venues whose name, street or city contains the term, keyed by id.
+			// Venues whose name and address hold every word of the term (so also a venue's address line
+			// as the app shows it), keyed by id.
 			server.Route (HOST, "/simplesearch", request => {
-				var term = Latin1Query (request) ["term"] ?? "";
-				var found = Venues (server).Where (v => new [] { "name", "street", "city" }.Any (f => ((string)v [f]).IndexOf (term, StringComparison.OrdinalIgnoreCase) >= 0));
+				var words = (Latin1Query (request) ["term"] ?? "").Split (new [] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+				var found = Venues (server).Where (v => words.All (w => string.Join (" ", new [] { "name", "street", "nr", "zip", "city" }.Select (f => (string)v [f]))
+					.IndexOf (w, StringComparison.OrdinalIgnoreCase) >= 0));
 				return Json (new JObject { { "currentData", new JObject (found.Select (v => new JProperty ((string)v ["id"], new JObject {
 					{ "id", v ["id"] }, { "name", v ["name"] },
 					{ "mapdata", new JObject { { "latitude", v ["lat"] }, { "longitude", v ["lon"] } } },

@@ -13,11 +13,18 @@ namespace Raldano.Common.UI
 	public static class UIUtils
 	{
 		/// <summary>
-		/// Disposes each object; arrays of objects may be passed as they are. Nulls are skipped.
+		/// Disposes each object; arrays of objects may be passed as they are, and a list is emptied after
+		/// its items are disposed. Nulls are skipped.
 		/// </summary>
 		public static void ClearAndDispose (params object[] objects)
 		{
 			foreach (var o in objects) {
+				var list = o as System.Collections.IList;
+				if (list != null) {
+					foreach (var item in list)
+						ClearAndDispose (item);
+					list.Clear ();
+				}
 				var disposable = o as IDisposable;
 				if (disposable != null)
 					disposable.Dispose ();

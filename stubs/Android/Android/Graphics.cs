@@ -13,8 +13,11 @@ namespace Android.Graphics
 	{
 		public static Typeface CreateFromAsset (Android.Content.Res.AssetManager mgr, string path)
 		{
-			return new Typeface ();
+			return new Typeface { IsBold = path.IndexOf ("bold", StringComparison.OrdinalIgnoreCase) >= 0 };
 		}
+
+		/// <summary>For the device driver: a bold face, as the font file's name says (no font file is read).</summary>
+		internal bool IsBold { get; private set; }
 	}
 
 	/// <summary>An image of a size; its pixels are not kept.</summary>
@@ -36,6 +39,9 @@ namespace Android.Graphics
 		public int Width { get; private set; }
 
 		public int Height { get; private set; }
+
+		/// <summary>For the device driver: the URL of the image it was loaded from; null for none.</summary>
+		internal string Url { get; set; }
 
 		public static Bitmap CreateScaledBitmap (Bitmap src, int dstWidth, int dstHeight, bool filter)
 		{

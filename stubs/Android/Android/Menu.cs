@@ -112,15 +112,20 @@ namespace Android.Views
 			return this;
 		}
 
+		/// <summary>The icon's drawable when it was given as one, else null.</summary>
+		internal Drawable Icon { get; private set; }
+
 		public IMenuItem SetIcon (int iconRes)
 		{
 			IconResource = iconRes;
+			Icon = null;
 			return this;
 		}
 
 		public IMenuItem SetIcon (Drawable icon)
 		{
 			IconResource = 0;
+			Icon = icon;
 			return this;
 		}
 

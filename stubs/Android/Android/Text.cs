@@ -52,6 +52,13 @@ namespace Android.Text
 			return text.ToString ();
 		}
 
+		/// <summary>For the device driver: the spans with their ranges (end excluded).</summary>
+		internal IEnumerable<Tuple<Java.Lang.Object, int, int>> Spans ()
+		{
+			foreach (var span in spans)
+				yield return Tuple.Create (span.What, span.Start, span.End);
+		}
+
 		struct Span
 		{
 			public Java.Lang.Object What;

@@ -233,14 +233,9 @@ namespace Android.Widget
 				if (isChecked == value)
 					return;
 				isChecked = value;
-				OnCheckedChanged ();
 				if (CheckedChange != null)
 					CheckedChange (this, new CheckedChangeEventArgs (value));
 			}
-		}
-
-		internal virtual void OnCheckedChanged ()
-		{
 		}
 
 		public event EventHandler<CheckedChangeEventArgs> CheckedChange;
@@ -304,9 +299,13 @@ namespace Android.Widget
 			set { textOff = value; }
 		}
 
-		internal override void OnCheckedChanged ()
-		{
-			SyncText ();
+		/// <summary>Setting it shows the text of the state, even when the state stays.</summary>
+		public override bool Checked {
+			get { return base.Checked; }
+			set {
+				base.Checked = value;
+				SyncText ();
+			}
 		}
 
 		internal void SyncText ()

@@ -1,6 +1,7 @@
 // Stand-in for Google Play services maps: the map fragment and a map that holds its camera, markers,
 // polylines and padding, with no tiles drawn. The map's view is a fixed 720 x 1280 px viewport over
-// 256-px Web-Mercator tiles, from which the projection and the visible region are computed.
+// 256-px Web-Mercator tiles, from which the projection and the visible region are computed; a finger
+// dragged over it moves the camera.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -241,8 +242,8 @@ namespace Android.Gms.Maps
 
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			view = new Android.Widget.FrameLayout (this.Activity);
 			Map = new GoogleMap (options);
+			view = new MapView (this.Activity, Map) { LayoutParameters = new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent) };
 			maps.AddOrUpdate (view, Map);
 			return view;
 		}
@@ -254,6 +255,28 @@ namespace Android.Gms.Maps
 			view = null;
 			Map = null;
 			base.OnDestroyView ();
+		}
+
+		/// <summary>The map's view: a finger dragged over it drags the map along.</summary>
+		sealed class MapView : Android.Widget.FrameLayout
+		{
+			readonly GoogleMap map;
+			float downX, downY;
+
+			public MapView (Android.Content.Context context, GoogleMap map) : base (context)
+			{
+				this.map = map;
+			}
+
+			public override bool OnTouchEvent (MotionEvent e)
+			{
+				if (e.Action == MotionEventActions.Down) {
+					downX = e.GetX ();
+					downY = e.GetY ();
+				} else if (e.Action == MotionEventActions.Up && (e.GetX () != downX || e.GetY () != downY))
+					map.Drag (downX - e.GetX (), downY - e.GetY ());
+				return true;
+			}
 		}
 
 		/// <summary>
@@ -333,7 +356,7 @@ namespace Android.Gms.Maps
 			return new Android.Graphics.Point ((int)Math.Round (x), (int)Math.Round (y));
 		}
 
-		LatLng FromScreen (double x, double y)
+		internal LatLng FromScreen (double x, double y)
 		{
 			var lon = GoogleMap.Longitude ((x - centerX + targetX) / worldSize);
 			var lat = GoogleMap.Latitude ((y - centerY + targetY) / worldSize);
@@ -467,6 +490,14 @@ namespace Android.Gms.Maps
 				if (callback != null)
 					callback.OnFinish ();
 			});
+		}
+
+		/// <summary>A finger moved over the map by dx, dy px: the camera moves that far the other way, as an animation.</summary>
+		internal void Drag (float dx, float dy)
+		{
+			var projection = Projection;
+			var center = projection.ToScreenLocation (camera.Target);
+			AnimateCamera (CameraUpdateFactory.NewLatLng (projection.FromScreen (center.X + dx, center.Y + dy)));
 		}
 
 		/// <summary>

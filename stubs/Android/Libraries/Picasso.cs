@@ -228,7 +228,7 @@ namespace Squareup.Picasso
 				return;
 			Fetch (target, loaded => {
 				if (loaded)
-					target.OnBitmapLoaded (Picasso.BlankBitmap (), Picasso.LoadedFrom.Network);
+					target.OnBitmapLoaded (new Bitmap { Url = url }, Picasso.LoadedFrom.Network);
 				else
 					target.OnBitmapFailed (null);
 			});

@@ -979,9 +979,4 @@ namespace Android.Support.V4.App
 				dismissed = true;
 		}
 	}
-
-	/// <summary>Only named by the app (a using alias); it pages nothing here.</summary>
-	public abstract class FragmentStatePagerAdapter : Java.Lang.Object
-	{
-	}
 }

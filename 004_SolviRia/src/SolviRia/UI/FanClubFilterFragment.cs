@@ -27,8 +27,6 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Reactive;
 
-using AQ = Android.Support.V4.App.FragmentStatePagerAdapter;
-
 namespace SolviRia.UI
 {
     /// <summary>

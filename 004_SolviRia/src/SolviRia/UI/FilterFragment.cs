@@ -16,8 +16,6 @@ using Raldano.Common.Control;
 using Raldano.Common.UI;
 using RenteTor;
 
-using AQ = Android.Support.V4.App.FragmentStatePagerAdapter;
-
 namespace SolviRia.UI
 {
     /// <summary>

@@ -555,6 +555,7 @@ namespace SolviRia.UI
 		}
 		
 		private void TriggerSearch() {
+			searchStarted = false;
 			searchResultList.Visibility = ViewStates.Gone;
 			HideKeyboardAfterSearch ();
 			

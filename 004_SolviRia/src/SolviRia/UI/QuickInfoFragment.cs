@@ -259,9 +259,8 @@ namespace SolviRia.UI
 		}
 
 		/// <summary>
-		/// Sets the star image on the first Rating stars, in order. The other stars are left as
-		/// they are, so a higher rating shown earlier stays visible. The array has five entries, so
-		/// a Rating above 5 throws.
+		/// Sets the star image on the first Rating stars, in order, and clears the others, so a
+		/// higher rating shown earlier does not stay visible.
 		/// </summary>
 		private void showStarRating()
 		{
@@ -274,8 +273,8 @@ namespace SolviRia.UI
 			};
 			// Example: Rating 3 sets the first, second and third stars; Rating 0 or below sets
 			// none.
-			for (int i = 0; i < this.poi.Rating; i++) {
-				stars [i].SetImageResource (Resource.Drawable.star);
+			for (int i = 0; i < stars.Length; i++) {
+				stars [i].SetImageResource (i < this.poi.Rating ? Resource.Drawable.star : 0);
 			}
 		}
 
