@@ -33,6 +33,7 @@ namespace StandIn.Device
 			if (host != null)
 				return host;
 			host = new Host ();
+			RxTimers.Watch ();
 			Console.SetOut (host.printed);
 			var web = Environment.GetEnvironmentVariable ("STANDIN_WEB");
 			if (string.IsNullOrEmpty (web))
@@ -119,9 +120,9 @@ namespace StandIn.Device
 		}
 
 		/// <summary>
-		/// Waits until the main thread has had nothing to do and no request has been open for longer than the
-		/// app's longest short delay (the map's 1-s throttles run on timers the looper does not see), at most
-		/// 20 seconds.
+		/// Waits until the main thread has had nothing to do, no short Rx timer has been waiting, no work has been
+		/// queued for the thread pool and no request has been open for 800 ms (longer than the app's awaited
+		/// delays of up to half a second), at most 20 seconds.
 		/// </summary>
 		public void WaitIdle ()
 		{
@@ -129,9 +130,9 @@ namespace StandIn.Device
 			var quietSince = DateTime.Now;
 			while (DateTime.Now < deadline) {
 				Thread.Sleep (10);
-				if (!Looper.MainLooper.Idle || ModernHttpClient.NativeMessageHandler.InFlight > 0)
+				if (!Looper.MainLooper.Idle || !RxTimers.Idle || ThreadPool.PendingWorkItemCount > 0 || ModernHttpClient.NativeMessageHandler.InFlight > 0)
 					quietSince = DateTime.Now;
-				else if (DateTime.Now - quietSince > TimeSpan.FromMilliseconds (1200))
+				else if (DateTime.Now - quietSince > TimeSpan.FromMilliseconds (800))
 					return;
 			}
 		}

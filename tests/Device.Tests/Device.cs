@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using StandIn.Device;
 using StandIn.Web;
 using Xunit;
@@ -47,6 +48,9 @@ namespace Device.Tests
 				editData (folder);
 				Environment.SetEnvironmentVariable ("STANDIN_WEB", WebServer.Start (folder).BaseUrl);
 			}
+			// On a device each start is a new process; this one outlives the app's runs, so the favourites it
+			// keeps in memory are dropped, to be read again from the files folder.
+			typeof (RenteTor.Favourites).GetField ("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 			return Host.Restart (home ?? NewHome ());
 		}
 

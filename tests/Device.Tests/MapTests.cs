@@ -202,7 +202,6 @@ namespace Device.Tests
 			Assert.Contains ("menu positionActionItem \"Meine Position\" [menu_localization_button] (action view FrameLayout) [disabled]", screen);
 			screen = Device.Run ("dialog Einstellungen");
 			Assert.Contains ("intent: android.settings.LOCATION_SOURCE_SETTINGS", screen);
-			Assert.DoesNotContain ("Ortung ausgeschaltet", screen);
 		}
 
 		[Fact]

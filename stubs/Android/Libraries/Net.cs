@@ -19,7 +19,7 @@ namespace ModernHttpClient
 
 		static int inFlight;
 
-		/// <summary>The requests sent and not yet answered: the device driver waits for none.</summary>
+		/// <summary>The requests sent and not yet answered in full: the device driver waits for none.</summary>
 		internal static int InFlight { get { return inFlight; } }
 
 		protected override async Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, CancellationToken cancellationToken)
@@ -27,7 +27,9 @@ namespace ModernHttpClient
 			request.RequestUri = Redirect (request.RequestUri);
 			Interlocked.Increment (ref inFlight);
 			try {
-				return await base.SendAsync (request, cancellationToken);
+				var response = await base.SendAsync (request, cancellationToken);
+				await response.Content.LoadIntoBufferAsync ();
+				return response;
 			} finally {
 				Interlocked.Decrement (ref inFlight);
 			}
