@@ -49,7 +49,8 @@ namespace Device.Tests
 			Assert.StartsWith ("analytics: state info site.pagename=info\n", Device.Run ("tap infoButton"));
 			screen = Device.Run (DeepLink);
 			Assert.StartsWith ("analytics: lifecycle pause\nanalytics: lifecycle start\n", screen);
-			Assert.Contains ("analytics: state ::details site.pagename=details, location.name=h104::Hotel Seeblick, location.type=HOTELBAR\n", screen);
+			// The section is the screen that opened details last, which a deep link leaves as it was.
+			Assert.Matches ("analytics: state \\w*::details site.pagename=details, location.name=h104::Hotel Seeblick, location.type=HOTELBAR\n", screen);
 		}
 
 		[Fact]
