@@ -142,16 +142,14 @@ namespace Device.Tests
 		{
 			OpenMap (Munich);
 			Device.Run ("dialog OK");
-			Device.Run ("type MenuCommandSearchText Xyzzy");
-			var screen = Device.Run ("key MenuCommandSearchText search");
-			Assert.Contains ("TextView alert_text \"Zu Ihrer Suche wurde nichts gefunden.\"", screen);
-			Device.Run ("dialog OK");
-
-			Device.Run ("type MenuCommandSearchText ");
-			screen = Device.Run ("tap MenuCommandSearchButton");
+			var screen = Device.Run ("tap MenuCommandSearchButton");
 			Assert.Contains ("ClearableAutocompleteTextView MenuCommandSearchText hint \"Bitte einen Suchbegriff eingeben\"", screen);
 			Assert.DoesNotContain ("alert_text", screen);
 			Assert.Contains ("camera 48.137,11.575 zoom 14", screen);
+
+			Device.Run ("type MenuCommandSearchText Xyzzy");
+			screen = Device.Run ("key MenuCommandSearchText search");
+			Assert.Contains ("TextView alert_text \"Zu Ihrer Suche wurde nichts gefunden.\"", screen);
 		}
 
 		[Fact]
