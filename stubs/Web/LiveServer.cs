@@ -61,7 +61,9 @@ namespace StandIn.Web
 			var nextMonday = now.Date.AddDays (7 - ((int)now.DayOfWeek + 6) % 7);
 			switch ((string)e ["when"]) {
 			case "now":
-				return now.AddMinutes (-length / 2);
+				// Half of it has run, but it started today.
+				var running = now.AddMinutes (-length / 2);
+				return running < now.Date ? now.Date : running;
 			case "today":
 				// Between now and midnight, on a whole minute after now.
 				var start = now.AddTicks ((tomorrow - now).Ticks * (day + 1) / 4);

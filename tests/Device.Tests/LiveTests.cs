@@ -137,7 +137,7 @@ namespace Device.Tests
 				+ ".*ImageView ContentImageView \\[image http://img.streaming-portal.example/live/7101/teaser.jpg\\]\\n"
 				+ ".*TextView EventTitle \"FC Hafenstadt - SV Bergdorf\"\\n.*TextView EventSubTitle \"Bundesliga, 14. Spieltag\"\\n"
 				+ ".*ImageView EventChannelImageView \\[image http://img.streaming-portal.example/channels/nsb@2x.png\\]\\n"
-				+ ".*TextView startLabel \"\\d\\d:\\d\\d\"\\n.*ProgressBar timerBar \\[50/100\\]\\n.*TextView stopLabel \"\\d\\d:\\d\\d\"", screen);
+				+ ".*TextView startLabel \"\\d\\d:\\d\\d\"\\n.*ProgressBar timerBar \\[\\d+/100\\]\\n.*TextView stopLabel \"\\d\\d:\\d\\d\"", screen);
 			Assert.Matches ("EventTitle \"" + Today2 + "\"\\n.*\\n.*\\n.*LongTimelabel \"\\d\\d:\\d\\d - \\d\\d:\\d\\d\"", screen);
 			Assert.Matches ("EventTitle \"Mannschafts-Cup\"\\n.*\\n.*\\n.*LongTimelabel \".* \\d\\d\\.\\d\\d\\.\\d{4}, 19:00 - 21:30\"", screen);
 
