@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Util;
 using Android.Views;
 using Com.FortySevenDeg.SwipeListView;
+using PullToRefresharp.Android.Widget;
 using Raldano.Common.UI;
 
 namespace SolviRia
@@ -11,7 +12,7 @@ namespace SolviRia
 	/// A swipe list that refreshes when pulled, as PullToRefresharp's lists do: pulled down from its
 	/// top and let go, it raises RefreshActivated; the owner reloads and calls OnRefreshCompleted.
 	/// </summary>
-	public class RefreshSwipeListView : SwipeListView
+	public class RefreshSwipeListView : SwipeListView, IPullToRefresharpView
 	{
 		float pullStartY = -1;
 		bool refreshing;

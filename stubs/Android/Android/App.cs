@@ -331,11 +331,6 @@ namespace Android.App
 			return true;
 		}
 
-		public virtual bool OnPrepareOptionsMenu (IMenu menu)
-		{
-			return true;
-		}
-
 		public virtual bool OnOptionsItemSelected (IMenuItem item)
 		{
 			return false;
@@ -353,28 +348,13 @@ namespace Android.App
 					return;
 				menu = menu ?? new Menu ();
 				menu.Clear ();
-				OptionsMenu = CreatePanelMenu (menu) && PreparePanel (menu) ? menu : null;
+				OptionsMenu = OnCreateOptionsMenu (menu) ? menu : null;
 			});
 		}
 
-		internal virtual bool CreatePanelMenu (IMenu menu)
-		{
-			return OnCreateOptionsMenu (menu);
-		}
-
-		internal virtual bool PreparePanel (IMenu menu)
-		{
-			return OnPrepareOptionsMenu (menu);
-		}
-
-		internal virtual bool MenuItemSelected (IMenuItem item)
-		{
-			return OnOptionsItemSelected (item);
-		}
-
 		/// <summary>
-		/// The user chooses an item of the options menu, as Android dispatches it: the activity's
-		/// OnOptionsItemSelected, then the fragments' while it returns false. Only a visible, enabled item of the
+		/// The user chooses an item of the options menu, as Android dispatches it to the activity's
+		/// OnOptionsItemSelected (no fragment of the app has a menu of its own). Only a visible, enabled item of the
 		/// menu shown can be chosen; false when the item is not there or nobody handled it.
 		/// (An item with an action view is tapped on that view instead.)
 		/// </summary>
@@ -382,7 +362,7 @@ namespace Android.App
 		{
 			if (OptionsMenu == null || !((Menu)OptionsMenu).Items.Contains (item) || !item.IsVisible || !item.IsEnabled)
 				return false;
-			return MenuItemSelected (item);
+			return OnOptionsItemSelected (item);
 		}
 
 		#endregion

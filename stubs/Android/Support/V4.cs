@@ -18,7 +18,7 @@ namespace Android.Support.V4.App
 		internal const int Initializing = 0, Created = 1, ActivityCreated = 2, Stopped = 3, Started = 4, Resumed = 5;
 
 		internal int State;
-		internal bool Added, Removing, Hidden, FromLayout, InLayout, HasMenu;
+		internal bool Added, Removing, Hidden, FromLayout, InLayout;
 		internal int FragmentId, ContainerId, BackStackNesting;
 		internal ViewGroup Container;
 		internal FragmentManager Manager;
@@ -40,8 +40,6 @@ namespace Android.Support.V4.App
 
 		public bool IsAdded { get { return activity != null && Added; } }
 
-		public bool IsHidden { get { return Hidden; } }
-
 		public bool IsResumed { get; private set; }
 
 		/// <summary>Added, not hidden, and its view is shown in the activity's window.</summary>
@@ -54,15 +52,6 @@ namespace Android.Support.V4.App
 					root = (View)root.Parent;
 				return root == activity.Window.DecorView;
 			}
-		}
-
-		public void SetHasOptionsMenu (bool hasMenu)
-		{
-			if (HasMenu == hasMenu)
-				return;
-			HasMenu = hasMenu;
-			if (IsAdded && !Hidden)
-				activity.InvalidateOptionsMenu ();
 		}
 
 		public void StartActivity (Android.Content.Intent intent)
@@ -102,13 +91,6 @@ namespace Android.Support.V4.App
 		public virtual void OnHiddenChanged (bool hidden) { }
 
 		public virtual void OnLowMemory () { }
-
-		public virtual void OnCreateOptionsMenu (IMenu menu, MenuInflater inflater) { }
-
-		public virtual bool OnOptionsItemSelected (IMenuItem item)
-		{
-			return false;
-		}
 
 		/// <summary>The inflater given to OnCreateView: the activity's, hosting &lt;fragment&gt; tags in this fragment's manager.</summary>
 		internal virtual LayoutInflater GetLayoutInflater (Bundle savedInstanceState)
@@ -218,21 +200,6 @@ namespace Android.Support.V4.App
 			if (!fragments.PopBackStackImmediate ())
 				Finish ();
 		}
-
-		internal override bool CreatePanelMenu (IMenu menu)
-		{
-			var show = base.CreatePanelMenu (menu);
-			foreach (var f in fragments.MenuFragments ()) {
-				show = true;
-				f.OnCreateOptionsMenu (menu, MenuInflater);
-			}
-			return show;
-		}
-
-		internal override bool MenuItemSelected (IMenuItem item)
-		{
-			return base.MenuItemSelected (item) || fragments.MenuFragments ().Any (f => f.OnOptionsItemSelected (item));
-		}
 	}
 
 	/// <summary>
@@ -254,7 +221,7 @@ namespace Android.Support.V4.App
 
 		readonly FragmentActivity activity;
 		readonly List<Action> pending = new List<Action> ();
-		bool executing, destroyed, needMenuInvalidate;
+		bool executing, destroyed;
 		int state;
 
 		/// <summary>The state the fragments are moved to: the activity's.</summary>
@@ -371,12 +338,6 @@ namespace Android.Support.V4.App
 			BackStack.Add (record);
 		}
 
-		/// <summary>The added, shown fragments that have an options menu.</summary>
-		internal IEnumerable<Fragment> MenuFragments ()
-		{
-			return Added.Where (f => !f.Hidden && f.HasMenu).ToList ();
-		}
-
 		void MakeActive (Fragment f)
 		{
 			if (!Active.Contains (f))
@@ -391,8 +352,6 @@ namespace Android.Support.V4.App
 			Added.Add (f);
 			f.Added = true;
 			f.Removing = false;
-			if (f.HasMenu)
-				needMenuInvalidate = true;
 			if (moveToStateNow)
 				MoveToState (f, state);
 		}
@@ -401,8 +360,6 @@ namespace Android.Support.V4.App
 		{
 			var inactive = f.BackStackNesting <= 0;
 			Added.Remove (f);
-			if (f.HasMenu)
-				needMenuInvalidate = true;
 			f.Added = false;
 			f.Removing = true;
 			MoveToState (f, inactive ? Fragment.Initializing : Fragment.Created);
@@ -415,8 +372,6 @@ namespace Android.Support.V4.App
 			f.Hidden = true;
 			if (f.View != null)
 				f.View.Visibility = ViewStates.Gone;
-			if (f.Added && f.HasMenu)
-				needMenuInvalidate = true;
 			f.OnHiddenChanged (true);
 		}
 
@@ -427,8 +382,6 @@ namespace Android.Support.V4.App
 			f.Hidden = false;
 			if (f.View != null)
 				f.View.Visibility = ViewStates.Visible;
-			if (f.Added && f.HasMenu)
-				needMenuInvalidate = true;
 			f.OnHiddenChanged (false);
 		}
 
@@ -438,10 +391,6 @@ namespace Android.Support.V4.App
 			state = newState;
 			foreach (var f in Active.ToList ())
 				MoveToState (f, newState);
-			if (needMenuInvalidate && state == Fragment.Resumed) {
-				needMenuInvalidate = false;
-				activity.InvalidateOptionsMenu ();
-			}
 		}
 
 		internal void Destroy ()
@@ -847,11 +796,6 @@ namespace Android.Support.V4.App
 				if (dialog != null)
 					dialog.Cancelable = value;
 			}
-		}
-
-		public bool ShowsDialog {
-			get { return showsDialog; }
-			set { showsDialog = value; }
 		}
 
 		public void Show (FragmentManager manager, string tag)
