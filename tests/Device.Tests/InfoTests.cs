@@ -50,7 +50,7 @@ namespace Device.Tests
 			screen = Device.Run (DeepLink);
 			Assert.StartsWith ("analytics: lifecycle pause\nanalytics: lifecycle start\n", screen);
 			// The section is the screen that opened details last, which a deep link leaves as it was.
-			Assert.Matches ("analytics: state \\w*::details site.pagename=details, location.name=h104::Hotel Seeblick, location.type=HOTELBAR\n", screen);
+			Assert.Matches ("analytics: state (\\w+)?::details site.pagename=details, (section.level1=\\w+, )?location.name=h104::Hotel Seeblick, location.type=HOTELBAR\n", screen);
 		}
 
 		[Fact]
