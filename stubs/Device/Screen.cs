@@ -155,7 +155,8 @@ namespace StandIn.Device
 			if (textView != null) {
 				if (!string.IsNullOrEmpty (textView.Text))
 					return " " + Quote (Styled (textView));
-				return string.IsNullOrEmpty (textView.Hint) ? "" : " hint " + Quote (textView.Hint);
+				var color = textView.HintTextColor.ToArgb == 0 ? "" : " #" + (textView.HintTextColor.ToArgb & 0xFFFFFF).ToString ("X6");
+				return string.IsNullOrEmpty (textView.Hint) ? "" : " hint " + Quote (textView.Hint) + color;
 			}
 			var image = view as ImageView;
 			if (image != null) {

@@ -414,10 +414,9 @@ namespace SolviRia.UI
 				return;
 			}
 
-			// routeButtonClicked stops repeated taps from opening several alerts or routing
-			// screens; Resume resets it.
+			// routeButtonClicked stops repeated taps from opening several routing screens;
+			// Resume resets it.
 			if (!routeButtonClicked) {
-				routeButtonClicked = true;
 
 				// Without a known position the alert offers the system location settings through
 				// HandleGoToSettings.
@@ -444,11 +443,12 @@ namespace SolviRia.UI
 					return;
 				}
 
-				// DestCoord gets the user position and SrcCoord the venue, as the routing screen
+				// DestCoord gets the venue and SrcCoord the user position, as the routing screen
 				// reads these two properties.
-				RoutingFragment.DestCoord = CurrentPosition;
-				RoutingFragment.SrcCoord = SelectedPOI.Coordinate;
+				RoutingFragment.DestCoord = SelectedPOI.Coordinate;
+				RoutingFragment.SrcCoord = CurrentPosition;
 
+				routeButtonClicked = true;
 				this.NavigateToNextFragment (RoutingFragment, "routing_screen_fragment");
 				
 				if (alert != null && alert.IsAdded) {
@@ -477,6 +477,8 @@ namespace SolviRia.UI
 
 		private void HandleGoToSettings(bool obj)
 		{
+			if (!obj)
+				return;
 			Intent intent = new Intent (Android.Provider.Settings.ActionLocationSourceSettings);
 			this.StartActivity (intent);
 		}

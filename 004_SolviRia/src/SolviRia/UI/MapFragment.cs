@@ -759,10 +759,10 @@ namespace SolviRia.UI
 					if (RoutingFragment == null) {
 						RoutingFragment = SolviRia.RoutingFragment.Instance;
 					}
-					// The user's current position goes into DestCoord and the selected POI into
+					// The selected POI goes into DestCoord and the user's current position into
 					// SrcCoord.
-					RoutingFragment.DestCoord = currentPos;
-					RoutingFragment.SrcCoord = BarsHotelsListFragment.SelectedPOI.Coordinate;
+					RoutingFragment.DestCoord = BarsHotelsListFragment.SelectedPOI.Coordinate;
+					RoutingFragment.SrcCoord = currentPos;
 					this.NavigateToNextFragment(RoutingFragment, "routing_screen_fragment");
 					if (alert != null && alert.IsAdded) {
 						alert.ForceClose ();
