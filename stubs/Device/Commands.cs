@@ -61,7 +61,7 @@ namespace StandIn.Device
 				n = int.Parse (name.Substring (hash + 1));
 				name = name.Substring (0, hash);
 			}
-			return Screen.Visible (Screen.Root).Select (v => v.Key).Where (v => Screen.Name (v) == name).Skip (n).FirstOrDefault ();
+			return Screen.Visible (Screen.Root).Where (v => Screen.Name (v) == name).Skip (n).FirstOrDefault ();
 		}
 
 		/// <summary>A finger goes down on the view's middle and lifts; the touch goes to the view or up to the first parent that takes it.</summary>
@@ -133,16 +133,13 @@ namespace StandIn.Device
 				return null;
 			}
 			// A finger on a view that shows a map lands on the map.
-			view = Screen.Visible (view).Select (v => v.Key).FirstOrDefault (v => SupportMapFragment.MapOf (v) != null) ?? view;
-			var time = Environment.TickCount64;
+			view = Screen.Visible (view).FirstOrDefault (v => SupportMapFragment.MapOf (v) != null) ?? view;
 			float from = view.Width * 0.9f, to = view.Width * 0.1f, y = view.Height / 2f;
 			if (how == "right") {
 				from = to;
 				to = view.Width * 0.9f;
 			}
-			view.DispatchTouchEvent (MotionEvent.Obtain (time, time, MotionEventActions.Down, from, y, MetaKeyStates.None));
-			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 50, MotionEventActions.Move, (from + to) / 2, y, MetaKeyStates.None));
-			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 100, MotionEventActions.Up, to, y, MetaKeyStates.None));
+			Drag (view, from, y, to, y, 100);
 			return null;
 		}
 
@@ -151,12 +148,18 @@ namespace StandIn.Device
 		{
 			if (view == null)
 				return "no such view";
-			var time = Environment.TickCount64;
 			float x = view.Width / 2f, to = Android.Util.TypedValue.ApplyDimension (Android.Util.ComplexUnitType.Dip, 120, view.Context.Resources.DisplayMetrics);
-			view.DispatchTouchEvent (MotionEvent.Obtain (time, time, MotionEventActions.Down, x, 0, MetaKeyStates.None));
-			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 150, MotionEventActions.Move, x, to / 2, MetaKeyStates.None));
-			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + 300, MotionEventActions.Up, x, to, MetaKeyStates.None));
+			Drag (view, x, 0, x, to, 300);
 			return null;
+		}
+
+		/// <summary>A finger goes down on the view at one point, moves through the middle and lifts at the other, over the duration (ms).</summary>
+		static void Drag (View view, float fromX, float fromY, float toX, float toY, long duration)
+		{
+			var time = Environment.TickCount64;
+			view.DispatchTouchEvent (MotionEvent.Obtain (time, time, MotionEventActions.Down, fromX, fromY, MetaKeyStates.None));
+			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + duration / 2, MotionEventActions.Move, (fromX + toX) / 2, (fromY + toY) / 2, MetaKeyStates.None));
+			view.DispatchTouchEvent (MotionEvent.Obtain (time, time + duration, MotionEventActions.Up, toX, toY, MetaKeyStates.None));
 		}
 
 		static string Menu (string name)
@@ -189,7 +192,7 @@ namespace StandIn.Device
 					}
 				return "no such button";
 			}
-			var found = Screen.Visible (dialog.ContentView).Select (v => v.Key).OfType<Button> ()
+			var found = Screen.Visible (dialog.ContentView).OfType<Button> ()
 				.FirstOrDefault (b => string.Equals (b.Text, name, StringComparison.OrdinalIgnoreCase));
 			if (found != null)
 				return Tap (found);
@@ -202,7 +205,7 @@ namespace StandIn.Device
 
 		static string Marker (string number)
 		{
-			var map = Screen.Visible (Screen.Root).Select (v => SupportMapFragment.MapOf (v.Key)).FirstOrDefault (m => m != null);
+			var map = Screen.Visible (Screen.Root).Select (SupportMapFragment.MapOf).FirstOrDefault (m => m != null);
 			if (map == null)
 				return "no map";
 			map.TapMarker (int.Parse (number));

@@ -29,14 +29,14 @@ namespace StandIn.Device
 		}
 
 		/// <summary>
-		/// The visible views under root, top-down with their depth: hidden subtrees are left out, and in a
+		/// The visible views under root, top-down: hidden subtrees are left out, and in a
 		/// frame the children below the last one that fills it are covered; a view slid aside by its width is out of sight.
 		/// </summary>
-		public static IEnumerable<KeyValuePair<View, int>> Visible (View root, int depth = 0)
+		public static IEnumerable<View> Visible (View root)
 		{
 			if (root == null || root.Visibility != ViewStates.Visible || SlidAside (root))
 				yield break;
-			yield return new KeyValuePair<View, int> (root, depth);
+			yield return root;
 			var group = root as ViewGroup;
 			if (group == null || SupportMapFragment.MapOf (root) != null)
 				yield break;
@@ -46,7 +46,7 @@ namespace StandIn.Device
 					if (Fills (group.GetChildAt (i)))
 						first = i;
 			for (int i = first; i < group.ChildCount; i++)
-				foreach (var child in Visible (group.GetChildAt (i), depth + 1))
+				foreach (var child in Visible (group.GetChildAt (i)))
 					yield return child;
 		}
 
@@ -110,31 +110,26 @@ namespace StandIn.Device
 			return text.ToString ();
 		}
 
+		/// <summary>Prints a line for each described view, indented by the printed lines above it, so that plain containers add no indentation.</summary>
 		static void PrintViews (StringBuilder text, View root, string indent)
 		{
-			var rows = new Dictionary<View, int> ();
-			foreach (var entry in Visible (root)) {
-				var view = entry.Key;
+			// The indentation of a view's children: its own, plus one level when it has a line.
+			var levels = new Dictionary<View, int> ();
+			foreach (var view in Visible (root)) {
+				int level = 0;
+				if (view != root)
+					levels.TryGetValue ((View)view.Parent, out level);
 				var list = view.Parent as AdapterView;
 				var line = Describe (view);
 				if (list != null)
 					line = "row " + list.IndexOfChild (view) + ":" + (line.Length == 0 ? "" : " " + line);
 				if (line.Length > 0)
-					text.Append (indent).Append (' ', 2 * Depth (view, root)).AppendLine (line);
+					text.Append (indent).Append (' ', 2 * level).AppendLine (line);
 				var map = SupportMapFragment.MapOf (view);
 				if (map != null)
-					PrintMap (text, map, indent + new string (' ', 2 * Depth (view, root) + 2));
+					PrintMap (text, map, indent + new string (' ', 2 * level + 2));
+				levels [view] = line.Length > 0 ? level + 1 : level;
 			}
-		}
-
-		/// <summary>The number of described views above view, so that plain containers add no indentation.</summary>
-		static int Depth (View view, View root)
-		{
-			int depth = 0;
-			for (var parent = view.Parent as View; parent != null && view != root; view = parent, parent = parent.Parent as View)
-				if (Describe (parent).Length > 0 || parent.Parent is AdapterView)
-					depth++;
-			return depth;
 		}
 
 		static string Describe (View view)
