@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Globalization;
 
@@ -44,8 +45,9 @@ namespace Raldano.Common
 			public override int GetHashCode()
 			{
 				// Identifies a notice by its text and time window, e.g. to tell whether the same
-				// notice was already shown.
-				return (Title ?? "").GetHashCode() ^ (Message ?? "").GetHashCode() ^ StartTime.GetHashCode() ^ EndTime.GetHashCode();
+				// notice was already shown. The texts are hashed char by char, so the value is the
+				// same in every process, as the saved comm_msg needs.
+				return (Title + "\n" + Message).Aggregate(17, (hash, c) => hash * 31 + c) ^ StartTime.GetHashCode() ^ EndTime.GetHashCode();
 			}
 
 			private void Parse()

@@ -12,13 +12,6 @@ namespace CommonLibDroid.Tests
 {
 	public class UpdateAndMessageTests
 	{
-		static void AddStrings (string folder, IDictionary<string, string> texts)
-		{
-			var file = Path.Combine (folder, "strings.plist");
-			var entries = string.Concat (texts.Select (t => string.Format ("<key>{0}</key><string>{1}</string>", t.Key, t.Value)));
-			File.WriteAllText (file, File.ReadAllText (file).Replace ("<dict>", "<dict>" + entries));
-		}
-
 		static string Clock (DateTime time)
 		{
 			return time.ToString ("yyyy'/'MM'/'dd HH':'mm");
@@ -58,39 +51,6 @@ namespace CommonLibDroid.Tests
 			}
 			await Host.StartAsync ();
 			Assert.Null (Host.Module<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetForcedUpdate ());
-		}
-
-		[Fact]
-		public void DailyCustomerMessageShowsOncePerDay_AndContinuesTheStart ()
-		{
-			using (Host.WithData (folder => AddStrings (folder, new Dictionary<string, string> {
-				{ "labelCustomerCommunicationTitle", "Wartung" },
-				{ "labelCustomerCommunicationMessage", "Heute Nacht kurze Wartungsarbeiten." },
-				{ "buttonActionButton2", "Weiter" },
-				{ "labelRepeat", "Daily" },
-				{ "labelStartTime", Clock (DateTime.Now.AddHours (-1)) },
-				{ "labelEndTime", Clock (DateTime.Now.AddHours (1)) },
-			}))) {
-				Host.App.CommMessageShownLastMsg = 0;
-				Assert.False (StartsThrough ());
-				var dialog = AlertDialog.Showing.Single ();
-				Assert.Equal ("Wartung", dialog.Title);
-				Assert.Equal ("Heute Nacht kurze Wartungsarbeiten.", dialog.Message);
-				bool finished = false;
-				Host.App.FinishedLoadingCallback = () => finished = true;
-				Host.OnMain (() => {
-					dialog.Press (DialogButtonType.Positive);
-					return 0;
-				});
-				Host.Until (() => finished);
-				// The shown message is kept with the next save of the settings.
-				Host.App.SaveData ();
-
-				Assert.True (StartsThrough ());
-				Host.App.CommMessageShownLastTime = DateTime.Now.AddDays (-2);
-				Host.App.SaveData ();
-				Assert.False (StartsThrough ());
-			}
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using StandIn.Device;
@@ -40,18 +41,47 @@ namespace Device.Tests
 		{
 			Environment.SetEnvironmentVariable ("STANDIN_OFFLINE", offline ? "1" : null);
 			Environment.SetEnvironmentVariable ("STANDIN_WEB", web);
-			if (editData != null) {
-				var folder = Path.Combine (Path.GetTempPath (), "standin-data-" + Guid.NewGuid ().ToString ("N"));
-				Directory.CreateDirectory (folder);
-				foreach (var file in Directory.GetFiles (Path.Combine (AppContext.BaseDirectory, "webdata")))
-					File.Copy (file, Path.Combine (folder, Path.GetFileName (file)));
-				editData (folder);
-				Environment.SetEnvironmentVariable ("STANDIN_WEB", WebServer.Start (folder).BaseUrl);
-			}
+			if (editData != null)
+				Environment.SetEnvironmentVariable ("STANDIN_WEB", WebServer.Start (DataCopy (editData)).BaseUrl);
 			// On a device each start is a new process; this one outlives the app's runs, so the favourites it
 			// keeps in memory are dropped, to be read again from the files folder.
 			typeof (RenteTor.Favourites).GetField ("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 			return Host.Restart (home ?? NewHome ());
+		}
+
+		/// <summary>A copy of the usual web data, changed by editData.</summary>
+		public static string DataCopy (Action<string> editData)
+		{
+			var folder = Path.Combine (Path.GetTempPath (), "standin-data-" + Guid.NewGuid ().ToString ("N"));
+			Directory.CreateDirectory (folder);
+			foreach (var file in Directory.GetFiles (Path.Combine (AppContext.BaseDirectory, "webdata")))
+				File.Copy (file, Path.Combine (folder, Path.GetFileName (file)));
+			editData (folder);
+			return folder;
+		}
+
+		/// <summary>
+		/// Runs the built device program as a new process, as the start command does, with the files folder
+		/// home and the web data folder data; gives it the commands and returns what it printed.
+		/// </summary>
+		public static string StartProcess (string home, string data, string commands)
+		{
+			var start = new ProcessStartInfo ("dotnet", "Device.dll") {
+				WorkingDirectory = AppContext.BaseDirectory,
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+			};
+			foreach (var setting in new [] { "STANDIN_WEB", "STANDIN_OFFLINE", "STANDIN_LOCATION" })
+				start.Environment.Remove (setting);
+			start.Environment ["STANDIN_HOME"] = home;
+			start.Environment ["STANDIN_DATA"] = data;
+			using (var process = Process.Start (start)) {
+				process.BeginErrorReadLine ();
+				process.StandardInput.Write (commands);
+				process.StandardInput.Close ();
+				var printed = process.StandardOutput.ReadToEnd ();
+				process.WaitForExit ();
+				return printed;
+			}
 		}
 
 		/// <summary>Starts the app in a new files folder and closes the first boot's cookie notice.</summary>

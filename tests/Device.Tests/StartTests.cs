@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Device.Tests
@@ -72,6 +74,21 @@ namespace Device.Tests
 			var screen = Device.Start (editData: folder => AddMessage (folder, DateTime.Now.AddHours (-3), DateTime.Now.AddHours (-1)));
 			Assert.Contains ("screen: MainActivity", screen);
 			Assert.DoesNotContain ("Wartung", screen);
+		}
+
+		[Fact]
+		public void CustomerMessage_Daily_NotAgainAtTheNextStart_AgainADayLater ()
+		{
+			var home = Device.NewHome ();
+			var data = Device.DataCopy (folder => AddMessage (folder, DateTime.Now.AddMinutes (-30), DateTime.Now.AddHours (2)));
+			// Each start is a new process, as on a device; the map saves the settings that keep the shown message.
+			Assert.Contains ("dialog \"Wartung\"", Device.StartProcess (home, data, "dialog Weiter\ndialog OK\ntap barButton\n"));
+			Assert.DoesNotContain ("Wartung", Device.StartProcess (home, data, ""));
+
+			var settings = Path.Combine (home, "Documents", "settings_new.plist");
+			var dayBefore = "<date>" + DateTime.UtcNow.AddDays (-2).ToString ("yyyy-MM-dd'T'HH:mm:ss'Z'") + "<";
+			File.WriteAllText (settings, Regex.Replace (File.ReadAllText (settings), "(?<=<key>comm_msg_time</key>\\s*)<date>[^<]*<", dayBefore));
+			Assert.Contains ("dialog \"Wartung\"", Device.StartProcess (home, data, ""));
 		}
 
 		[Fact]
