@@ -1,3 +1,4 @@
+using System.IO;
 using System.Threading.Tasks;
 using RenteTor;
 using Xunit;
@@ -44,6 +45,27 @@ namespace Device.Tests
 			Assert.Equal (0, Favourites.Instance.PoiCount);
 			Assert.Contains ("TextView settings_fav_hint \"Sie haben keine Favoriten gespeichert.\"", screen);
 			Assert.DoesNotContain ("settings_fav_button", screen);
+		}
+
+		[Fact]
+		public void Settings_RemovesAllFavourites_AlsoALiveEventThatLeftTheListing ()
+		{
+			var home = Device.NewHome ();
+			Device.Start (home);
+			Device.Run ("dialog OK");
+			Device.Run ("tap liveButton");
+			Device.Run ("tap FavButton#2");
+			Device.Run ("dialog Schließen");
+
+			// The planner dropped the event: the listing no longer has its id.
+			Device.Start (home, editData: folder => {
+				var live = Path.Combine (folder, "live.json");
+				File.WriteAllText (live, File.ReadAllText (live).Replace ("\"id\": 7103", "\"id\": 97103"));
+			});
+			Device.Run ("dialog OK");
+			Device.Run ("tap settingsButton");
+			Device.Run ("tap settings_fav_button");
+			Assert.Contains ("TextView settings_fav_hint \"Sie haben keine Favoriten gespeichert.\"", Device.Run ("dialog Entfernen"));
 		}
 
 		[Fact]

@@ -196,6 +196,19 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void LiveDetails_WhenItsDetailsFailToLoad_KeepTheEvent_ShareSendsItsTitleAndUrl ()
+		{
+			string data = null;
+			Device.Start (editData: folder => data = folder);
+			Device.Run ("dialog OK");
+			Device.Run ("tap liveButton");
+			// The event's asset answers 404 once the listing has loaded.
+			Edit (data, "live.json", "\"id\": 7103", "\"id\": 97103");
+			Assert.Contains ("title_textview \"" + Today1 + "\"", Device.Run ("row listView 5"));
+			Assert.Contains ("EXTRA_TEXT=" + Today1 + "\\nhttp://www.streaming-portal.example/live/7103]", Device.Run ("menu action_share"));
+		}
+
+		[Fact]
 		public void LiveDetails_TimeText_ARunningEventIsLive_ALaterOneShowsItsDate ()
 		{
 			Device.StartAtHome ();

@@ -107,6 +107,18 @@ namespace RenteTor
 			await SaveAsync();
 		}
 
+		public async Task RemoveAllAsync()
+		{
+			lock (store)
+			{
+				store.Pois.ForEach(poi => poi.IsFavourite = false);
+				store.LiveEvents.ForEach(liveEvent => liveEvent.IsFavourit = false);
+				store.Pois.Clear();
+				store.LiveEvents.Clear();
+			}
+			await SaveAsync();
+		}
+
 		private async Task SaveAsync()
 		{
 			String json;

@@ -319,12 +319,11 @@ namespace SolviRia.UI
 
 
                 // Details are fetched only when the event has no description. The result replaces
-                // the LiveEvent property, so a null result leaves LiveEvent null and the content
-                // unchanged.
+                // the LiveEvent property; a failed load (null) leaves the event that is shown.
                 if (liveEvent.Description == null || liveEvent.Description.Length == 0)
                 {
                     var updatedLiveEvent = await liveLoader.LoadDetailsForArticleAsync(liveEvent.AssetID);
-                    liveEvent = LiveEvent = updatedLiveEvent;
+                    liveEvent = LiveEvent = updatedLiveEvent ?? liveEvent;
                     if (liveEvent != null)
                     {
                         UpdateContent(liveEvent);

@@ -111,25 +111,14 @@ namespace SolviRia.UI
 		}
 
 		/// <summary>
-		/// Favourites removes one favourite at a time: every bookmarked venue, then the favourites
-		/// among the live planner's events.
+		/// Removes every saved favourite, venues and live events, also those no listing shows any more.
 		/// </summary>
 		async void HandleRemoveFavsAccepted (bool obj)
 		{
 			if (!obj)
 				return;
 
-			foreach (var poi in await Favourites.Instance.GetFavsAsync (POI.TYPE.ALL))
-				await Favourites.Instance.RemoveFromFavAsync (poi);
-
-			var liveEvents = await AppLogic.Instance.GetModule<LiveLoader> (AppLogic.MODULE.LIVE_LOADER).GetLiveEventsAsync ();
-			if (liveEvents != null) {
-				foreach (var liveEvent in liveEvents) {
-					Favourites.Instance.EnrichFav (liveEvent);
-					if (liveEvent.IsFavourit)
-						await Favourites.Instance.RemoveFromFavAsync (liveEvent);
-				}
-			}
+			await Favourites.Instance.RemoveAllAsync ();
 
 			if (view != null)
 				ShowFavs ();
