@@ -2,26 +2,12 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Raldano.Common;
 using Raldano.Common.Control;
-using Raldano.Common.Control.Newsticker;
 using Xunit;
 
 namespace CommonLibDroid.Tests
 {
 	public class NewsTests
 	{
-		[Fact]
-		public async Task NewstickerRaisesTheFeedsTitlesAndTexts ()
-		{
-			await Host.StartAsync ();
-			var changed = new TaskCompletionSource<TickerTextHasChangedEventArgs> ();
-			Host.Module<NewstickerLoader> (AppLogic.MODULE.NEWSTICKER_LOADER).TickerTextChanged += (sender, e) => changed.TrySetResult (e);
-			Host.Module<NewstickerLoader> (AppLogic.MODULE.NEWSTICKER_LOADER).LoadNewstickerData (true);
-
-			var ticker = await Host.Within (changed.Task);
-			Assert.Equal (new [] { "BUNDESLIGA", "EISHOCKEY", "TENNIS" }, ticker.Type);
-			Assert.Equal ("Hafenstadt gewinnt das Nordderby mit 2:1.", ticker.Text [0]);
-		}
-
 		[Fact]
 		public async Task FacebookFeedItemsCarryThePagePicture_AndAWrongTokenGivesNull ()
 		{

@@ -177,9 +177,11 @@ namespace Device.Tests
 		}
 
 		[Fact]
-		public void LiveDetails_ShowsTheEvent_WithItsLoadedDescription_ShareSendsTitleAndUrl ()
+		public void LiveDetails_ShowsTheEvent_WithItsLoadedDescription_ShareSendsTitleAndUrl_TheLoadedDetailsAreCached ()
 		{
-			Device.StartAtHome ();
+			string data = null;
+			Device.Start (editData: folder => data = folder);
+			Device.Run ("dialog OK");
 			Device.Run ("tap liveButton");
 			var screen = Device.Run ("row listView 5");
 			Assert.Contains ("analytics: state liveplaner::details site.pagename=details, section.level1=liveplaner, livevent.assetid=7103", screen);
@@ -193,6 +195,11 @@ namespace Device.Tests
 			Assert.Contains ("intent: android.intent.action.CHOOSER EXTRA_INTENT=[android.intent.action.SEND text/plain EXTRA_TEXT=" + Today1
 				+ "\\nhttp://www.streaming-portal.example/live/7103] EXTRA_TITLE=Diesen Event teilen:", screen);
 			Assert.Contains ("analytics: action share share.title=" + Today1 + ", share.url=http://www.streaming-portal.example/live/7103", screen);
+
+			// Within five minutes the events come from the cache, which now holds the details: no second load.
+			Device.Run ("back");
+			Edit (data, "live.json", "\"id\": 7103", "\"id\": 97103");
+			Assert.Contains ("content_textview \"Bundesliga, 14. Spieltag\\n\\nDas Abendspiel des Spieltags.\"", Device.Run ("row listView 5"));
 		}
 
 		[Fact]

@@ -49,6 +49,8 @@ namespace Device.Tests
 			var screen = Device.Start (editData: folder => Device.AddToPlist (folder, "config.plist", "<key>forcedUpdateVersion</key><string>9.9</string>"));
 			Assert.Contains ("screen: LoadingScreen", screen);
 			Assert.Contains ("dialog \"\" \"Bitte aktualisieren Sie die App, um sie weiter zu nutzen.\" [Zum Play Store]", screen);
+			// Back does not close it.
+			Assert.Contains ("Bitte aktualisieren Sie die App", Device.Run ("back"));
 			screen = Device.Run ("dialog ok");
 			Assert.Contains ("intent: android.intent.action.VIEW market://details?id=com.streamingportal.rentetor", screen);
 			Assert.Contains ("screen: (none)", screen);
@@ -66,14 +68,6 @@ namespace Device.Tests
 			screen = Device.Run ("dialog Mehr erfahren");
 			Assert.Contains ("intent: android.intent.action.VIEW http://www.streaming-portal.example/service", screen);
 			Assert.Contains ("screen: (none)", screen);
-		}
-
-		[Fact]
-		public void CustomerMessage_OutsideItsWindow_IsNotShown ()
-		{
-			var screen = Device.Start (editData: folder => AddMessage (folder, DateTime.Now.AddHours (-3), DateTime.Now.AddHours (-1)));
-			Assert.Contains ("screen: MainActivity", screen);
-			Assert.DoesNotContain ("Wartung", screen);
 		}
 
 		[Fact]

@@ -44,6 +44,15 @@ namespace Device.Tests
 			Assert.Equal (7, Count (screen, "ArrowButton [off]"));
 			Assert.DoesNotContain ("Bundesliga-Konferenz", screen);
 
+			// Up to connection the groups stay open when tapped and only the contact rows act; the one after it closes.
+			foreach (var group in new [] { 0, 1, 2, 3 })
+				screen = Device.Run ("row poiDetailsExpandedX " + group);
+			foreach (var child in new [] { "POIImageImageView", "\"2 Bildschirme\"", "\"Hotel Seeblick\\nAn der Alster 20\\n20099 Hamburg\"", "\"Lohmühlenstraße, 5 Minuten\"" })
+				Assert.Contains (child, screen);
+			foreach (var row in new [] { "1.0", "2.3", "3.0" })
+				Assert.DoesNotContain ("intent:", Device.Run ("row poiDetailsExpandedX " + row));
+			Assert.DoesNotContain ("Ruhiges Haus", Device.Run ("row poiDetailsExpandedX 4"));
+
 			screen = Device.Run ("row poiDetailsExpandedX " + H104_PROGRAM);
 			Assert.Contains ("POIVerDescriptionTextView \"Bundesliga-Konferenz\"", screen);
 			Assert.DoesNotContain ("Bundesliga-Konferenz", Device.Run ("row poiDetailsExpandedX " + H104_PROGRAM));
@@ -199,21 +208,6 @@ namespace Device.Tests
 			Assert.Contains ("barButton", screen);
 			Assert.DoesNotContain ("menu_fav", screen);
 			await ClearFavourites ();
-		}
-
-		[Fact]
-		public void DetailsGroups_UpToConnectionStayOpen_OnlyContactRowsAct ()
-		{
-			Device.StartAtHome ();
-			Device.Run (LINK + "h104");
-			string screen = null;
-			foreach (var group in new [] { 0, 1, 2, 3 })
-				screen = Device.Run ("row poiDetailsExpandedX " + group);
-			foreach (var child in new [] { "POIImageImageView", "\"2 Bildschirme\"", "\"Hotel Seeblick\\nAn der Alster 20\\n20099 Hamburg\"", "\"Lohmühlenstraße, 5 Minuten\"" })
-				Assert.Contains (child, screen);
-			Assert.DoesNotContain ("Ruhiges Haus", Device.Run ("row poiDetailsExpandedX 4"));
-			foreach (var row in new [] { "1.0", "2.3", "3.0" })
-				Assert.DoesNotContain ("intent:", Device.Run ("row poiDetailsExpandedX " + row));
 		}
 	}
 }

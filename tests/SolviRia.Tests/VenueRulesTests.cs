@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using CommonLibDroid.Tests;
 using Raldano.Common.Control;
 using RenteTor;
 using Xunit;
@@ -23,6 +22,12 @@ namespace SolviRia.Tests
 			var bar = await new RenteTorAPI ().DetailsAsync ("b101");
 			Assert.DoesNotContain (bar.Details, d => d.section_type == SECTION_TYPE.RESERVE);
 			Assert.Equal ("offer0", bar.Details.Single (d => d.section_type == SECTION_TYPE.OFFERS).Tags.Single ().Key);
+
+			// Without a contact section and with only the bar's texts: contact goes in after the tags.
+			var hotelBar = await new RenteTorAPI ().DetailsAsync ("h207");
+			Assert.Equal (new [] { SECTION_TYPE.DETAILS, SECTION_TYPE.DESC_HB, SECTION_TYPE.OPENINGTIMES_HB, SECTION_TYPE.TAGS, SECTION_TYPE.CONTACT },
+				hotelBar.Details.Select (d => d.section_type));
+			Assert.Equal ("Kontakt", hotelBar.Details.Single (d => d.section_type == SECTION_TYPE.CONTACT).Name);
 
 			Assert.Null (await new RenteTorAPI ().DetailsAsync ("x999"));
 		}
