@@ -96,11 +96,17 @@ namespace Device.Tests
 			return Host.Run (command);
 		}
 
+		/// <summary>Replaces the text from by to in a file of the web data.</summary>
+		public static void Edit (string folder, string file, string from, string to)
+		{
+			var path = Path.Combine (folder, file);
+			File.WriteAllText (path, File.ReadAllText (path).Replace (from, to));
+		}
+
 		/// <summary>Adds entries to a plist file of the web data, at the start of its dictionary.</summary>
 		public static void AddToPlist (string folder, string file, string entries)
 		{
-			var path = Path.Combine (folder, file);
-			File.WriteAllText (path, File.ReadAllText (path).Replace ("<dict>", "<dict>" + entries));
+			Edit (folder, file, "<dict>", "<dict>" + entries);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Threading.Tasks;
 using RenteTor;
 using Xunit;
@@ -58,10 +57,7 @@ namespace Device.Tests
 			Device.Run ("dialog Schließen");
 
 			// The planner dropped the event: the listing no longer has its id.
-			Device.Start (home, editData: folder => {
-				var live = Path.Combine (folder, "live.json");
-				File.WriteAllText (live, File.ReadAllText (live).Replace ("\"id\": 7103", "\"id\": 97103"));
-			});
+			Device.Start (home, editData: folder => Device.Edit (folder, "live.json", "\"id\": 7103", "\"id\": 97103"));
 			Device.Run ("dialog OK");
 			Device.Run ("tap settingsButton");
 			Device.Run ("tap settings_fav_button");

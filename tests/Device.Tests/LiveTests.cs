@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -35,22 +34,16 @@ namespace Device.Tests
 			return screen;
 		}
 
-		static void Edit (string folder, string file, string from, string to)
-		{
-			var path = Path.Combine (folder, file);
-			File.WriteAllText (path, File.ReadAllText (path).Replace (from, to));
-		}
-
 		[Fact]
 		public void Newsticker_ShowsTheFirstItem_MovesOnAfterItsRun_TakesNewDataOnTheNextPass ()
 		{
 			string data = null;
-			var screen = Device.Start (editData: folder => Edit (data = folder, "config.plist", "<real>1.0</real>", "<real>0.1</real>"));
+			var screen = Device.Start (editData: folder => Device.Edit (data = folder, "config.plist", "<real>1.0</real>", "<real>0.1</real>"));
 			Assert.Contains ("TextView newsticker_title \"BUNDESLIGA\"", screen);
 			Assert.Contains ("TextView newsticker_label1 \"Hafenstadt gewinnt das Nordderby mit 2:1.\"", screen);
 			Assert.Contains ("newsticker_title \"EISHOCKEY\"", WaitFor ("newsticker_label1 \"Talsee übernimmt die Tabellenführung der Alpenliga.\""));
 
-			Edit (data, "newsticker.json", "\"BUNDESLIGA\", \"text\": \"Hafenstadt gewinnt das Nordderby mit 2:1.\"", "\"EILMELDUNG\", \"text\": \"Bergdorf trennt sich vom Trainer.\"");
+			Device.Edit (data, "newsticker.json", "\"BUNDESLIGA\", \"text\": \"Hafenstadt gewinnt das Nordderby mit 2:1.\"", "\"EILMELDUNG\", \"text\": \"Bergdorf trennt sich vom Trainer.\"");
 			// As the loader's timer does each minute.
 			AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKER_LOADER).LoadNewstickerData (true);
 			Assert.Contains ("newsticker_title \"EILMELDUNG\"", WaitFor ("newsticker_label1 \"Bergdorf trennt sich vom Trainer.\""));
@@ -105,7 +98,7 @@ namespace Device.Tests
 		[Fact]
 		public void LiveGlimpse_AdPage_WithIdsTheAdServiceCannotServe_KeepsItsDefaultTexts ()
 		{
-			Device.Start (editData: folder => Edit (folder, "strings.plist", "<string>61258</string>", "<string>0</string>"));
+			Device.Start (editData: folder => Device.Edit (folder, "strings.plist", "<string>61258</string>", "<string>0</string>"));
 			Device.Run ("dialog OK");
 			var screen = Device.Run ("tap liveRightArrow");
 			Assert.Contains ("SASBannerView banner_view", screen);
@@ -141,9 +134,9 @@ namespace Device.Tests
 			Assert.Matches ("EventTitle \"" + Today2 + "\"\\n.*\\n.*\\n.*LongTimelabel \"\\d\\d:\\d\\d - \\d\\d:\\d\\d\"", screen);
 			Assert.Matches ("EventTitle \"Mannschafts-Cup\"\\n.*\\n.*\\n.*LongTimelabel \".* \\d\\d\\.\\d\\d\\.\\d{4}, 19:00 - 21:30\"", screen);
 
-			Edit (data, "live.json", Today2, "Hallenmasters Endspiel");
+			Device.Edit (data, "live.json", Today2, "Hallenmasters Endspiel");
 			Assert.Contains ("EventTitle \"Hallenmasters Endspiel\"", Device.Run ("pull listView"));
-			Edit (data, "live.json", "Hallenmasters Endspiel", "Hallenmasters Halbfinale");
+			Device.Edit (data, "live.json", "Hallenmasters Endspiel", "Hallenmasters Halbfinale");
 			Assert.Contains ("EventTitle \"Hallenmasters Halbfinale\"", Device.Run ("pull listView"));
 		}
 
@@ -198,7 +191,7 @@ namespace Device.Tests
 
 			// Within five minutes the events come from the cache, which now holds the details: no second load.
 			Device.Run ("back");
-			Edit (data, "live.json", "\"id\": 7103", "\"id\": 97103");
+			Device.Edit (data, "live.json", "\"id\": 7103", "\"id\": 97103");
 			Assert.Contains ("content_textview \"Bundesliga, 14. Spieltag\\n\\nDas Abendspiel des Spieltags.\"", Device.Run ("row listView 5"));
 		}
 
@@ -210,7 +203,7 @@ namespace Device.Tests
 			Device.Run ("dialog OK");
 			Device.Run ("tap liveButton");
 			// The event's asset answers 404 once the listing has loaded.
-			Edit (data, "live.json", "\"id\": 7103", "\"id\": 97103");
+			Device.Edit (data, "live.json", "\"id\": 7103", "\"id\": 97103");
 			Assert.Contains ("title_textview \"" + Today1 + "\"", Device.Run ("row listView 5"));
 			Assert.Contains ("EXTRA_TEXT=" + Today1 + "\\nhttp://www.streaming-portal.example/live/7103]", Device.Run ("menu action_share"));
 		}
