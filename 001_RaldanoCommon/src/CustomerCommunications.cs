@@ -53,7 +53,7 @@ namespace Raldano.Common
 			private void Parse()
 			{
 				CultureInfo provider = CultureInfo.CreateSpecificCulture("de-DE");
-				string format = "yyyy/MM/dd HH:mm";
+				string format = "yyyy'/'MM'/'dd HH':'mm";
 
 				IsActive = true;
 				// Inverted defaults: MaxValue start and MinValue end form an empty window, so a

@@ -13,7 +13,7 @@ namespace Raldano.Common
 {
 	/// <summary>
 	/// Holds articles, live data and settings texts in memory. The list operations lock on the list
-	/// object they touch.
+	/// object they touch, or on a fixed object for a list that its setter replaces.
 	/// </summary>
 	public class InMemoryCache : ICache
 	{
@@ -36,6 +36,10 @@ namespace Raldano.Common
 		private Dictionary<string, FilterCategory> clipsCategories = new Dictionary<string, FilterCategory> (0);
 		private object articleCategoriesLock = new object ();
 		private object clipsCategoriesLock = new object ();
+		// The top news and live event lists are replaced by their setters, so they are locked
+		// through these objects, which stay the same.
+		private object topNewsLock = new object ();
+		private object liveEventsLock = new object ();
 
 		/// <summary>
 		/// Every list starts empty, so the getters return empty results until a setter stores
@@ -63,15 +67,15 @@ namespace Raldano.Common
 		/// <param name="newEnt">New ent.</param>
 		public List<LiveEvent> UpdateLiveEvent (LiveEvent newEnt)
 		{
-			lock (cachedLiveEvents) {
-				// Matches on AssetID. An event that is not already cached is dropped, not
-				// appended.
-				int index = cachedLiveEvents.FindIndex (x => x.AssetID == newEnt.AssetID);
+			lock (liveEventsLock) {
+				// Matches on AssetID. An event that is not already cached, or null, is dropped,
+				// not appended.
+				int index = cachedLiveEvents.FindIndex (x => newEnt != null && x.AssetID == newEnt.AssetID);
 				if (index >= 0)
 					cachedLiveEvents [index] = newEnt;
+				// Returns a copy, so callers can change it without touching the cache.
+				return new List<LiveEvent>(cachedLiveEvents);
 			}
-			// Returns a copy, so callers can change it without touching the cache.
-			return new List<LiveEvent>(cachedLiveEvents);
 		}
 
 		/// <summary>
@@ -83,10 +87,12 @@ namespace Raldano.Common
 		{
 			// Compares the category ID's string form with categoryID, newest PublishDate first. An
 			// unknown ID yields an empty list.
-			var across_cat = (from a in cachedTopNews
-				where a.CategoryID.ToString().Equals(categoryID)
-				orderby a.PublishDate descending
-				select a).ToList();
+			List<TopEntry> across_cat;
+			lock (topNewsLock)
+				across_cat = (from a in cachedTopNews
+					where a.CategoryID.ToString().Equals(categoryID)
+					orderby a.PublishDate descending
+					select a).ToList();
 
 
 			return new List<TopEntry> (across_cat);
@@ -98,7 +104,7 @@ namespace Raldano.Common
 		/// <param name="newArticles">Articles to be merged into the existing ones</param>
 		public void MergeArticles (List<TopEntry> newArticles)
 		{
-			lock (cachedTopNews) {
+			lock (topNewsLock) {
 				foreach (TopEntry te in newArticles) {
 					// Presence is judged by TopEntry equality, so an entry already cached is not
 					// added twice.
@@ -115,7 +121,7 @@ namespace Raldano.Common
 
         public List<TopEntry> GetTopNews()
         {
-            lock (cachedTopNews) {
+            lock (topNewsLock) {
                 // Ordered by ArticleCreateDate, which can differ from the ArticlePublishedDate
                 // order kept by MergeArticles.
                 return new List<TopEntry> ((from en in cachedTopNews
@@ -171,14 +177,14 @@ namespace Raldano.Common
 
 		public void SetLiveEvents(List<LiveEvent> events)
 		{
-			lock (cachedLiveEvents) {
+			lock (liveEventsLock) {
 				cachedLiveEvents = events;
 			}
 		}
 
 		public IList<LiveEvent> GetLiveEvents()
 		{
-			lock (cachedLiveEvents) {
+			lock (liveEventsLock) {
 				// The wrapper is a read-only view over the stored list, not a copy. Later changes
 				// to that list show through it.
 				return  new ReadOnlyCollection<LiveEvent>(cachedLiveEvents);

@@ -182,14 +182,14 @@ namespace Raldano.Common
 			          objectType == typeof(Double) || objectType == typeof(decimal) || 
 			          objectType == typeof(Decimal) || objectType == typeof(Single))
 			{
-				contentValue = value.ToString();
+				contentValue = Convert.ToString(value, CultureInfo.InvariantCulture);
 				writer.WriteElementString("real", contentValue);
 			}
 			else if (objectType == typeof(DateTime))
 			{
 				DateTime dt = Convert.ToDateTime(value);
-				string date = dt.ToString("yyyy-MM-dd");
-				string time = dt.ToString ("HH:mm:ss");
+				string date = dt.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+				string time = dt.ToString ("HH:mm:ss", CultureInfo.InvariantCulture);
 				// No time-zone conversion happens. The clock time is written unchanged, followed
 				// by a Z suffix.
 				contentValue = string.Format("{0}T{1}Z", date, time);
@@ -197,7 +197,7 @@ namespace Raldano.Common
 			}
 			else if (objectType == typeof(Array))
 			{
-				var collection = value as object[];
+				var collection = value as Array;
 				writer.WriteStartElement("array");
 				foreach (var val in collection)
 				{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using Raldano.Common;
@@ -31,7 +32,18 @@ namespace CommonLibDroid.Tests
 		}
 
 		[Fact]
-		public void PlistRoundTripKeepsEveryValueType ()
+		public void PlistRoundTripKeepsEveryValueType_AlsoInALocaleWithCommaAndDotSeparators ()
+		{
+			var culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo ("fi-FI");
+			try {
+				RoundTrip ();
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		static void RoundTrip ()
 		{
 			var plist = new PlistParser ();
 			plist ["text"] = "Grüße";
@@ -40,6 +52,7 @@ namespace CommonLibDroid.Tests
 			plist ["yes"] = true;
 			plist ["date"] = new DateTime (2026, 12, 24, 20, 15, 0);
 			plist ["list"] = new List<object> { "a", 2 };
+			plist ["numbers"] = new [] { 3, 4 };
 			var inner = new PlistParser ();
 			inner ["key"] = "value";
 			plist ["dict"] = inner;
@@ -52,6 +65,7 @@ namespace CommonLibDroid.Tests
 			Assert.True (read.GetBool ("yes"));
 			Assert.Equal (new DateTime (2026, 12, 24, 20, 15, 0), read ["date"]);
 			Assert.Equal (new List<object> { "a", 2 }, read.GetArray ("list"));
+			Assert.Equal (new List<object> { 3, 4 }, read.GetArray ("numbers"));
 			Assert.Equal ("value", read.GetDict ("dict").GetString ("key"));
 		}
 

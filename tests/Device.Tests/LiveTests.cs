@@ -141,6 +141,16 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void LivePlanner_LeavesOutAnEventWithAMistypedField_ShowsTheOthers ()
+		{
+			Device.Start (editData: folder => Device.Edit (folder, "live.json", "\"title\": \"" + Today1 + "\"", "\"title\": 2026"));
+			Device.Run ("dialog OK");
+			var screen = Device.Run ("tap liveButton");
+			Assert.Contains ("EventTitle \"" + Today2 + "\"", screen);
+			Assert.Contains ("EventTitle \"Mannschafts-Cup\"", screen);
+		}
+
+		[Fact]
 		public void LiveFilter_ShowsTheCategories_ChoosingOneShowsItsEventsOnly_AllShowsAllAgain ()
 		{
 			Device.StartAtHome ();

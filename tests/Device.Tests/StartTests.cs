@@ -63,6 +63,9 @@ namespace Device.Tests
 			var screen = Device.Start (editData: message);
 			Assert.Contains ("dialog \"Wartung\" \"Heute Nacht kurze Wartungsarbeiten.\" [Weiter] [Mehr erfahren]", screen);
 			Assert.Contains ("screen: MainActivity", Device.Run ("dialog Weiter"));
+			// Back closes it as Weiter does.
+			Device.Start (editData: message);
+			Assert.Contains ("screen: MainActivity", Device.Run ("back"));
 
 			Device.Start (editData: message);
 			screen = Device.Run ("dialog Mehr erfahren");

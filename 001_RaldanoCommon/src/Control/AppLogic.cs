@@ -40,7 +40,7 @@ namespace Raldano.Common.Control
 			CONFIG_GLOBAL = 0x800 | CACHE | WEB,
 			CONFIG_LOCAL = 0x1000,
 			LIVE_LOADER = 0x2000 | WEB,
-			TOKEN_LOADER = 0x4000 | WEB,
+			TOKEN_LOADER = 0x4000 | CONFIG_GLOBAL,
 			TOPICS = 0x8000 | CONFIG_GLOBAL,
 			ACCOUNT_STORE = 0x10000,
 			ERROR_MESSAGES = 0x20000 | CONFIG_GLOBAL,
@@ -58,6 +58,9 @@ namespace Raldano.Common.Control
 		public static string PUSH_PROD_ID {
 			get {
 				return AppLogic.push_id;
+			}
+			set {
+				push_id = value;
 			}
 		}
 		public static bool USE_TEST { get; set; }
@@ -429,7 +432,7 @@ namespace Raldano.Common.Control
 		Android.App.AlertDialog commDialog = null;
 		public void CancelCommMsg(){
 			if (commDialog != null && commDialog.IsShowing)
-				commDialog.Cancel ();
+				commDialog.Dismiss ();
 		}
 		void ShowCommMsg()
 		{
@@ -463,7 +466,9 @@ namespace Raldano.Common.Control
 				else if (CustomerCommunications.ActionButton_1.Length <= 0 && CustomerCommunications.ActionButton_2.Length > 0)
 					builder.SetPositiveButton(CustomerCommunications.ActionButton_2, clb);
 				builder.SetCancelable(true);
-				(commDialog=builder.Create()).Show();
+				// Closing the message with back or a tap beside it counts as its positive button.
+				(commDialog=builder.Create()).CancelEvent += (sender, e) => clb (sender, new Android.Content.DialogClickEventArgs ((int)Android.Content.DialogButtonType.Positive));
+				commDialog.Show();
 			}, null);
 		}
 		/// <summary>
@@ -504,6 +509,7 @@ namespace Raldano.Common.Control
 		#region network
 		public static void TrackNetworkReachablility(Action<bool> handler)
 		{
+			Reachability.ReachabilityChanged -= ReachabilityHandler;
 			ReachabilityHandler = (object sender, EventArgs e) => {
 				HandleReachCheck(handler, e);
 			};

@@ -53,12 +53,13 @@ namespace Raldano.Common.Control
 
 			// Because of redirect=false, this response is JSON that holds the picture URL rather
 			// than the image itself.
-			FacebookProfileImage profileImage = JsonConvert.DeserializeObject<FacebookProfileImage>(result);
+			// A failed avatar request (null) leaves the posts without the avatar.
+			FacebookProfileImage profileImage = result == null ? null : JsonConvert.DeserializeObject<FacebookProfileImage>(result);
 			// - now we can set all feeds to the feed's avatar url - //
 			resultList.data.ForEach((item) => {
 				// Posts that already have their own picture keep it; all others get the feed
 				// owner's avatar URL.
-				if(item.picture == null)
+				if(item.picture == null && profileImage != null)
 					item.picture = profileImage.data.url;
 			});
 

@@ -72,8 +72,7 @@ namespace Raldano.Common.Control
 
 			return (doc2 ["listing"]["listing"]["asset"] as JsonArray).Select (n => {
 				LiveEvent x = new LiveEvent ();
-				// A missing or mistyped field throws here. The event is still returned, holding
-				// only the fields set before the failure.
+				// A missing or mistyped field throws here, and the event is left out of the list.
 				try {
 					x.Type = (string)n ["type"];
 					x.AssetID = (int)n ["id"];
@@ -84,7 +83,7 @@ namespace Raldano.Common.Control
 
 					x.StartDate = GetTime (n ["on_air"] ["start_date"], n ["on_air"] ["start_time"]);
 					x.EndDate = GetTime (n ["on_air"] ["end_date"], n ["on_air"] ["end_time"]);
-					x.IsLive = n ["flag_live"].ToString ().Equals ("yes");
+					x.IsLive = (string)n ["flag_live"] == "yes";
 
 					var pictures = n ["main_picture"];
 					if (pictures.JsonType == JsonType.Object) {
@@ -94,8 +93,7 @@ namespace Raldano.Common.Control
 								select (GetPicture (pictury))).ToList ();
 						}
 					}
-					// This runs only if every earlier field parsed, so Pictures can stay null on a
-					// failed asset.
+					// An asset without pictures gets an empty list.
 					if (x.Pictures == null)
 						x.Pictures = new List<PictureStruct> ();
 
@@ -119,14 +117,15 @@ namespace Raldano.Common.Control
 
 					x.Description = "";
 				} catch (Exception) {
+					return null;
 				}
 				return x;
-			}).ToList ();
+			}).Where (x => x != null).ToList ();
 		}
 
 		/// <summary>
-		/// Details mode: expects a root "asset" object and always returns a one-element list, even
-		/// when parsing stops partway.
+		/// Details mode: expects a root "asset" object and returns a one-element list, or an empty
+		/// one when a field is missing or mistyped.
 		/// </summary>
 		public List<LiveEvent> Parse ()
 		{
@@ -142,7 +141,7 @@ namespace Raldano.Common.Control
 
 				x.StartDate = GetTime (n ["on_air"] ["start_date"], n ["on_air"] ["start_time"]);
 				x.EndDate = GetTime (n ["on_air"] ["end_date"], n ["on_air"] ["end_time"]);
-				x.IsLive = n ["flag_live"].ToString ().Equals ("yes");
+				x.IsLive = (string)n ["flag_live"] == "yes";
 
 				var pictures = n ["main_picture"];
 				if (pictures.JsonType == JsonType.Object) {
@@ -176,6 +175,7 @@ namespace Raldano.Common.Control
 				x.Description = (string)n ["synopsis"];
 
 			} catch (Exception) {
+				return new List<LiveEvent> ();
 			}
 			var events = new List<LiveEvent> ();
 			events.Add (x);
@@ -188,7 +188,9 @@ namespace Raldano.Common.Control
 			if (document != null) {
 				// Takes the first section whose structureType is "LiveplannerSection" and the
 				// first item in it.
-				XElement itemPlaner = document.Descendants ("section").Where (n => n.Attribute ("structureType").Value == "LiveplannerSection").FirstOrDefault ().Elements ("item").FirstOrDefault ();
+				XElement itemPlaner = document.Descendants ("section").Where (n => (string)n.Attribute ("structureType") == "LiveplannerSection").FirstOrDefault ()?.Elements ("item").FirstOrDefault ();
+				if (itemPlaner == null)
+					return;
 				var intermediatUrl = string.Format (AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetShortBaseUrl (), ((string)itemPlaner.Attribute ("path")).ToString ());
 				GetLivePlannerJsonUrl (intermediatUrl);
 			}

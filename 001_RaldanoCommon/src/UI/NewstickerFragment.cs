@@ -71,6 +71,12 @@ namespace Raldano.Common.UI
 
 
 
+		public override void OnDestroy ()
+		{
+			base.OnDestroy ();
+			AppLogic.Instance.GetModule<NewstickerLoader> (AppLogic.MODULE.NEWSTICKER_LOADER).TickerTextChanged -= OnTickerTextChanged;
+		}
+
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			view = inflater.Inflate(Resource.Layout.newsticker_fragment, container, false);
@@ -141,7 +147,9 @@ namespace Raldano.Common.UI
 		protected override void Pause()
 		{
 			this.isRunning = false;
-			this.animation.Cancel();
+			// No animation yet, or the view is gone.
+			if (this.animation != null)
+				this.animation.Cancel();
 		}
 
 		//start again

@@ -111,11 +111,12 @@ namespace Raldano.Common.UI
 		{
 			base.OnHiddenChanged (hidden);
 
-			// Showing calls Resume directly, bypassing the filter and duplicate check; hiding goes
-			// through the filtered pause path.
-			if (!hidden)
-				Resume ();
-			else
+			// Showing sends RESUME unfiltered and hiding goes through the filtered pause path, both
+			// through the duplicate check, so a hide after a show is not dropped as a repeat.
+			if (!hidden) {
+				if (PauseResumeObserver != null)
+					PauseResumeObserver.OnNext (STATE.RESUME);
+			} else
 				PausePreImpl ();
 		}
 

@@ -468,9 +468,14 @@ namespace Android.App
 				Dismissed ();
 		}
 
+		public event EventHandler CancelEvent;
+
+		/// <summary>Closes the dialog as back or a tap beside it does: it is dismissed, then its cancel listeners run.</summary>
 		public void Cancel ()
 		{
 			Dismiss ();
+			if (CancelEvent != null)
+				CancelEvent (this, EventArgs.Empty);
 		}
 	}
 

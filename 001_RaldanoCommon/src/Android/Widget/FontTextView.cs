@@ -38,7 +38,9 @@ namespace Android.Widget
 			using (var a = base.Context.ObtainStyledAttributes (attrs, Resource.Styleable.assetFont, defStyle, 0)) {
 				var _fontTypeface = a.GetString (Resource.Styleable.assetFont_typeface);
 
-				this.Typeface = GetCachedFontFromAsset (_fontTypeface);
+				// Without the attribute the view keeps the default typeface.
+				if (_fontTypeface != null)
+					this.Typeface = GetCachedFontFromAsset (_fontTypeface);
 			}
 		}
 

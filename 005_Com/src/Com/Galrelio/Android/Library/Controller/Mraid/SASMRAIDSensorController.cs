@@ -12,10 +12,10 @@ namespace Com.Galrelio.Android.Library.Controller.Mraid
 		[Register ("MRAID_SENSOR_JS_NAME")]
 		public static string MraidSensorJsName {
 			get {
-				// GetString copies the Java string into a managed string. DoNotTransfer means
-				// GetString does not release the field reference, and a null field gives a null
-				// string.
-				return JNIEnv.GetString (_members.StaticFields.GetObjectValue ("MRAID_SENSOR_JS_NAME.Ljava/lang/String;").Handle, JniHandleOwnership.DoNotTransfer);
+				// GetString copies the Java string into a managed string. TransferLocalRef means
+				// GetString releases the local reference that reading the field made, and a null
+				// field gives a null string.
+				return JNIEnv.GetString (_members.StaticFields.GetObjectValue ("MRAID_SENSOR_JS_NAME.Ljava/lang/String;").Handle, JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				// NewString makes a JNI local reference, and the Java field keeps its own
