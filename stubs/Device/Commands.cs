@@ -122,7 +122,7 @@ namespace StandIn.Device
 			return null;
 		}
 
-		/// <summary>Reveals the back view of row N of a swipe list, or flings a view (or drags the map it shows) "left" or "right".</summary>
+		/// <summary>Reveals the back view of row N of a swipe list, or flings a view (or drags the map it shows) "left" or "right", over "N" % of its width (80 unless given).</summary>
 		static string Swipe (View view, string how)
 		{
 			if (view == null)
@@ -134,10 +134,12 @@ namespace StandIn.Device
 			}
 			// A finger on a view that shows a map lands on the map.
 			view = Screen.Visible (view).FirstOrDefault (v => SupportMapFragment.MapOf (v) != null) ?? view;
-			float from = view.Width * 0.9f, to = view.Width * 0.1f, y = view.Height / 2f;
-			if (how == "right") {
-				from = to;
-				to = view.Width * 0.9f;
+			var words = how.Split (' ');
+			float share = words.Length > 1 ? int.Parse (words [1]) / 100f : 0.8f;
+			float from = view.Width * 0.9f, to = from - view.Width * share, y = view.Height / 2f;
+			if (words [0] == "right") {
+				from = view.Width * 0.1f;
+				to = from + view.Width * share;
 			}
 			Drag (view, from, y, to, y, 100);
 			return null;
