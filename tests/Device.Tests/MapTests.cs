@@ -62,6 +62,15 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void SmallDrags_AddUp_UntilTheyLoadTheNewRegion ()
+		{
+			OpenMap ("48.137,11.54");
+			Device.Run ("dialog OK");
+			Assert.Equal (new [] { "b201" }, Pins (Device.Run ("swipe FragmentMapLayout left 20")));
+			Assert.Equal (6, Pins (Device.Run ("swipe FragmentMapLayout left 20")).Length);
+		}
+
+		[Fact]
 		public void TypeFilter_SwitchingATypeOffRemovesItsPins_OnBringsThemBack_TheHintShowsOnce ()
 		{
 			var screen = OpenMap (Munich);

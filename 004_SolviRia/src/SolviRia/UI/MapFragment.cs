@@ -944,11 +944,13 @@ namespace SolviRia.UI
 					// The ratio test only compares the top-left corners of the old and new
 					// regions. For example, old lat 50.0 and new lat 50.1 give a ratio of about
 					// 1.002, which is above 0.7. Any other stored region is passed on, and
-					// SetMarkersForRegion makes the finer decision about reloading.
+					// SetMarkersForRegion makes the finer decision about reloading; it keeps
+					// the region of the last load, so small pans add up until they reload.
 					if (CurrentRegion == null || Math.Abs (nativeRegion.TopLeft.Lat / CurrentRegion.TopLeft.Lat) > 0.7 || Math.Abs (nativeRegion.TopLeft.Lon / CurrentRegion.TopLeft.Lon) > 0.7) {
 						SetMarkersForRegion (false);
+					} else {
+						CurrentRegion = nativeRegion;
 					}
-					CurrentRegion = nativeRegion;	
 				}		
 			}
 		}
