@@ -83,8 +83,9 @@ namespace SolviRia
             trans.Remove(InnerMapFragment);
             trans.CommitAllowingStateLoss();
             // The map is disposed after the remove transaction has been committed but before the
-            // base teardown.
-            InnerMapFragment.Map.Dispose();            
+            // base teardown; it is still null when the view goes before the map has loaded.
+            if (InnerMapFragment.Map != null)
+                InnerMapFragment.Map.Dispose();            
             base.OnDestroyView();
 
             view = null;
