@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using RenteTor;
 using SolviRia.UI;
@@ -107,6 +108,25 @@ namespace Device.Tests
 			screen = Device.Run ("tap btnRouteRoute");
 			Assert.Contains ("marker 0: 48.2084,16.373\n        marker 1: 47.263,11.401\n        polyline 2 points 47.263,11.401 .. 48.2084,16.373", screen);
 			Assert.DoesNotContain ("txtRouteFromEdit", screen);
+		}
+
+		[Fact]
+		public void Planner_ADestinationNotFound_TheArrowOpensNothing ()
+		{
+			OpenMap ();
+			OpenPlanner ();
+			Device.Run ("tap btnRouteToPos");
+			Device.Run ("type txtRouteToEdit Xyzzy");
+			Assert.Contains ("iv_send", Device.Run ("tap btnRouteRoute"));
+			var errors = new StringWriter ();
+			var stderr = Console.Error;
+			Console.SetError (errors);
+			try {
+				Assert.DoesNotContain ("intent:", Device.Run ("tap iv_send"));
+			} finally {
+				Console.SetError (stderr);
+			}
+			Assert.DoesNotContain ("Exception", errors.ToString ());
 		}
 
 		[Fact]

@@ -115,9 +115,10 @@ namespace SolviRia
         void InitRoute()
         {
             // A destination POI wins over DestCoord so that the marker gets its type-specific
-            // icon.
+            // icon; its coordinate becomes DestCoord for the directions and the arrow button.
             if (DestPoi != null)
             {
+                DestCoord = DestPoi.Coordinate;
                 SetRoute(DestPoi, SrcCoord);
             }
             else if (DestCoord != null || SrcCoord != null)
@@ -153,9 +154,8 @@ namespace SolviRia
 
         private void HandleToGoogleMapsClick(object sender, EventArgs e)
         {
-            // Only SrcCoord is checked here, so DestCoord must already be set when the arrow is
-            // tapped.
-            if(SrcCoord != null)
+            // Both ends are needed: DestCoord stays null when the planner found no destination.
+            if(SrcCoord != null && DestCoord != null)
             {
                 
                 // Invariant culture keeps the dot as the decimal separator in the URL. "N9" gives
