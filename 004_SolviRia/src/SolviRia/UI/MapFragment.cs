@@ -309,7 +309,7 @@ namespace SolviRia.UI
 			
 			SearchBarClearFocus();
 
-			if (posMenuItem.ActionView != null) {
+			if (posMenuItem != null && posMenuItem.ActionView != null) {
 				posMenuItem.ActionView.Animation = null;
 			}
 			
@@ -570,6 +570,10 @@ namespace SolviRia.UI
 
 				var list = await RenteTor.GeoCoordinate.SearchForLocationResultsAsync (search);
 				var poiResultList = await RenteTorAPI.Instance.SimpleSearchAsync (search);
+				// The view and its lists may have been released while the searches were awaited.
+				if (((Fragment)this).View == null) {
+					return;
+				}
 
 				var jointList = list != null ? new List<RenteTor.Location> (list) : new List<RenteTor.Location> ();
 
