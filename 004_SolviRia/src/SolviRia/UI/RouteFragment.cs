@@ -222,6 +222,10 @@ namespace SolviRia.UI
 					// starts only after the first one ends.
 					GeoCoordinate srcGeo = await GeoCoordinate.SearchForLocationSingleAsync (routeFrom);
 					GeoCoordinate destGeo = await GeoCoordinate.SearchForLocationSingleAsync (routeTo);
+					// The panel may have been closed, or the map left, while the addresses were looked up.
+					if (this.View == null) {
+						return;
+					}
 
 					RoutingFragment.DestCoord = destGeo;
 					RoutingFragment.SrcCoord = srcGeo;
