@@ -30,9 +30,9 @@ namespace SolviRia
         }
 
         /// <summary>
-        /// The drawable is static and shared by every instance; the most recent Init sets it.
+        /// Each field's own clear icon, set by its Init.
         /// </summary>
-        static Drawable clearButton;
+        Drawable clearButton;
 
         public ClearableAutocompleteTextView(Context context, IAttributeSet attrs)
             : base(context, attrs)
