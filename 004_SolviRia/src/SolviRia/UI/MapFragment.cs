@@ -1101,9 +1101,9 @@ namespace SolviRia.UI
 		private async void CheckPosition() 
 		{
 			try {
-				GeoCoordinate pos = null;
-				// When the locator is already listening, pos stays null, so currentPos is cleared
-				// and later updates come through HandlePositionChange.
+				GeoCoordinate pos = currentPos;
+				// When the locator is already listening, the known currentPos is kept and later
+				// updates come through HandlePositionChange.
 				if (!GeoCoordinate.IsGeolocationListening) {
 					if (GeoCoordinate.LastPos == null) {
 						pos = await GeoCoordinate.CurrentPosAsync ();
