@@ -1088,7 +1088,7 @@ namespace SolviRia.UI
 
 		private async void centerMapOnCurrentLocation() 
 		{
-			CheckPosition();
+			await CheckPosition();
 			
 			if (currentPos != null) {
 				var loc = await currentPos.QueryLocationAsync();
@@ -1098,7 +1098,7 @@ namespace SolviRia.UI
 			}
 		}
 
-		private async void CheckPosition() 
+		private async System.Threading.Tasks.Task CheckPosition() 
 		{
 			try {
 				GeoCoordinate pos = currentPos;
