@@ -1587,7 +1587,8 @@ namespace SolviRia.UI
 
 				IList<POI> poiList = null;
 
-				((MainActivity)Activity).StartNavBarAnimation ();
+				var activity = (MainActivity)Activity;
+				activity.StartNavBarAnimation ();
 				// The callback may deliver partial results before the awaited list arrives. Those
 				// go through addOnly=true, which redraws only when the POI set differs from the
 				// previous one. The final list always redraws, including a Map.Clear.
@@ -1602,7 +1603,10 @@ namespace SolviRia.UI
 				if (((Fragment)this).View != null) {
 					poiList = poiList == null ? poiList : RenteTor.Favourites.Instance.EnrichFavsPois (poiList);
 					HandleIncomingPois(poiList, region, selectedFilter);
-					((MainActivity)Activity).StopNavBarAnimation ();
+				}
+				// The animation also stops when the map was left during the search.
+				if (!activity.IsDestroyed) {
+					activity.StopNavBarAnimation ();
 				}
 			}
 		}
