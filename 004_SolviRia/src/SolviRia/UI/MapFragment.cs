@@ -309,7 +309,7 @@ namespace SolviRia.UI
 			
 			SearchBarClearFocus();
 
-			if (posMenuItem.ActionView != null) {
+			if (posMenuItem != null && posMenuItem.ActionView != null) {
 				posMenuItem.ActionView.Animation = null;
 			}
 			
@@ -570,6 +570,10 @@ namespace SolviRia.UI
 
 				var list = await RenteTor.GeoCoordinate.SearchForLocationResultsAsync (search);
 				var poiResultList = await RenteTorAPI.Instance.SimpleSearchAsync (search);
+				// The view and its lists may have been released while the searches were awaited.
+				if (((Fragment)this).View == null) {
+					return;
+				}
 
 				var jointList = list != null ? new List<RenteTor.Location> (list) : new List<RenteTor.Location> ();
 
@@ -944,11 +948,13 @@ namespace SolviRia.UI
 					// The ratio test only compares the top-left corners of the old and new
 					// regions. For example, old lat 50.0 and new lat 50.1 give a ratio of about
 					// 1.002, which is above 0.7. Any other stored region is passed on, and
-					// SetMarkersForRegion makes the finer decision about reloading.
+					// SetMarkersForRegion makes the finer decision about reloading; it keeps
+					// the region of the last load, so small pans add up until they reload.
 					if (CurrentRegion == null || Math.Abs (nativeRegion.TopLeft.Lat / CurrentRegion.TopLeft.Lat) > 0.7 || Math.Abs (nativeRegion.TopLeft.Lon / CurrentRegion.TopLeft.Lon) > 0.7) {
 						SetMarkersForRegion (false);
+					} else {
+						CurrentRegion = nativeRegion;
 					}
-					CurrentRegion = nativeRegion;	
 				}		
 			}
 		}
@@ -1082,7 +1088,7 @@ namespace SolviRia.UI
 
 		private async void centerMapOnCurrentLocation() 
 		{
-			CheckPosition();
+			await CheckPosition();
 			
 			if (currentPos != null) {
 				var loc = await currentPos.QueryLocationAsync();
@@ -1092,12 +1098,12 @@ namespace SolviRia.UI
 			}
 		}
 
-		private async void CheckPosition() 
+		private async System.Threading.Tasks.Task CheckPosition() 
 		{
 			try {
-				GeoCoordinate pos = null;
-				// When the locator is already listening, pos stays null, so currentPos is cleared
-				// and later updates come through HandlePositionChange.
+				GeoCoordinate pos = currentPos;
+				// When the locator is already listening, the known currentPos is kept and later
+				// updates come through HandlePositionChange.
 				if (!GeoCoordinate.IsGeolocationListening) {
 					if (GeoCoordinate.LastPos == null) {
 						pos = await GeoCoordinate.CurrentPosAsync ();
@@ -1581,7 +1587,8 @@ namespace SolviRia.UI
 
 				IList<POI> poiList = null;
 
-				((MainActivity)Activity).StartNavBarAnimation ();
+				var activity = (MainActivity)Activity;
+				activity.StartNavBarAnimation ();
 				// The callback may deliver partial results before the awaited list arrives. Those
 				// go through addOnly=true, which redraws only when the POI set differs from the
 				// previous one. The final list always redraws, including a Map.Clear.
@@ -1596,7 +1603,10 @@ namespace SolviRia.UI
 				if (((Fragment)this).View != null) {
 					poiList = poiList == null ? poiList : RenteTor.Favourites.Instance.EnrichFavsPois (poiList);
 					HandleIncomingPois(poiList, region, selectedFilter);
-					((MainActivity)Activity).StopNavBarAnimation ();
+				}
+				// The animation also stops when the map was left during the search.
+				if (!activity.IsDestroyed) {
+					activity.StopNavBarAnimation ();
 				}
 			}
 		}
