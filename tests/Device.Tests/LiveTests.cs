@@ -170,6 +170,26 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void LiveFilter_AfterAReloadWithFewerCategories_OpensAgainOnItsDefaultHeader ()
+		{
+			string data = null;
+			Device.Start (editData: folder => data = folder);
+			Device.Run ("dialog OK");
+			Device.Run ("tap liveButton");
+			Device.Run ("menu menu_item_filter");
+			Device.Run ("row LiveFilterFragmentListView 3");
+			// Tennis leaves the listing, so the pull loads one category fewer.
+			Device.Edit (data, "live.json", "\"id\": 30, \"name\": \"Tennis\"", "\"id\": 10, \"name\": \"Fußball\"");
+			Device.Run ("pull listView");
+			Assert.Contains ("FilterFragmentHeaderTextView \"Tennis\"", Device.Run ("menu menu_item_filter"));
+			Device.Run ("menu menu_item_filter");
+			var screen = Device.Run ("menu menu_item_filter");
+			Assert.Contains ("TextView FilterFragmentHeaderTextView \"Kategorie wählen\"", screen);
+			Assert.Contains ("LiveFilterButtonTextView \"Eishockey\"", screen);
+			Assert.DoesNotContain ("LiveFilterButtonTextView \"Tennis\"", screen);
+		}
+
+		[Fact]
 		public void LiveDetails_ShowsTheEvent_WithItsLoadedDescription_ShareSendsTitleAndUrl_TheLoadedDetailsAreCached ()
 		{
 			string data = null;

@@ -178,9 +178,9 @@ namespace SolviRia.UI
 		{
 			var strings = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ();
 			
-			// The header is set from the previous list before the reload, so CurrentFilterId must
-			// still index that list; after Reset it is 0 and the default label is shown.
-			this.HeaderTextView.Text = CurrentFilterId > 0 ? CurrentFilters[CurrentFilterId].Name : strings.GetString("labelFilterDialog"); 
+			// The header is set from the previous list before the reload; after Reset, or when that
+			// list (a failed or shorter reload) no longer holds CurrentFilterId, the default label is shown.
+			this.HeaderTextView.Text = CurrentFilterId > 0 && CurrentFilters != null && CurrentFilterId < CurrentFilters.Count ? CurrentFilters[CurrentFilterId].Name : strings.GetString("labelFilterDialog"); 
 			
 			// The adapter reads CurrentFilters on every call, so swapping the list here and
 			// notifying is enough to redraw; a null result shows an empty list.
