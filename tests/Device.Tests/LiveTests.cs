@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -138,6 +139,20 @@ namespace Device.Tests
 			Assert.Contains ("EventTitle \"Hallenmasters Endspiel\"", Device.Run ("pull listView"));
 			Device.Edit (data, "live.json", "Hallenmasters Endspiel", "Hallenmasters Halbfinale");
 			Assert.Contains ("EventTitle \"Hallenmasters Halbfinale\"", Device.Run ("pull listView"));
+		}
+
+		[Fact]
+		public void LivePlanner_ResumedAgainAfterDetails_ListensToTheFavouritesOnce ()
+		{
+			Device.StartAtHome ();
+			Device.Run ("tap liveButton");
+			for (int i = 0; i < 2; i++) {
+				Device.Run ("row listView 5");
+				Device.Run ("back");
+			}
+			// Each handler refreshes the list once per change of the favourites.
+			var changed = (Action)typeof (Favourites).GetField ("Changed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (Favourites.Instance);
+			Assert.Single (changed.GetInvocationList (), handler => handler.Target is SolviRia.UI.LivePlannerFragment);
 		}
 
 		[Fact]

@@ -188,8 +188,7 @@ namespace SolviRia.UI
 				(this.Activity as MainActivity).BackButtonShown = true;
 			}
 
-			// Each handler added here is removed in Pause, except the favourites Changed handler,
-			// which is only added.
+			// Each handler added here is removed in Pause.
 			Favourites.Instance.Changed += HandleFavsChanged;
 			ScrollEvent.OnNext += HandleListScrolled;
 
@@ -274,6 +273,7 @@ namespace SolviRia.UI
 
 		protected override void Pause()
 		{
+			Favourites.Instance.Changed -= HandleFavsChanged;
 			ScrollEvent.OnNext -= HandleListScrolled;
 
 			if (!IsFav) 
