@@ -73,7 +73,7 @@ namespace SolviRia.UI
             titleTextView.SetTextSize(ComplexUnitType.Sp, 18f);
             timeTextView.Typeface = GlobalConstants.Font.RALDANO_TEXT_REGULAR;
             contentTextView.SetTextSize(ComplexUnitType.Sp, 14f);
-            titleTextView.SetTextSize(ComplexUnitType.Sp, 14f);
+            timeTextView.SetTextSize(ComplexUnitType.Sp, 14f);
 
             using (var scroller = new ScrollingMovementMethod())
                 contentTextView.MovementMethod = scroller;
@@ -314,8 +314,9 @@ namespace SolviRia.UI
                 ChannelIconUrl = Channels != null ?
                     ChannelImageOrNull(Channels.SingleOrDefault(x => x.Code.Equals(liveEvent.ChannelCode))) : null;
                 // Scales to the view's current height, which is only meaningful once the view has
-                // been laid out.
-                PicExt.Default().Load(ChannelIconUrl).ScaleHeight(channelImageView.Height).Into(channelImageView);
+                // been laid out; it is null once the view was destroyed while the channels loaded.
+                if (channelImageView != null)
+                    PicExt.Default().Load(ChannelIconUrl).ScaleHeight(channelImageView.Height).Into(channelImageView);
 
 
                 // Details are fetched only when the event has no description. The result replaces
