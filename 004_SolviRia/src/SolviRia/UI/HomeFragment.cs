@@ -110,15 +110,16 @@ namespace SolviRia.UI
 
 	    /// <summary>
 	    /// Async void: the view can be destroyed while the first string is awaited, so the
-	    /// remaining labels are set only if the view still exists.
+	    /// labels are set only if the view still exists.
 	    /// </summary>
 	    private async void LoadStrings()
 	    {
 			var strings = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ();
-			this.hotelButton.Text = await strings.GetStringAsync("buttonHotels");
+			var hotelsText = await strings.GetStringAsync("buttonHotels");
 
 			if(view != null)
 			{
+				this.hotelButton.Text = hotelsText;
 				this.barButton.Text = strings.GetString("buttonBars");
 				this.favButton.Text = strings.GetString("buttonFavs");
 				this.liveButton.Text = strings.GetString("buttonLive");
