@@ -196,8 +196,12 @@ namespace SolviRia.UI
 			var topText = await AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetStringAsync("defTopText");
 			var bottomText = string.Format(AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("defBottomText"), AppLogic.Instance.CountryCode);
 
-			TopLabel.Text = topText;
-			BottomLabel.Text = bottomText;
+			// The view may have been destroyed (and the field nulled) while the text was awaited.
+			if (view != null)
+			{
+				TopLabel.Text = topText;
+				BottomLabel.Text = bottomText;
+			}
 		}
 
 		WebView SearchWebView(View view)
