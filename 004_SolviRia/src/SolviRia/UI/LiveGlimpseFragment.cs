@@ -60,9 +60,13 @@ namespace SolviRia.UI
 			StopAnimation();
 			try
 			{
-				// A swipe that drifts more than 250 px vertically is not counted as horizontal.
-				// The rotation timer stays stopped because the early return skips StartAnimation.
-				if (Math.Abs(e1.GetY() - e2.GetY()) > SWIPE_MAX_OFF_PATH) return false;
+				// A swipe that drifts more than 250 px vertically is not counted as horizontal; the
+				// rotation timer is started again before the early return.
+				if (Math.Abs(e1.GetY() - e2.GetY()) > SWIPE_MAX_OFF_PATH)
+				{
+					StartAnimation();
+					return false;
+				}
 				// right to left swipe
 				if (e1.GetX() - e2.GetX() > SWIPE_MIN_DISTANCE && Math.Abs(velocityX) > SWIPE_THRESHOLD_VELOCITY)
 				{
@@ -320,7 +324,7 @@ namespace SolviRia.UI
 							{
 								continue;
 							}
-							Squareup.Picasso.PicExt.Default().Load(imgHolder.ImgUrl).Placeholder(Resource.Mipmap.default_image).Fit().CenterCrop().Into(image);
+							Squareup.Picasso.PicExt.Default().Load(imgHolder.ImgUrl).Placeholder(Resource.Mipmap.default_image).Fit().CenterCrop().Into(image, imgHolder);
 						}
 						else
 						{
