@@ -71,8 +71,8 @@ namespace SolviRia.UI
 
         void InitHomeFragment()
         {
-            // Reuses a home fragment the manager already holds under the tag, so none is added
-            // twice.
+            // Reuses a home fragment the manager already holds under the tag; one restored from
+            // saved state is only there after base.OnCreate, so OnCreate takes it then.
             HomeFragment = this.SupportFragmentManager.FindFragmentByTag(HOME_FRAGMENT_TAG) as HomeFragment;
             if (HomeFragment == null)
             {
@@ -237,9 +237,19 @@ namespace SolviRia.UI
 			BackButton.Click += HandleBackButtonClick;
 
 
-			Android.Support.V4.App.FragmentTransaction t = this.SupportFragmentManager.BeginTransaction();
-			t.Add(SolviRia.Resource.Id.container, HomeFragment, HOME_FRAGMENT_TAG);
-			t.CommitAllowingStateLoss();
+			// An activity recreated from saved state (e.g. after rotation) has its home fragment
+			// back under the tag from base.OnCreate; that one is kept and none is added.
+			var restoredHomeFragment = this.SupportFragmentManager.FindFragmentByTag(HOME_FRAGMENT_TAG) as HomeFragment;
+			if (restoredHomeFragment != null)
+			{
+				HomeFragment = restoredHomeFragment;
+			}
+			else
+			{
+				Android.Support.V4.App.FragmentTransaction t = this.SupportFragmentManager.BeginTransaction();
+				t.Add(SolviRia.Resource.Id.container, HomeFragment, HOME_FRAGMENT_TAG);
+				t.CommitAllowingStateLoss();
+			}
 
             BackEnabled = true;
             
