@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -151,6 +152,20 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void LivePlanner_ResumedAgainAfterDetails_ListensToTheFavouritesOnce ()
+		{
+			Device.StartAtHome ();
+			Device.Run ("tap liveButton");
+			for (int i = 0; i < 2; i++) {
+				Device.Run ("row listView 5");
+				Device.Run ("back");
+			}
+			// Each handler refreshes the list once per change of the favourites.
+			var changed = (Action)typeof (Favourites).GetField ("Changed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (Favourites.Instance);
+			Assert.Single (changed.GetInvocationList (), handler => handler.Target is SolviRia.UI.LivePlannerFragment);
+		}
+
+		[Fact]
 		public void LiveFilter_ShowsTheCategories_ChoosingOneShowsItsEventsOnly_AllShowsAllAgain ()
 		{
 			Device.StartAtHome ();
@@ -177,6 +192,26 @@ namespace Device.Tests
 			Assert.Contains ("menu menu_item_filter \"Filter\" [action_filter]", screen);
 			Assert.Contains ("EventTitle \"FC Hafenstadt - SV Bergdorf\"", screen);
 			Assert.Contains ("EventTitle \"" + Today2 + "\"", screen);
+		}
+
+		[Fact]
+		public void LiveFilter_AfterAReloadWithFewerCategories_OpensAgainOnItsDefaultHeader ()
+		{
+			string data = null;
+			Device.Start (editData: folder => data = folder);
+			Device.Run ("dialog OK");
+			Device.Run ("tap liveButton");
+			Device.Run ("menu menu_item_filter");
+			Device.Run ("row LiveFilterFragmentListView 3");
+			// Tennis leaves the listing, so the pull loads one category fewer.
+			Device.Edit (data, "live.json", "\"id\": 30, \"name\": \"Tennis\"", "\"id\": 10, \"name\": \"Fußball\"");
+			Device.Run ("pull listView");
+			Assert.Contains ("FilterFragmentHeaderTextView \"Tennis\"", Device.Run ("menu menu_item_filter"));
+			Device.Run ("menu menu_item_filter");
+			var screen = Device.Run ("menu menu_item_filter");
+			Assert.Contains ("TextView FilterFragmentHeaderTextView \"Kategorie wählen\"", screen);
+			Assert.Contains ("LiveFilterButtonTextView \"Eishockey\"", screen);
+			Assert.DoesNotContain ("LiveFilterButtonTextView \"Tennis\"", screen);
 		}
 
 		[Fact]
