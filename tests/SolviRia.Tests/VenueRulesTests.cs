@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Raldano.Common.Control;
 using RenteTor;
+using StandIn.Web;
 using Xunit;
 
 namespace SolviRia.Tests
@@ -11,6 +12,23 @@ namespace SolviRia.Tests
 	/// <summary>The rules, branches and error paths that the venue jobs rest on.</summary>
 	public class VenueRulesTests
 	{
+		static readonly GeoRegion MUNICH = new GeoRegion (48.10, 11.55, 48.17, 11.60);
+
+		/// <summary>
+		/// Sends the app's requests to a web stand-in on a copy of the usual data, changed by edit; returns the
+		/// address to put back.
+		/// </summary>
+		static string WebOn (Action<string> edit)
+		{
+			var data = Directory.CreateDirectory (Path.Combine (Path.GetTempPath (), "standin-data-" + Guid.NewGuid ().ToString ("N"))).FullName;
+			foreach (var file in Directory.GetFiles (Path.Combine (AppContext.BaseDirectory, "webdata")))
+				File.Copy (file, Path.Combine (data, Path.GetFileName (file)));
+			edit (data);
+			var web = Environment.GetEnvironmentVariable ("STANDIN_WEB");
+			Environment.SetEnvironmentVariable ("STANDIN_WEB", WebServer.Start (data).BaseUrl);
+			return web;
+		}
+
 		[Fact]
 		public async Task Details_OutdatedOffersDropTheSection_ReserveGoesLastWithoutSocialMedia_BarsKeepOffers_UnknownIsNull ()
 		{
@@ -94,6 +112,20 @@ namespace SolviRia.Tests
 			await favs.RemoveFromFavAsync (await api.GetSingleItemAsync ("b501"));
 			await favs.RemoveFromFavAsync (copy);
 			Assert.Equal (0, new Favourites ().TotalNrOfFavs ());
+		}
+	
+		[Fact]
+		public async Task RegionSearch_WhenTheConfigAnswerIsAPage_AnswersNull_AndTheNextSearchStillRuns ()
+		{
+			await Host.StartAsync ();
+			var api = new RenteTorAPI ();
+			var web = WebOn (data => File.WriteAllText (Path.Combine (data, "venues_config.plist"), "<html><body>Bitte melden Sie sich am WLAN an.</body></html>"));
+			try {
+				Assert.Null (await api.SearchAsync (MUNICH, POI.TYPE.BAR).WaitAsync (TimeSpan.FromSeconds (10)));
+			} finally {
+				Environment.SetEnvironmentVariable ("STANDIN_WEB", web);
+			}
+			Assert.Contains ("b201", (await api.SearchAsync (MUNICH, POI.TYPE.BAR).WaitAsync (TimeSpan.FromSeconds (10))).Select (p => p.ID));
 		}
 	}
 }

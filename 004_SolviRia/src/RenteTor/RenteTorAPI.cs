@@ -358,150 +358,160 @@ namespace RenteTor
 			// it reports through resultSource, which the caller awaits.
 			Task myTask = new Task(async () =>
 			{
-				// Results are reused for five minutes when type, region and club filter all match.
-				// lastPoiRegion must not be null here, so the first call relies on the timestamp
-				// check short-circuiting.
-				if (!(DateTime.Now.Subtract(lastPoiTimeStamp).TotalMinutes <= 5d && lastPoiType == types && lastPoiRegion.Equals(searchRegion) && IsEqual(lastClubFilter, clubFilter)))
+				try
 				{
-
-					Urls urls = await GetUrlAsync();
-					String url = urls.SearchApiUrl;
-					POI.TYPE[] currentTypes = GetPoiValue(types);
-					List<POI> rawPois = new List<POI>();
-					List<POI> fromCachePois;
-					if (CachedPois != null)
+					// Results are reused for five minutes when type, region and club filter all match.
+					// lastPoiRegion must not be null here, so the first call relies on the timestamp
+					// check short-circuiting.
+					if (!(DateTime.Now.Subtract(lastPoiTimeStamp).TotalMinutes <= 5d && lastPoiType == types && lastPoiRegion.Equals(searchRegion) && IsEqual(lastClubFilter, clubFilter)))
 					{
-						// Earlier results still inside the new region and matching the club filter
-						// are reused as a base. The club match is a case-insensitive substring
-						// match.
-						fromCachePois = CachedPois.Where(poi => searchRegion.Contains(poi.Coordinate) && (clubFilter == null || poi.Club.ToLower().Contains(clubFilter.ToLower()))).ToList();
-					}
-					else
-					{
-						fromCachePois = new List<POI>();
-					}
 
-					// cross overs
-					Dictionary<POI.TYPE, IList<POI>> notAddedPois = new Dictionary<POI.TYPE, IList<POI>>();
-					foreach (POI.TYPE currentType in currentTypes)
-					{
-						// The format arguments are: top-left lat/lon, bottom-right lat/lon, four
-						// type booleans, then the club filter encoded as ISO-8859-1 (empty when
-						// null).
-						String currentRawPoisStr = string.Format(url, searchRegion.TopLeft.Lat.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.TopLeft.Lon.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.BottomRight.Lat.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.BottomRight.Lon.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), (currentType & POI.TYPE.BAR) == POI.TYPE.BAR, (currentType & POI.TYPE.THREE_D_BAR) == POI.TYPE.THREE_D_BAR, (currentType & POI.TYPE.HOTEL) == POI.TYPE.HOTEL, (currentType & POI.TYPE.HOTELBAR) == POI.TYPE.HOTELBAR, HttpUtility.UrlEncode(clubFilter == null ? "" : clubFilter, Encoding.GetEncoding("iso-8859-1")));
-
-						String queryResults = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(currentRawPoisStr);
-						if (queryResults != null)
+						Urls urls = await GetUrlAsync();
+						String url = urls.SearchApiUrl;
+						POI.TYPE[] currentTypes = GetPoiValue(types);
+						List<POI> rawPois = new List<POI>();
+						List<POI> fromCachePois;
+						if (CachedPois != null)
 						{
+							// Earlier results still inside the new region and matching the club filter
+							// are reused as a base. The club match is a case-insensitive substring
+							// match.
+							fromCachePois = CachedPois.Where(poi => searchRegion.Contains(poi.Coordinate) && (clubFilter == null || poi.Club.ToLower().Contains(clubFilter.ToLower()))).ToList();
+						}
+						else
+						{
+							fromCachePois = new List<POI>();
+						}
 
-							PercentageNumber percentageOfMax = GetPurePercantage(types, currentType);
-							// The per-type share of the overall limit. For example, with BAR|HOTEL
-							// and type BAR the share is 0.8 * 25 = 20.
-							int maxCurrentResult = (int)(percentageOfMax.percent * MAX_RESULTS_OVERALL);
-							List<POI> inBoundaryFilteredPois = fromCachePois.Where(poi => poi.PioType.HasFlag(currentType)).ToList();
-							List<POI> tempOverallCachePois = inBoundaryFilteredPois.ToList();
+						// cross overs
+						Dictionary<POI.TYPE, IList<POI>> notAddedPois = new Dictionary<POI.TYPE, IList<POI>>();
+						foreach (POI.TYPE currentType in currentTypes)
+						{
+							// The format arguments are: top-left lat/lon, bottom-right lat/lon, four
+							// type booleans, then the club filter encoded as ISO-8859-1 (empty when
+							// null).
+							String currentRawPoisStr = string.Format(url, searchRegion.TopLeft.Lat.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.TopLeft.Lon.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.BottomRight.Lat.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), searchRegion.BottomRight.Lon.ToString(LAT_LONG_FORMAT, CultureInfo.InvariantCulture), (currentType & POI.TYPE.BAR) == POI.TYPE.BAR, (currentType & POI.TYPE.THREE_D_BAR) == POI.TYPE.THREE_D_BAR, (currentType & POI.TYPE.HOTEL) == POI.TYPE.HOTEL, (currentType & POI.TYPE.HOTELBAR) == POI.TYPE.HOTELBAR, HttpUtility.UrlEncode(clubFilter == null ? "" : clubFilter, Encoding.GetEncoding("iso-8859-1")));
 
-							// One percent of the region's latitude span is the closeness threshold
-							// for the crowding check below.
-							double latDiff = (searchRegion.BottomRight.Lat - searchRegion.TopLeft.Lat) * 0.01;
-							IList<POI> poisPerType = null;
-							try
+							String queryResults = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(currentRawPoisStr);
+							if (queryResults != null)
 							{
-								poisPerType = JsonConvert.DeserializeObject<IList<POI>>(queryResults, new JsonSerializerSettings
+
+								PercentageNumber percentageOfMax = GetPurePercantage(types, currentType);
+								// The per-type share of the overall limit. For example, with BAR|HOTEL
+								// and type BAR the share is 0.8 * 25 = 20.
+								int maxCurrentResult = (int)(percentageOfMax.percent * MAX_RESULTS_OVERALL);
+								List<POI> inBoundaryFilteredPois = fromCachePois.Where(poi => poi.PioType.HasFlag(currentType)).ToList();
+								List<POI> tempOverallCachePois = inBoundaryFilteredPois.ToList();
+
+								// One percent of the region's latitude span is the closeness threshold
+								// for the crowding check below.
+								double latDiff = (searchRegion.BottomRight.Lat - searchRegion.TopLeft.Lat) * 0.01;
+								IList<POI> poisPerType = null;
+								try
 								{
-									MissingMemberHandling = MissingMemberHandling.Ignore
-								});
-							}
-							catch (Exception e)
-							{
-								Console.WriteLine(e.StackTrace);
-								poisPerType = new List<POI>();
-							}
-							List<POI> currentAll = poisPerType.Take((Int32)maxCurrentResult).ToList();
-							// When the new region lies strictly inside the last one, fresh server
-							// results are merged into the cached ones. Otherwise cached results
-							// are merged into the fresh ones.
-							bool boundaryRestriction = lastPoiRegion != null && lastPoiRegion.ContainsStict(searchRegion);
-							List<POI> relevantPois = boundaryRestriction ? currentAll : tempOverallCachePois;
-							tempOverallCachePois = boundaryRestriction ? tempOverallCachePois : currentAll;
-							// overlapList keeps the candidates not used yet, which FillUp may draw
-							// on later.
-							List<POI> overlapList = boundaryRestriction ? poisPerType.ToList() : inBoundaryFilteredPois.Count == 0 ? poisPerType.Skip(maxCurrentResult).ToList() : inBoundaryFilteredPois;
-							relevantPois.ForEach(poi =>
-							{
-								if (!tempOverallCachePois.Contains(poi))
-								{
-									// new differnt poi so if new place
-									// also different, if new place is same
-									// it overwrites the old with higher prio!
-									// check for distance another evtl. other type is close
-                                    if (!(tempOverallCachePois.Count > maxCurrentResult || tempOverallCachePois.FirstOrDefault(poi2 => Math.Abs(poi.Coordinate.Lat - poi2.Coordinate.Lat) < latDiff) != null))
+									poisPerType = JsonConvert.DeserializeObject<IList<POI>>(queryResults, new JsonSerializerSettings
 									{
-										tempOverallCachePois.Add(poi);
+										MissingMemberHandling = MissingMemberHandling.Ignore
+									});
+								}
+								catch (Exception e)
+								{
+									Console.WriteLine(e.StackTrace);
+									poisPerType = new List<POI>();
+								}
+								List<POI> currentAll = poisPerType.Take((Int32)maxCurrentResult).ToList();
+								// When the new region lies strictly inside the last one, fresh server
+								// results are merged into the cached ones. Otherwise cached results
+								// are merged into the fresh ones.
+								bool boundaryRestriction = lastPoiRegion != null && lastPoiRegion.ContainsStict(searchRegion);
+								List<POI> relevantPois = boundaryRestriction ? currentAll : tempOverallCachePois;
+								tempOverallCachePois = boundaryRestriction ? tempOverallCachePois : currentAll;
+								// overlapList keeps the candidates not used yet, which FillUp may draw
+								// on later.
+								List<POI> overlapList = boundaryRestriction ? poisPerType.ToList() : inBoundaryFilteredPois.Count == 0 ? poisPerType.Skip(maxCurrentResult).ToList() : inBoundaryFilteredPois;
+								relevantPois.ForEach(poi =>
+								{
+									if (!tempOverallCachePois.Contains(poi))
+									{
+										// new differnt poi so if new place
+										// also different, if new place is same
+										// it overwrites the old with higher prio!
+										// check for distance another evtl. other type is close
+										if (!(tempOverallCachePois.Count > maxCurrentResult || tempOverallCachePois.FirstOrDefault(poi2 => Math.Abs(poi.Coordinate.Lat - poi2.Coordinate.Lat) < latDiff) != null))
+										{
+											tempOverallCachePois.Add(poi);
+											overlapList.Remove(poi);
+										}
+									}
+									else
+									{
 										overlapList.Remove(poi);
 									}
 								}
-								else
+									);
+
+								rawPois.AddRange(tempOverallCachePois);
+								if (overlapList.Count > 0)
 								{
-									overlapList.Remove(poi);
+									notAddedPois [currentType] = overlapList;
+								}
+
+								// UI will be build iterative ...
+								if (updateHandler != null)
+								{
+									// Partial results go to the UI after each type. Entries whose ID
+									// is cached under a different type are removed from that copy.
+									updateHandler(ElimDuplicatesHigherPrioCopy(rawPois, CachedPois));
 								}
 							}
-								);
-
-							rawPois.AddRange(tempOverallCachePois);
-							if (overlapList.Count > 0)
-							{
-								notAddedPois [currentType] = overlapList;
-							}
-
-							// UI will be build iterative ...
-							if (updateHandler != null)
-							{
-								// Partial results go to the UI after each type. Entries whose ID
-								// is cached under a different type are removed from that copy.
-								updateHandler(ElimDuplicatesHigherPrioCopy(rawPois, CachedPois));
-							}
 						}
-					}
-					// This must run before filling up, so the count compared with
-					// MAX_RESULTS_OVERALL excludes duplicate IDs.
-					ElimDuplicatesHigherPrio(rawPois);
-					if (rawPois.Count < MAX_RESULTS_OVERALL && notAddedPois.Count > 0)
-					{
-						// Each round removes exhausted keys from notAddedPois. Every round adds
-						// at least one item, so the loop ends.
-						while (rawPois.Count < MAX_RESULTS_OVERALL && notAddedPois.Count > 0)
+						// This must run before filling up, so the count compared with
+						// MAX_RESULTS_OVERALL excludes duplicate IDs.
+						ElimDuplicatesHigherPrio(rawPois);
+						if (rawPois.Count < MAX_RESULTS_OVERALL && notAddedPois.Count > 0)
 						{
-							notAddedPois = FillUp(rawPois, notAddedPois, types, MAX_RESULTS_OVERALL - rawPois.Count);
-						}
-					}
-
-					// keep at least one of the same coordinates different
-					for (Int32 i = 0; i < rawPois.Count; i++)
-					{
-						POI currentPoi = rawPois [i];
-						for (Int32 j = i + 1; j < rawPois.Count; j++)
-						{
-							POI nextPoi = rawPois [j];
-							Double distance = currentPoi.Coordinate.Distance(nextPoi.Coordinate, GeoCoordinate.UNIT.KM);
-							if (distance <= 0.005)
+							// Each round removes exhausted keys from notAddedPois. Every round adds
+							// at least one item, so the loop ends.
+							while (rawPois.Count < MAX_RESULTS_OVERALL && notAddedPois.Count > 0)
 							{
-								currentPoi.Coordinate = currentPoi.Coordinate.CalculateDerivedPosition(5, 45);
+								notAddedPois = FillUp(rawPois, notAddedPois, types, MAX_RESULTS_OVERALL - rawPois.Count);
 							}
 						}
+
+						// keep at least one of the same coordinates different
+						for (Int32 i = 0; i < rawPois.Count; i++)
+						{
+							POI currentPoi = rawPois [i];
+							for (Int32 j = i + 1; j < rawPois.Count; j++)
+							{
+								POI nextPoi = rawPois [j];
+								Double distance = currentPoi.Coordinate.Distance(nextPoi.Coordinate, GeoCoordinate.UNIT.KM);
+								if (distance <= 0.005)
+								{
+									currentPoi.Coordinate = currentPoi.Coordinate.CalculateDerivedPosition(5, 45);
+								}
+							}
+						}
+
+
+						// The cache and the search key are updated together, so the five-minute reuse
+						// check matches CachedPois.
+						CachedPois = rawPois;
+						lastPoiTimeStamp = DateTime.Now;
+						lastPoiRegion = searchRegion;
+						lastPoiType = types;
+						lastClubFilter = clubFilter;
 					}
 
-
-					// The cache and the search key are updated together, so the five-minute reuse
-					// check matches CachedPois.
-					CachedPois = rawPois;
-					lastPoiTimeStamp = DateTime.Now;
-					lastPoiRegion = searchRegion;
-					lastPoiType = types;
-					lastClubFilter = clubFilter;
+					resultSource.SetResult(CachedPois);
 				}
-
-				resultSource.SetResult(CachedPois);
+				catch (Exception e)
+				{
+					// A failed search answers null, as a dropped one does, so its caller gets an answer
+					// and the next search can start.
+					Console.WriteLine(e.StackTrace);
+					resultSource.SetResult(null);
+				}
 
 			});
 			// Locking on the SemaphoreSlim object guards only the queue list; the async WaitAsync
@@ -526,7 +536,7 @@ namespace RenteTor
 				if (task != null)
 				{
 					// A fresh completion source for each started search. The task body sets it at
-					// its end, so the await below resumes with CachedPois.
+					// its end, so the await below resumes with CachedPois, or null when it failed.
 					resultSource = new TaskCompletionSource<IList<POI>>();
 					task.Start(searchScheduler);
 					return await resultSource.Task;
