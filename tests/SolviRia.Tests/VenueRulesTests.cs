@@ -127,5 +127,18 @@ namespace SolviRia.Tests
 			}
 			Assert.Contains ("b201", (await api.SearchAsync (MUNICH, POI.TYPE.BAR).WaitAsync (TimeSpan.FromSeconds (10))).Select (p => p.ID));
 		}
+
+		[Fact]
+		public async Task RegionSearches_QueuedBehindARunningOne_OnlyTheNewestRuns_ForItsOwnCaller ()
+		{
+			await Host.StartAsync ();
+			var api = new RenteTorAPI ();
+			var running = api.SearchAsync (MUNICH, POI.TYPE.BAR);
+			var dropped = api.SearchAsync (new GeoRegion (53.54, 9.93, 53.56, 9.97), POI.TYPE.BAR);
+			var newest = api.SearchAsync (new GeoRegion (52.50, 13.37, 52.54, 13.42), POI.TYPE.BAR);
+			Assert.Contains ("b201", (await running).Select (p => p.ID));
+			Assert.Null (await dropped);
+			Assert.Equal (new [] { "b301", "b303" }, (await newest).Select (p => p.ID).OrderBy (id => id));
+		}
 	}
 }

@@ -528,9 +528,13 @@ namespace RenteTor
 				lock (mutex)
 				{
 					// Requests that queued while a search was running are dropped, and only the
-					// latest one runs. The callers of dropped requests get null back.
-					task = waitingRequest.LastOrDefault();
-					waitingRequest.Clear();
+					// latest one runs, when its own caller gets here. The callers of dropped
+					// requests get null back.
+					if (waitingRequest.LastOrDefault() == myTask)
+					{
+						task = myTask;
+						waitingRequest.Clear();
+					}
 				}
 
 				if (task != null)
