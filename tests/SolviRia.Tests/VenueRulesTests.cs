@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -139,6 +140,24 @@ namespace SolviRia.Tests
 			Assert.Contains ("b201", (await running).Select (p => p.ID));
 			Assert.Null (await dropped);
 			Assert.Equal (new [] { "b301", "b303" }, (await newest).Select (p => p.ID).OrderBy (id => id));
+		}
+
+		[Fact]
+		public async Task AVenueWithoutId_ComparesWithoutThrowing_AndRegionSearchesKeepItOnce ()
+		{
+			var noId = new POI ();
+			Assert.False (noId.Equals (new POI { ID = "b101" }));
+			Assert.Contains (noId, new HashSet<POI> { new POI { ID = "b101" }, noId });
+
+			await Host.StartAsync ();
+			var web = WebOn (data => File.WriteAllText (Path.Combine (data, "venues.json"), File.ReadAllText (Path.Combine (data, "venues.json")).Replace ("\"id\":\"b208\",", "")));
+			try {
+				var api = new RenteTorAPI ();
+				Assert.Contains (await api.SearchAsync (MUNICH, POI.TYPE.BAR), p => p.ID == null && p.Name == "Biergarten Au");
+				Assert.Single (await api.SearchAsync (new GeoRegion (48.10, 11.55, 48.18, 11.60), POI.TYPE.BAR, null, pois => { }), p => p.ID == null);
+			} finally {
+				Environment.SetEnvironmentVariable ("STANDIN_WEB", web);
+			}
 		}
 	}
 }

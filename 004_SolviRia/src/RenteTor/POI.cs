@@ -115,13 +115,13 @@ namespace RenteTor {
 
 			POI p = (POI)obj;
 			// Identity is the ID alone, so two POIs with the same ID are equal whatever their
-			// other fields; a null ID on this object throws here and in GetHashCode.
-			return ID.Equals (p.ID);
+			// other fields; two POIs without an ID are equal too.
+			return String.Equals (ID, p.ID);
 		}
 
 		public override int GetHashCode ()
 		{
-			return ID.GetHashCode ();
+			return ID != null ? ID.GetHashCode () : 0;
 		}
 
 		private String LocationToString (Location placemark)

@@ -566,7 +566,7 @@ namespace RenteTor
 				for (Int32 j = i + 1; j < pois.Count; j++)
 				{
 					var nextPoi = pois [j];
-					if (currentPoi.ID.Equals(nextPoi.ID) && currentPoi.PioType != nextPoi.PioType)
+					if (String.Equals(currentPoi.ID, nextPoi.ID) && currentPoi.PioType != nextPoi.PioType)
 					{
 						// if prio hotel or bar, and take another poi
 						if (currentPoi.PioType == POI.TYPE.BAR ||
@@ -598,7 +598,7 @@ namespace RenteTor
 					for (Int32 j = 0; j < oldPois.Count; j++)
 					{
 						POI oldPoi = oldPois [j];
-						if (currentRawPoi.ID.Equals(oldPoi.ID) && currentRawPoi.PioType != oldPoi.PioType)
+						if (String.Equals(currentRawPoi.ID, oldPoi.ID) && currentRawPoi.PioType != oldPoi.PioType)
 						{
 							_rawPois.Remove(currentRawPoi);
 							i--;
