@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using Raldano.Common.Control;
 using RenteTor;
 using StandIn.Web;
@@ -158,6 +160,25 @@ namespace SolviRia.Tests
 			} finally {
 				Environment.SetEnvironmentVariable ("STANDIN_WEB", web);
 			}
+		}
+
+		[Fact]
+		public async Task OffersAndSimpleSearchAnswers_WriteAndReadBack_WhateverTheTimeSeparator ()
+		{
+			await Host.StartAsync ();
+			var offers = (await new RenteTorAPI ().DetailsAsync ("b101")).Details.Single (d => d.section_type == SECTION_TYPE.OFFERS);
+			var culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo ("fi-FI");
+			try {
+				var offer = (Offer)JsonConvert.DeserializeObject<Detail> (JsonConvert.SerializeObject (offers)).Tags.Single ().Value;
+				Assert.Equal ("Happy Hour", offer.title);
+				Assert.Equal (((Offer)offers.Tags.Single ().Value).validTo, offer.validTo);
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
+
+			var search = new SimpleSearch { currentData = new List<KeyValuePair<string, Item>> { new KeyValuePair<string, Item> ("b101", new Item { id = "b101", name = "Skybar Hafenstadt" }) } };
+			Assert.Equal ("Skybar Hafenstadt", JsonConvert.DeserializeObject<SimpleSearch> (JsonConvert.SerializeObject (search)).currentData.Single ().Value.name);
 		}
 	}
 }

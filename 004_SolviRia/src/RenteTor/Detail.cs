@@ -21,9 +21,8 @@ namespace RenteTor
             foreach (KeyValuePair<string, object> o in l)
             {
                 writer.WritePropertyName(o.Key);
-                // Values are written as plain JSON values; an Offer value would not serialise
-                // through WriteValue.
-                writer.WriteValue(o.Value);
+                // Through the serializer, so an Offer value is written as a nested object.
+                serializer.Serialize(writer, o.Value);
             }
             writer.WriteEndObject();
         }
@@ -89,7 +88,7 @@ namespace RenteTor
         }
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            writer.WriteValue(Convert.ToDateTime(value).ToString(_dateFormat[0]));
+            writer.WriteValue(Convert.ToDateTime(value).ToString(_dateFormat[0], System.Globalization.CultureInfo.InvariantCulture));
             writer.Flush();
         }
     }

@@ -18,13 +18,13 @@ namespace RenteTor
         /// </summary>
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            var list = value as IList<KeyValuePair <string,object>> ;
+            var list = value as IList<KeyValuePair <string,Item>> ;
 
             writer.WriteStartObject();
-            foreach (KeyValuePair <string,object> pair in list)
+            foreach (KeyValuePair <string,Item> pair in list)
             {
                 writer.WritePropertyName(pair.Key);
-                writer.WriteValue(pair.Value);
+                serializer.Serialize(writer, pair.Value);
             }
             writer.WriteEndObject();
         }
