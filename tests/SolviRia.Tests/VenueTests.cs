@@ -45,5 +45,15 @@ namespace SolviRia.Tests
 			Assert.Equal (new [] { "Bahnhofstraße 3, Freising, Deutschland", "Bahnhofstraße 10, Innsbruck, Österreich" },
 				await GeoCoordinate.SearchForLocationAutocompleteAsync ("Bahnhofstr"));
 		}
+	
+		[Fact]
+		public async Task Directions_RunThroughTheWaypointsInTheirOrder ()
+		{
+			await Host.StartAsync ();
+			GeoCoordinate from = new GeoCoordinate (48.137, 11.575), via1 = new GeoCoordinate (48.15, 11.58), via2 = new GeoCoordinate (48.16, 11.60);
+			Func<Directions, string> points = directions => directions.routes.Single ().overview_polyline.points;
+			Assert.StartsWith (points (await GeoCoordinate.GetDirectionsAsync (from, via2, via1)),
+				points (await GeoCoordinate.GetDirectionsAsync (from, new GeoCoordinate (48.20, 11.60), via1, via2)));
+		}
 	}
 }

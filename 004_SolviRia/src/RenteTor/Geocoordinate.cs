@@ -529,14 +529,16 @@ namespace RenteTor
             sb.Append(",");
             sb.Append(dest.Lon.ToString(CultureInfo.InvariantCulture));
             sb.Append("&sensor=true");
-            // Waypoints are only added when more than two extra points are given; one or two are
-            // dropped.
-            if (otherDest != null && otherDest.Length > 2)
+            // Waypoints are added whenever extra points are given, separated by "|".
+            if (otherDest != null && otherDest.Length > 0)
             {
                 sb.Append("&waypoints=");
                 for (int i = 0; i < otherDest.Length; i++)
                 {
-                    sb.Append("|");
+                    if (i > 0)
+                    {
+                        sb.Append("|");
+                    }
                     sb.Append(otherDest[i].Lat.ToString(CultureInfo.InvariantCulture));
                     sb.Append(",");
                     sb.Append(otherDest[i].Lon.ToString(CultureInfo.InvariantCulture));
