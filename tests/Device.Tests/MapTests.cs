@@ -241,5 +241,13 @@ namespace Device.Tests
 			Assert.Contains ("TextView locationDescTextView \"Schalten Sie die Ortung ein, um Bars und Hotels in Ihrer Nähe zu sehen.\"", screen);
 			Assert.DoesNotContain ("distaceTextView", screen);
 		}
+
+		[Fact]
+		public void NearestList_AtAVenue_ShowsItNoDistanceAway ()
+		{
+			OpenMap ("50.937,6.975", "hotelButton");
+			Device.Run ("dialog OK");
+			Assert.Contains ("TextView distaceTextView \"" + string.Format ("{0:N2} km", 0.0) + "\"", Device.Run ("menu listMapActionItem"));
+		}
 	}
 }

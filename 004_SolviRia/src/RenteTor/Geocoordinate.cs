@@ -605,9 +605,9 @@ namespace RenteTor
         {
             double theta = lon1 - lon2;
             double dist = Math.Sin(deg2rad(lat1)) * Math.Sin(deg2rad(lat2)) + Math.Cos(deg2rad(lat1)) * Math.Cos(deg2rad(lat2)) * Math.Cos(deg2rad(theta));
-            // Rounding can push the cosine slightly above 1 for identical points, making Acos
-            // return NaN.
-            dist = Math.Acos(dist);
+            // Rounding can push the cosine slightly above 1 for identical points, so it is capped
+            // at 1 before Acos, which would return NaN.
+            dist = Math.Acos(Math.Min(dist, 1));
             dist = rad2deg(dist);
             dist = dist * 60 * 1.1515;
             if (unit == UNIT.KM)
