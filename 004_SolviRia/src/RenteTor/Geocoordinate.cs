@@ -587,12 +587,11 @@ namespace RenteTor
 
         static void HandlePosChanged(object sender, PositionEventArgs e)
         {
-            // LastPos is only updated while someone subscribes to PositionChange.
             if (PositionChange != null)
             {
                 PositionChange(sender, e);
-                LastPos = (GeoCoordinate)e.Position;
             }
+            LastPos = (GeoCoordinate)e.Position;
         }
 
         #region Calculation
