@@ -437,7 +437,7 @@ namespace RenteTor
 										// also different, if new place is same
 										// it overwrites the old with higher prio!
 										// check for distance another evtl. other type is close
-										if (!(tempOverallCachePois.Count > maxCurrentResult || tempOverallCachePois.FirstOrDefault(poi2 => Math.Abs(poi.Coordinate.Lat - poi2.Coordinate.Lat) < latDiff) != null))
+										if (!(tempOverallCachePois.Count >= maxCurrentResult || tempOverallCachePois.FirstOrDefault(poi2 => Math.Abs(poi.Coordinate.Lat - poi2.Coordinate.Lat) < latDiff) != null))
 										{
 											tempOverallCachePois.Add(poi);
 											overlapList.Remove(poi);
