@@ -529,14 +529,16 @@ namespace RenteTor
             sb.Append(",");
             sb.Append(dest.Lon.ToString(CultureInfo.InvariantCulture));
             sb.Append("&sensor=true");
-            // Waypoints are only added when more than two extra points are given; one or two are
-            // dropped.
-            if (otherDest != null && otherDest.Length > 2)
+            // Waypoints are added whenever extra points are given, separated by "|".
+            if (otherDest != null && otherDest.Length > 0)
             {
                 sb.Append("&waypoints=");
                 for (int i = 0; i < otherDest.Length; i++)
                 {
-                    sb.Append("|");
+                    if (i > 0)
+                    {
+                        sb.Append("|");
+                    }
                     sb.Append(otherDest[i].Lat.ToString(CultureInfo.InvariantCulture));
                     sb.Append(",");
                     sb.Append(otherDest[i].Lon.ToString(CultureInfo.InvariantCulture));
@@ -585,12 +587,11 @@ namespace RenteTor
 
         static void HandlePosChanged(object sender, PositionEventArgs e)
         {
-            // LastPos is only updated while someone subscribes to PositionChange.
             if (PositionChange != null)
             {
                 PositionChange(sender, e);
-                LastPos = (GeoCoordinate)e.Position;
             }
+            LastPos = (GeoCoordinate)e.Position;
         }
 
         #region Calculation
@@ -603,9 +604,9 @@ namespace RenteTor
         {
             double theta = lon1 - lon2;
             double dist = Math.Sin(deg2rad(lat1)) * Math.Sin(deg2rad(lat2)) + Math.Cos(deg2rad(lat1)) * Math.Cos(deg2rad(lat2)) * Math.Cos(deg2rad(theta));
-            // Rounding can push the cosine slightly above 1 for identical points, making Acos
-            // return NaN.
-            dist = Math.Acos(dist);
+            // Rounding can push the cosine slightly above 1 for identical points, so it is capped
+            // at 1 before Acos, which would return NaN.
+            dist = Math.Acos(Math.Min(dist, 1));
             dist = rad2deg(dist);
             dist = dist * 60 * 1.1515;
             if (unit == UNIT.KM)
