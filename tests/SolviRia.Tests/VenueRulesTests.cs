@@ -116,7 +116,7 @@ namespace SolviRia.Tests
 			await favs.RemoveFromFavAsync (copy);
 			Assert.Equal (0, new Favourites ().TotalNrOfFavs ());
 		}
-	
+
 		[Fact]
 		public async Task RegionSearch_WhenTheConfigAnswerIsAPage_AnswersNull_AndTheNextSearchStillRuns ()
 		{

@@ -45,7 +45,7 @@ namespace SolviRia.Tests
 			Assert.Equal (new [] { "Bahnhofstraße 3, Freising, Deutschland", "Bahnhofstraße 10, Innsbruck, Österreich" },
 				await GeoCoordinate.SearchForLocationAutocompleteAsync ("Bahnhofstr"));
 		}
-	
+
 		[Fact]
 		public async Task Directions_RunThroughTheWaypointsInTheirOrder ()
 		{
