@@ -160,6 +160,21 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public async Task Favourites_ARowThatShowedAFiveStarHotel_ShowsTheNextHotelsThreeStars ()
+		{
+			Device.StartAtHome ();
+			await ClearFavourites ();
+			foreach (var id in new [] { "h206", "h207" })
+				await Favourites.Instance.AddToFavAsync (await RenteTorAPI.Instance.GetSingleItemAsync (id));
+			Assert.Contains ("star5 [star_full]", Device.Run ("tap favButton"));
+			Device.Run ("swipe POIListView 1");
+			var screen = Device.Run ("tap deleteTextView");
+			Assert.Contains ("nameTextView \"Hotel Viktualien\"", screen);
+			Assert.Contains ("star3 [star_full]", screen);
+			Assert.DoesNotContain ("star4 [star_full]", screen);
+		}
+
+		[Fact]
 		public void Share_SendsTheNameAndTheShareUrl_TracksBoth_TheDetailsKeepTheirFeeds_BackWorksAfterwards ()
 		{
 			Device.StartAtHome ();

@@ -782,11 +782,10 @@ namespace SolviRia.UI
 
                         wrapper.Starslayout.Visibility = ViewStates.Visible;
                         ImageView[] ratings = new ImageView[] { wrapper.Star1, wrapper.Star2, wrapper.Star3, wrapper.Star4, wrapper.Star5 };
-                        // Rating fills stars from the first; it must be at most 5 or the array
-                        // index overflows. Stars beyond the rating are not reset, so a recycled
-                        // row can keep full stars from an earlier, higher-rated entry.
-                        for (int i = 0; i < item.Rating; i++)
-                            ratings[i].SetBackgroundResource(Resource.Drawable.star_full);
+                        // Rating fills stars from the first; stars beyond the rating are cleared,
+                        // so a recycled row keeps no full stars from an earlier, higher-rated entry.
+                        for (int i = 0; i < ratings.Length; i++)
+                            ratings[i].SetBackgroundResource(i < item.Rating ? Resource.Drawable.star_full : 0);
                         
                         wrapper.Star1.Visibility = ViewStates.Visible;
 						wrapper.Star2.Visibility = ViewStates.Visible;
