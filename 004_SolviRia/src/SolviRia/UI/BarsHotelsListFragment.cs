@@ -406,8 +406,10 @@ namespace SolviRia.UI
         {
             if (EditMode) {
 
-				// In edit mode the button removes the selected entry; this indexes CurrentPois
-				// with CurrentSelectedIndex, which is -1 until a row has been chosen.
+				// In edit mode the button removes the selected entry; CurrentSelectedIndex is -1
+				// until a row has been chosen, and then there is nothing to remove.
+				if (CurrentSelectedIndex < 0)
+					return;
 				POI poi = CurrentPois[CurrentSelectedIndex];
 				await Favourites.Instance.RemoveFromFavAsync(poi);
 				((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged();
