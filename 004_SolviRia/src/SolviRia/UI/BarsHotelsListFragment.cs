@@ -595,10 +595,10 @@ namespace SolviRia.UI
             int vDividerHeight = UIUtils.ToDip(2, this.View);
             int topMarginMap = UIUtils.ToDip(50, this.View);
 
-            // The first check uses the favourites count, not the current list, so with no
-            // favourites the empty text height is used even for a non-empty nearby list.
+            // The favourites list with no favourites at all takes its empty text height; the
+            // nearby list goes by its own rows.
             return header.Height +
-                    (Favourites.Instance.PoiCount == 0 ? EmptyTextView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count == 0? EmptyView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count * rowHeight)) +
+                    (IsFav && Favourites.Instance.PoiCount == 0 ? EmptyTextView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count == 0? EmptyView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count * rowHeight)) +
                     vDividerHeight + 
                     topMarginMap);
         }
