@@ -610,6 +610,7 @@ namespace SolviRia.UI
             // The adapter is disposed before the views so it drops its reference to this fragment;
             // all view fields are then nulled so late callbacks can detect teardown through null
             // checks.
+            (POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Dispose();
             POIListView.Adapter.Dispose();
 			POIListView.Adapter = null;
 

@@ -295,7 +295,7 @@ namespace SolviRia.UI
 			
 			detailButton = closeButton = null;
 
-			name = adresse = distance = hotelBar;
+			name = adresse = distance = hotelBar = null;
 			middleContainer = thirdImageContainer = null;
 			starsContainer = null;
 			backgroundButton = null;
