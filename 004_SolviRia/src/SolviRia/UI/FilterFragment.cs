@@ -151,7 +151,8 @@ namespace SolviRia.UI
 
         /// <summary>
         /// Changing Checked while the listeners are attached raises CheckedChange, so each changed
-        /// button flips its flag in filters and raises FilterSelected once.
+        /// button flips its flag in filters and raises FilterSelected once; filters then takes the
+        /// given value, also while the listeners are detached.
         /// </summary>
         public void SetCurrentFilter(POI.TYPE selectedFilter)
         {
@@ -178,6 +179,8 @@ namespace SolviRia.UI
                     filterHotelButton.Checked = true;
                 else
                     filterHotelButton.Checked = false;
+
+                filters = selectedFilter;
             }
         }
 
