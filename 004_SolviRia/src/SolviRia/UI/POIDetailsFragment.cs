@@ -577,6 +577,11 @@ namespace SolviRia.UI
 					}
 				}
 				IsSocialFeedLoading = false;
+				// The view may have been destroyed while the feeds loaded; then there is no list
+				// left to update.
+				if (View == null) {
+					return;
+				}
 				// This checks whether the last visible row belongs to the last group, before the
 				// adapter is notified. If it does, the first child of that group is re-selected
 				// after layout so the newly loaded feed stays in view.
