@@ -595,13 +595,11 @@ namespace SolviRia.UI
 						viewHolder.Star5
 					};
 
-					// Rating is used as an index into the five stars. A rating above 5 would run
-					// past the array.
-					for (int i=0; i < fragment.PoiItem.Rating; i++)
+					// The first Rating stars are switched on and the others off.
+					for (int i=0; i < stars.Length; i++)
 					{
-						// Stars are only ever switched on here. A recycled header keeps any stars
-						// lit by an earlier bind.
-						stars[i].SetImageResource (Resource.Drawable.star_on);
+						// A recycled header keeps no stars lit by an earlier bind.
+						stars[i].SetImageResource (i < fragment.PoiItem.Rating ? Resource.Drawable.star_on : 0);
 					}
 
 					viewHolder.Starslayout.Visibility = ViewStates.Visible;
@@ -955,10 +953,10 @@ namespace SolviRia.UI
 						vh.InfoTextView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelReserveInfo");
 
 						// The reservation URL comes from the CONTACT section's "website" tag,
-						// matched without regard to case. This needs a CONTACT section with
-						// non-null Tags, and when no tag matches, the default pair gives an empty
-						// URL.
-						var x = fragment.HotelDetail.Details.FirstOrDefault(dd=> dd.section_type == SECTION_TYPE.CONTACT).Tags.FirstOrDefault(kvp=>Raldano.Common.Control.Tools.EqualsIgnoreCase(kvp.Key.ToString(),"website"));
+						// matched without regard to case. Without a CONTACT section or its Tags,
+						// or when no tag matches, the default pair gives an empty URL.
+						var contact = fragment.HotelDetail.Details.FirstOrDefault(dd=> dd.section_type == SECTION_TYPE.CONTACT);
+						var x = contact == null || contact.Tags == null ? default(KeyValuePair<string, object>) : contact.Tags.FirstOrDefault(kvp=>Raldano.Common.Control.Tools.EqualsIgnoreCase(kvp.Key.ToString(),"website"));
 
 						fragment.RoomReservationUrl = x.Value!=null? x.Value.ToString() : "";
 
@@ -1113,8 +1111,8 @@ namespace SolviRia.UI
 						int fbcount = fragment.FacebookFeed != null && fragment.FacebookFeed.data != null ? fragment.FacebookFeed.data.Count : 0;
 						int twcount = fragment.Tweets != null ? fragment.Tweets.Count : 0;
 
-						// 1 if no data to be displayed
-						return System.Math.Max(fbcount + twcount, 1);
+						// 1 if no data to be displayed, or while the feed loads
+						return fragment.IsSocialFeedLoading ? 1 : System.Math.Max(fbcount + twcount, 1);
 					}
 					else if (
 						item.section_type == SECTION_TYPE.CONTACT || 
