@@ -406,8 +406,10 @@ namespace SolviRia.UI
         {
             if (EditMode) {
 
-				// In edit mode the button removes the selected entry; this indexes CurrentPois
-				// with CurrentSelectedIndex, which is -1 until a row has been chosen.
+				// In edit mode the button removes the selected entry; CurrentSelectedIndex is -1
+				// until a row has been chosen, and then there is nothing to remove.
+				if (CurrentSelectedIndex < 0)
+					return;
 				POI poi = CurrentPois[CurrentSelectedIndex];
 				await Favourites.Instance.RemoveFromFavAsync(poi);
 				((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged();
@@ -593,10 +595,10 @@ namespace SolviRia.UI
             int vDividerHeight = UIUtils.ToDip(2, this.View);
             int topMarginMap = UIUtils.ToDip(50, this.View);
 
-            // The first check uses the favourites count, not the current list, so with no
-            // favourites the empty text height is used even for a non-empty nearby list.
+            // The favourites list with no favourites at all takes its empty text height; the
+            // nearby list goes by its own rows.
             return header.Height +
-                    (Favourites.Instance.PoiCount == 0 ? EmptyTextView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count == 0? EmptyView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count * rowHeight)) +
+                    (IsFav && Favourites.Instance.PoiCount == 0 ? EmptyTextView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count == 0? EmptyView.Height + 65 : ((POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Count * rowHeight)) +
                     vDividerHeight + 
                     topMarginMap);
         }
@@ -608,6 +610,7 @@ namespace SolviRia.UI
             // The adapter is disposed before the views so it drops its reference to this fragment;
             // all view fields are then nulled so late callbacks can detect teardown through null
             // checks.
+            (POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter.Dispose();
             POIListView.Adapter.Dispose();
 			POIListView.Adapter = null;
 
@@ -782,11 +785,10 @@ namespace SolviRia.UI
 
                         wrapper.Starslayout.Visibility = ViewStates.Visible;
                         ImageView[] ratings = new ImageView[] { wrapper.Star1, wrapper.Star2, wrapper.Star3, wrapper.Star4, wrapper.Star5 };
-                        // Rating fills stars from the first; it must be at most 5 or the array
-                        // index overflows. Stars beyond the rating are not reset, so a recycled
-                        // row can keep full stars from an earlier, higher-rated entry.
-                        for (int i = 0; i < item.Rating; i++)
-                            ratings[i].SetBackgroundResource(Resource.Drawable.star_full);
+                        // Rating fills stars from the first; stars beyond the rating are cleared,
+                        // so a recycled row keeps no full stars from an earlier, higher-rated entry.
+                        for (int i = 0; i < ratings.Length; i++)
+                            ratings[i].SetBackgroundResource(i < item.Rating ? Resource.Drawable.star_full : 0);
                         
                         wrapper.Star1.Visibility = ViewStates.Visible;
 						wrapper.Star2.Visibility = ViewStates.Visible;
