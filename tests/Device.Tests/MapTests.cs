@@ -71,6 +71,19 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void AVenueWithoutId_LeavesTheOtherPinsTappable ()
+		{
+			Environment.SetEnvironmentVariable ("STANDIN_LOCATION", "48.137,11.54");
+			Device.Start (editData: folder => Device.Edit (folder, "venues.json", "\"id\":\"b208\",", ""));
+			Device.Run ("dialog OK");
+			Device.Run ("tap barButton");
+			Device.Run ("dialog OK");
+			var screen = Device.Run ("swipe FragmentMapLayout left");
+			Assert.Contains ("\"0\" [ImageMarkerPubInactive]", screen);
+			Assert.Contains ("TextView txtPoiQuickInfoName \"Hotel Viktualien\"", TapPin (screen, "h207"));
+		}
+
+		[Fact]
 		public void TypeFilter_SwitchingATypeOffRemovesItsPins_OnBringsThemBack_TheHintShowsOnce ()
 		{
 			var screen = OpenMap (Munich);

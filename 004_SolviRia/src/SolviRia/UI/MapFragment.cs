@@ -1298,7 +1298,7 @@ namespace SolviRia.UI
 			}
 			// The POI is looked up by the clicked marker's snippet. A click on a marker that is
 			// not in CurrentPOIs clears the selection.
-			var poi = CurrentPOIs.FirstOrDefault(p => p.ID.Equals(e.Marker.Snippet));
+			var poi = CurrentPOIs.FirstOrDefault(p => String.Equals(p.ID, e.Marker.Snippet));
 			if (poi != null) {
 				SelectMarker(e.Marker, poi);
 				lastSelectedId = e.Marker.Snippet;
@@ -1660,7 +1660,7 @@ namespace SolviRia.UI
 										
 										// When the selected POI reappears in a new result set, its
 										// marker is switched to the active icon as it is added.
-										if (SelectedPOI != null && SelectedPOI.ID.Equals(poi.ID)) {
+										if (SelectedPOI != null && String.Equals(SelectedPOI.ID, poi.ID)) {
 											UpdateSelectedPoi (poi);
 										}
 									}
