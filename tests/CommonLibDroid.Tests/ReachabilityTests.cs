@@ -13,7 +13,7 @@ namespace CommonLibDroid.Tests
 		{
 			await Host.StartAsync ();
 			var reports = new BlockingCollection<bool> ();
-			AppLogic.TrackNetworkReachablility (reports.Add);
+			AppLogic.TrackNetworkReachability (reports.Add);
 			try {
 				bool reachable;
 				Assert.True (reports.TryTake (out reachable, TimeSpan.FromSeconds (5)));
@@ -24,7 +24,7 @@ namespace CommonLibDroid.Tests
 				Assert.False (reachable);
 			} finally {
 				Environment.SetEnvironmentVariable ("STANDIN_OFFLINE", null);
-				AppLogic.StopTrackingNetworkReachablility ();
+				AppLogic.StopTrackingNetworkReachability ();
 			}
 		}
 	}

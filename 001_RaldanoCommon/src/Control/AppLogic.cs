@@ -111,7 +111,7 @@ namespace Raldano.Common.Control
 		AccountStore accountStore = null;
 		IImageStorage imageStore = null;
 
-		Action maintainanceCb = null;
+		Action maintenanceCb = null;
 		#endregion
 		#region other
 		private Dictionary<string, string> ContactFormDictionary { set { this.contactFormDictionary = value; } }
@@ -147,7 +147,7 @@ namespace Raldano.Common.Control
 		GenericHashTable<string, string> ErrorMessager { get; set; }
 
 		public Action FinishedLoadingCallback { get; set; }
-		public Action MaintainanceCallback { get { return maintainanceCb; } }
+		public Action MaintenanceCallback { get { return maintenanceCb; } }
 
 		PlistParser LocalProperties { get; set; }
 		/// <summary>
@@ -221,7 +221,7 @@ namespace Raldano.Common.Control
 			set
 			{
 				maintenance = value;
-				if (value && MaintainanceCallback != null) MaintainanceCallback();
+				if (value && MaintenanceCallback != null) MaintenanceCallback();
 			}
 		}
 		#endregion
@@ -287,7 +287,7 @@ namespace Raldano.Common.Control
 			}
 		}
 
-		public static bool IsInstanciated {
+		public static bool IsInstantiated {
 			get { return instance != null; }
 		}
 
@@ -298,7 +298,7 @@ namespace Raldano.Common.Control
 		{
 			Android.App.Application.SynchronizationContext.Post((object _) => {
 				// Cannot be dismissed; the only button finishes the current activity.
-				Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder( (Android.Content.Context) instance.CurrentActivity );
+				Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder( instance.CurrentActivity );
 				builder.SetMessage( instance.GetModule<ConfigParser>(MODULE.CONFIG_GLOBAL).GetStrings().GetString("noBackendError") );
 				builder.SetPositiveButton("ok", (object obj, Android.Content.DialogClickEventArgs events) => {
 					instance.CurrentActivity.Finish();
@@ -357,7 +357,7 @@ namespace Raldano.Common.Control
 				
 				// This is null when CONFIG_GLOBAL is disabled, and in that case the update check
 				// is skipped.
-				var newUpdateSettings = enabledModules.HasFlag(MODULE.CONFIG_GLOBAL) == true ? Instance.GetModule<ConfigParser>(MODULE.CONFIG_GLOBAL).GetForcedUpdate() : null;
+				var newUpdateSettings = enabledModules.HasFlag(MODULE.CONFIG_GLOBAL) ? Instance.GetModule<ConfigParser>(MODULE.CONFIG_GLOBAL).GetForcedUpdate() : null;
 				if (newUpdateSettings != null && newUpdateSettings.NeedsUpdate)
 				{
 					// A forced update ends startup here. The dialog cannot be cancelled, and its
@@ -381,8 +381,8 @@ namespace Raldano.Common.Control
 			if ((enabledModules & MODULE.LIVE_LOADER) == MODULE.LIVE_LOADER)
 			{
 				var liveplanner_url = GlobalConfig.GetLivePlannerURL();
-				var livechennels_url = GlobalConfig.GetLivePlannerChannelURL();
-				LiveEventsLoader = new LiveLoader(liveplanner_url, livechennels_url);
+				var livechannels_url = GlobalConfig.GetLivePlannerChannelURL();
+				LiveEventsLoader = new LiveLoader(liveplanner_url, livechannels_url);
 			}
 
 			if ((enabledModules & MODULE.NEWSTICKER_LOADER) == MODULE.NEWSTICKER_LOADER)
@@ -409,13 +409,13 @@ namespace Raldano.Common.Control
 			}
 		}
 
-		void EnforceUpdate(UpdateSettings us)
+		void EnforceUpdate(UpdateSettings updateSettings)
 		{
 			Android.App.Application.SynchronizationContext.Post((object _) => {
 				var strings = Instance.GetModule<ConfigParser>(MODULE.CONFIG_GLOBAL).GetStrings();
-				Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder((Android.Content.Context)Instance.CurrentActivity);
+				Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(Instance.CurrentActivity);
 				builder.SetMessage(strings.GetString("labelForcedUpdate"));
-				builder.SetPositiveButton(strings.GetString("buttonGotoAppStore").ToString(), (object obj, Android.Content.DialogClickEventArgs events) =>
+				builder.SetPositiveButton(strings.GetString("buttonGotoAppStore"), (object obj, Android.Content.DialogClickEventArgs events) =>
 				{
 					// The key depends on the country code, for example buttonForcedUpdateLink_DE.
 					// An empty string uses the fixed store link below.
@@ -437,8 +437,8 @@ namespace Raldano.Common.Control
 		void ShowCommMsg()
 		{
 			Android.App.Application.SynchronizationContext.Post((object _) => {
-				Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder( (Android.Content.Context) Instance.CurrentActivity );
-				var clb = new EventHandler<Android.Content.DialogClickEventArgs>(  (object obj, Android.Content.DialogClickEventArgs events) => {
+				Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder( Instance.CurrentActivity );
+				var onButtonClick = new EventHandler<Android.Content.DialogClickEventArgs>(  (object obj, Android.Content.DialogClickEventArgs events) => {
 					if(events.Which == (int)Android.Content.DialogButtonType.Positive ){
 						// The positive button takes ActionButton_2. It exits when the settings
 						// contain "Exit" and otherwise resumes startup. The negative button,
@@ -458,16 +458,16 @@ namespace Raldano.Common.Control
 				});
 				builder.SetTitle(CustomerCommunications.Title).SetMessage(CustomerCommunications.Message);
 				if (CustomerCommunications.ActionButton_1.Length > 0 && CustomerCommunications.ActionButton_2.Length > 0) {
-					builder.SetPositiveButton(CustomerCommunications.ActionButton_2, clb);
-					builder.SetNegativeButton(CustomerCommunications.ActionButton_1, clb);
+					builder.SetPositiveButton(CustomerCommunications.ActionButton_2, onButtonClick);
+					builder.SetNegativeButton(CustomerCommunications.ActionButton_1, onButtonClick);
 				}
 				else if (CustomerCommunications.ActionButton_1.Length > 0 && CustomerCommunications.ActionButton_2.Length <= 0)
-					builder.SetNegativeButton(CustomerCommunications.ActionButton_1, clb); 
+					builder.SetNegativeButton(CustomerCommunications.ActionButton_1, onButtonClick); 
 				else if (CustomerCommunications.ActionButton_1.Length <= 0 && CustomerCommunications.ActionButton_2.Length > 0)
-					builder.SetPositiveButton(CustomerCommunications.ActionButton_2, clb);
+					builder.SetPositiveButton(CustomerCommunications.ActionButton_2, onButtonClick);
 				builder.SetCancelable(true);
 				// Closing the message with back or a tap beside it counts as its positive button.
-				(commDialog=builder.Create()).CancelEvent += (sender, e) => clb (sender, new Android.Content.DialogClickEventArgs ((int)Android.Content.DialogButtonType.Positive));
+				(commDialog=builder.Create()).CancelEvent += (sender, e) => onButtonClick (sender, new Android.Content.DialogClickEventArgs ((int)Android.Content.DialogButtonType.Positive));
 				commDialog.Show();
 			}, null);
 		}
@@ -507,7 +507,7 @@ namespace Raldano.Common.Control
 		}
 		#endregion
 		#region network
-		public static void TrackNetworkReachablility(Action<bool> handler)
+		public static void TrackNetworkReachability(Action<bool> handler)
 		{
 			Reachability.ReachabilityChanged -= ReachabilityHandler;
 			ReachabilityHandler = (object sender, EventArgs e) => {
@@ -530,7 +530,7 @@ namespace Raldano.Common.Control
 			Android.App.Application.SynchronizationContext.Post((object _) => {
 				if(firstTime){
 					firstTime = false;
-					TreatReachablility ((uint)status != 0, handler);
+					TreatReachability (status != NetworkStatus.NotReachable, handler);
 				}
 			}, null);
 		}
@@ -538,15 +538,15 @@ namespace Raldano.Common.Control
 		{
 			// Any non-zero flag value counts as reachable. This runs on whichever thread raised
 			// the event.
-			TreatReachablility ((uint)(e as ReachabilityEventArgs).Flags != 0, handler);
+			TreatReachability ((e as ReachabilityEventArgs).Flags != NetworkStatus.NotReachable, handler);
 		}
-		static void TreatReachablility (bool reachable, Action<bool> handler)
+		static void TreatReachability (bool reachable, Action<bool> handler)
 		{
 			// forward values
 			if (handler != null)
 				handler (reachable);
 		}
-		public static void StopTrackingNetworkReachablility()
+		public static void StopTrackingNetworkReachability()
 		{
 			if (NetworkTimer != null) NetworkTimer.Dispose();
 			if (OfflineAlert != null) OfflineAlert.Dismiss();
@@ -561,11 +561,11 @@ namespace Raldano.Common.Control
 		public void LoadLocalProperties() {
 			if ((enabledModules & MODULE.CONFIG_LOCAL) == MODULE.CONFIG_LOCAL)
 			{
-				LocalProperties = PlistParser.LoadFormFile ("settings_new.plist");
+				LocalProperties = PlistParser.LoadFromFile ("settings_new.plist");
 				// The old settings.plist is migrated only when the new file is empty or missing.
 				if (LocalProperties.Count == 0) {
 					// load old one
-					LocalProperties = PlistParser.LoadFormFile("settings.plist");
+					LocalProperties = PlistParser.LoadFromFile("settings.plist");
 					if (LocalProperties.Count > 0) {
 						// Assigning through ReceiptId encrypts the plain value read from the old
 						// file and saves it.

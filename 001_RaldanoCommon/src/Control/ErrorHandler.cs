@@ -22,7 +22,7 @@ namespace Raldano.Common.Control
 
 					//If the response is Service Unavailable
 					if(resp != null)
-					if(resp.StatusCode.ToString() == "ServiceUnavailable" &&
+					if(resp.StatusCode == HttpStatusCode.ServiceUnavailable &&
 					   resp.ContentLength == -1 && 
 					   string.IsNullOrEmpty(resp.ContentType))
 					{

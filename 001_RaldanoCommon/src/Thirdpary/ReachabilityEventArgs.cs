@@ -7,14 +7,14 @@ namespace Raldano.Common.Thirdpary
 {
 	public class ReachabilityEventArgs : EventArgs
 	{
-		NetworkStatus fo;//Flags
+		NetworkStatus flags;
 		public ReachabilityEventArgs(NetworkStatus flags)
 		{
-			fo = flags;
+			this.flags = flags;
 		}
 		public NetworkStatus Flags
 		{
-			get { return fo; }
+			get { return flags; }
 		}
 	}
 }

@@ -179,11 +179,11 @@ namespace SolviRia.UI
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
-            System.Console.WriteLine("AppLogic.IsInstanciated=" + AppLogic.IsInstanciated.ToString());
+            System.Console.WriteLine("AppLogic.IsInstantiated=" + AppLogic.IsInstantiated.ToString());
             // When the app logic is not running, the launch intent is started instead and this
             // instance finishes. The incoming intent is kept in a static field so a later instance
             // can replay it.
-            if (!AppLogic.IsInstanciated || !AppLogic.Instance.IsRunning)
+            if (!AppLogic.IsInstantiated || !AppLogic.Instance.IsRunning)
             {
                 oldIntent = Intent;
                 Intent i = AppLogic.Context.PackageManager.GetLaunchIntentForPackage(AppLogic.Context.PackageName);
