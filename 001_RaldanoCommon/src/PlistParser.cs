@@ -52,37 +52,37 @@ namespace Raldano.Common
 			}
 		}
 		
-		public static PlistParser LoadFormFile(string file)
+		public static PlistParser LoadFromFile(string file)
 		{
-			var writer = new PlistParser ();
+			var plist = new PlistParser ();
 			
-			writer.Clear ();
+			plist.Clear ();
 			// The file name is resolved against the app's documents folder.
-			string url = Path.Combine (AppLogic.PathToMyDocuments(), file);
+			string path = Path.Combine (AppLogic.PathToMyDocuments(), file);
 
 			// A missing file yields an empty parser. Read or parse errors are only logged, never
 			// thrown.
-			if (File.Exists (url)) {
+			if (File.Exists (path)) {
 		
 				try {
 					var xrSettings = new XmlReaderSettings();
 					xrSettings.XmlResolver = null;
 					xrSettings.DtdProcessing = DtdProcessing.Ignore;
 
-					using(StreamReader reader = new StreamReader(url)) {
+					using(StreamReader reader = new StreamReader(path)) {
 						using(var xr = XmlReader.Create(reader, xrSettings)){
 						
 						var xml = XDocument.Load(xr);
 						var rootDict = xml.Element("plist").Element("dict").Elements();
 				
-						writer.Parse(writer, rootDict);
+						plist.Parse(plist, rootDict);
 						}
 					}
 				} catch(Exception) {
-					NonBlockingConsole.WriteLine ("Error read file: {0}", url);
+					NonBlockingConsole.WriteLine ("Error read file: {0}", path);
 				}
 			}	
-			return writer;
+			return plist;
 		}
 		
 		public void Save(string file)
@@ -284,8 +284,7 @@ namespace Raldano.Common
 
 		private object ParseValue(XElement val)
 		{
-			string sn = val.Name.ToString();
-			switch(sn)
+			switch(val.Name.ToString())
 			{
 			case "string":
 				return val.Value;

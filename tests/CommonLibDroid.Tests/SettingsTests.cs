@@ -58,7 +58,7 @@ namespace CommonLibDroid.Tests
 			plist ["dict"] = inner;
 			plist.Save ("roundtrip.plist");
 
-			var read = PlistParser.LoadFormFile ("roundtrip.plist");
+			var read = PlistParser.LoadFromFile ("roundtrip.plist");
 			Assert.Equal ("Grüße", read.GetString ("text"));
 			Assert.Equal (42, read.GetInt ("number"));
 			Assert.Equal (1.5f, read.GetFloat ("real"));
@@ -82,7 +82,7 @@ namespace CommonLibDroid.Tests
 			Host.App.LoadLocalProperties ();
 			Assert.False (Host.App.FirstTimeBootUp);
 			Assert.False (File.Exists (SettingsFile ("settings.plist")));
-			var saved = PlistParser.LoadFormFile ("settings_new.plist");
+			var saved = PlistParser.LoadFromFile ("settings_new.plist");
 			Assert.Equal (Tools.EncryptStringAES ("receipt4711", Device.UUID), saved.GetString ("receipt_id"));
 		}
 

@@ -26,7 +26,7 @@ namespace Raldano.Common.Control
 		/// Holds either the details JSON from the constructor or the listing JSON from
 		/// ParseJsonAsync, whichever was parsed last.
 		/// </summary>
-		JsonValue doc2;
+		JsonValue jsonDoc;
 
 		string livePlannerUrl;
 
@@ -37,7 +37,7 @@ namespace Raldano.Common.Control
 		public LivePlannerParser (string data, bool details = false)
 		{
 			if (details) {
-				doc2 = JsonObject.Parse (data);
+				jsonDoc = JsonObject.Parse (data);
 				return;
 			}
 			XmlReaderSettings settings = new XmlReaderSettings ();
@@ -68,9 +68,9 @@ namespace Raldano.Common.Control
 
 			if (json == null || json.Length == 0)
 				return null;
-			doc2 = JsonObject.Parse (json);
+			jsonDoc = JsonObject.Parse (json);
 
-			return (doc2 ["listing"]["listing"]["asset"] as JsonArray).Select (n => {
+			return (jsonDoc ["listing"]["listing"]["asset"] as JsonArray).Select (n => {
 				LiveEvent x = new LiveEvent ();
 				// A missing or mistyped field throws here, and the event is left out of the list.
 				try {
@@ -89,8 +89,8 @@ namespace Raldano.Common.Control
 					if (pictures.JsonType == JsonType.Object) {
 						var picture = pictures ["picture"] as JsonArray;
 						if (picture != null) {
-							x.Pictures = (from pictury in picture
-								select (GetPicture (pictury))).ToList ();
+							x.Pictures = (from pictureNode in picture
+								select (GetPicture (pictureNode))).ToList ();
 						}
 					}
 					// An asset without pictures gets an empty list.
@@ -103,7 +103,7 @@ namespace Raldano.Common.Control
 					x.AssetType = (string)n ["asset_type"];
 					// Only an exact "Bundesliga" gives false. Any other value, including null,
 					// counts as sport.
-					x.IsSport = ((string)n ["asset_type"]) == "Bundesliga" ? false : true;
+					x.IsSport = (string)n ["asset_type"] != "Bundesliga";
 					x.ChannelName = (string)n ["channel_name"];
 					x.ChannelCode = (string)n ["channel_code"];
 					x.MediaURLHLS = (string)n ["media_url_hls"];
@@ -129,7 +129,7 @@ namespace Raldano.Common.Control
 		/// </summary>
 		public List<LiveEvent> Parse ()
 		{
-			var n = doc2 ["asset"];
+			var n = jsonDoc ["asset"];
 			LiveEvent x = new LiveEvent ();
 			try {
 				x.Type = (string)n ["type"];
@@ -147,8 +147,8 @@ namespace Raldano.Common.Control
 				if (pictures.JsonType == JsonType.Object) {
 					var picture = pictures ["picture"] as JsonArray;
 					if (picture != null) {
-						x.Pictures = (from pictury in picture
-							select (GetPicture (pictury))).ToList ();
+						x.Pictures = (from pictureNode in picture
+							select (GetPicture (pictureNode))).ToList ();
 					}
 				}
 				if (x.Pictures == null)
@@ -158,7 +158,7 @@ namespace Raldano.Common.Control
 				x.CategoryID = n ["category"] ["main"] ["id"].ToString ();
 
 				x.AssetType = (string)n ["asset_type"];
-				x.IsSport = ((string)n ["asset_type"]) == "Bundesliga" ? false : true;
+				x.IsSport = (string)n ["asset_type"] != "Bundesliga";
 				x.ChannelName = (string)n ["channel_name"];
 				x.ChannelCode = (string)n ["channel_code"];
 				x.MediaURLHLS = (string)n ["media_url_hls"];
@@ -177,10 +177,7 @@ namespace Raldano.Common.Control
 			} catch (Exception) {
 				return new List<LiveEvent> ();
 			}
-			var events = new List<LiveEvent> ();
-			events.Add (x);
-
-			return events;
+			return new List<LiveEvent> { x };
 		}
 
 		void ParseNavigationXML ()
@@ -202,17 +199,15 @@ namespace Raldano.Common.Control
 		/// </summary>
 		void GetLivePlannerJsonUrl (String intermediatUrl)
 		{
-			var tcs = new System.Threading.Tasks.TaskCompletionSource<string> ();
 			var json = AppLogic.Instance.GetModule<WebRequestorNew> (AppLogic.MODULE.WEB).LoadStringFromURLAsync (intermediatUrl).Result;
 			if (json != null) {
-				var doc2 = JsonObject.Parse (json);
-				String path = (string)doc2 ["listing"]["listing"]["item"]["path"];
+				var listing = JsonObject.Parse (json);
+				String path = (string)listing ["listing"]["listing"]["item"]["path"];
 				var urlbase = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetShortBaseUrl ();
 				// The short base URL serves as the format string, and String.Format puts the path
 				// into it.
 				livePlannerUrl = String.Format (urlbase, path);
 			}
-			tcs.SetResult (livePlannerUrl);
 		}
 
 		/// <summary>
@@ -221,14 +216,14 @@ namespace Raldano.Common.Control
 		/// </summary>
 		public List<FilterCategory> GetCategories ()
 		{
-			if (doc2 != null) {
-				var nodes = doc2 ["listing"]["listing"]["asset"] as JsonArray;
+			if (jsonDoc != null) {
+				var nodes = jsonDoc ["listing"]["listing"]["asset"] as JsonArray;
 				return (from n in nodes
 					let category = new FilterCategory () {
 					Name = (string)n ["category"] ["main"] ["content"],
 					Id = n ["category"] ["main"] ["id"].ToString ()
 				}
-					select category as FilterCategory).Distinct ().ToList ();
+					select category).Distinct ().ToList ();
 			}
 
 			return null;
@@ -236,20 +231,20 @@ namespace Raldano.Common.Control
 
 		PictureStruct GetPicture (JsonValue pic)
 		{
-			PictureStruct struc = new PictureStruct ();
+			PictureStruct picture = new PictureStruct ();
 
-			struc.Type = (string)pic ["type"];
-			struc.ContentType = (string)pic ["contenttype"];
+			picture.Type = (string)pic ["type"];
+			picture.ContentType = (string)pic ["contenttype"];
 			string path = (string)pic ["path"];
-			struc.Path = path;
+			picture.Path = path;
 			string file = (string)pic ["file"];
-			struc.File = file;
+			picture.File = file;
 			// The image base is joined to path with no separator, and "/" goes before file. For
 			// example, base "B", path "p" and file "f.jpg" give "Bp/f.jpg".
-			struc.ImageURL = String.Format ("{0}/{1}", AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetImgUrl () + path, file);
-			struc.Width = (int)pic ["width"];
-			struc.Height = (int)pic ["height"];
-			return struc;
+			picture.ImageURL = String.Format ("{0}/{1}", AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetImgUrl () + path, file);
+			picture.Width = (int)pic ["width"];
+			picture.Height = (int)pic ["height"];
+			return picture;
 		}
 
 		DateTime GetTime (JsonValue date, JsonValue time)
