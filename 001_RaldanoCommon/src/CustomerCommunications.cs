@@ -100,11 +100,10 @@ namespace Raldano.Common
 				if (localString != null && localString.Length > 0) { Link = localString; }
 
 
-				string _upperRelease = UpperRelease;
 				Version currentAppVersion = Version.Parse(AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).AppVersion);
 				// Version.Parse throws on malformed input, so a bad labelUpperRelease or
 				// AppVersion makes Parse throw instead of returning false.
-				Version upperRelease = Version.Parse(_upperRelease);
+				Version upperRelease = Version.Parse(UpperRelease);
 				int currentLowerUpper = currentAppVersion.CompareTo(upperRelease);
 				DateTime currentTime = DateTime.Now;
 				// Shown only when the app version is strictly below UpperRelease and now lies

@@ -6,17 +6,16 @@ namespace Raldano.Common
 {
 	public class Device
 	{
-		private static bool cu = false;
+		private static bool isPhoneOnly = false;
 
 		public static string GetCurrentLocale() {
-			var world = RegionInfo.CurrentRegion;
 			// This is a region code taken from the current region, not a language code.
-			return world.TwoLetterISORegionName;
+			return RegionInfo.CurrentRegion.TwoLetterISORegionName;
 		}
 
 		public static bool IsPhoneOnly {
 			set {
-				cu = value;
+				isPhoneOnly = value;
 			}
 		}
 

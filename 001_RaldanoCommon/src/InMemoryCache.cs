@@ -90,7 +90,7 @@ namespace Raldano.Common
 			List<TopEntry> across_cat;
 			lock (topNewsLock)
 				across_cat = (from a in cachedTopNews
-					where a.CategoryID.ToString().Equals(categoryID)
+					where a.CategoryID.Equals(categoryID)
 					orderby a.PublishDate descending
 					select a).ToList();
 

@@ -8,11 +8,11 @@ namespace Raldano.Common
 	/// </summary>
 	public class TickerTextHasChangedEventArgs : EventArgs
 	{
-		public readonly List<string> Type;
+		public readonly List<string> Title;
 		public readonly List<string> Text;
 
-		public TickerTextHasChangedEventArgs (List<string> type, List<string> text) {
-			Type = type;
+		public TickerTextHasChangedEventArgs (List<string> title, List<string> text) {
+			Title = title;
 			Text = text;
 		}
 	}

@@ -29,9 +29,9 @@ namespace Raldano.Common.Control
 			// check of values are equal
 			if(obj is FilterCategory)
 			{
-				FilterCategory fC = obj as FilterCategory;
+				FilterCategory other = obj as FilterCategory;
 				// Categories are equal when both Id and Name match, including two null Ids.
-				return fC.Id == this.Id && fC.Name == this.Name;
+				return other.Id == this.Id && other.Name == this.Name;
 			}
 
 			return base.Equals (obj);

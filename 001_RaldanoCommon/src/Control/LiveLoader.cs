@@ -144,11 +144,11 @@ namespace Raldano.Common.Control
 
 		public async Task<ReadOnlyCollection<FilterCategory>> GetLiveCategoriesAsync()
 		{
-			TaskCompletionSource<ReadOnlyCollection<FilterCategory>> sourceLiveFitlerCats = new TaskCompletionSource<ReadOnlyCollection<FilterCategory>>();
+			TaskCompletionSource<ReadOnlyCollection<FilterCategory>> sourceLiveFilterCats = new TaskCompletionSource<ReadOnlyCollection<FilterCategory>>();
 			GetLiveCategories((ReadOnlyCollection<FilterCategory> filterList) => {
-				sourceLiveFitlerCats.SetResult(filterList);
+				sourceLiveFilterCats.SetResult(filterList);
 			});
-			return await sourceLiveFitlerCats.Task;
+			return await sourceLiveFilterCats.Task;
 		}
 
 		public void GetLiveCategories(Action<ReadOnlyCollection<FilterCategory>> callback)

@@ -55,11 +55,11 @@ namespace Raldano.Common.Control
 			if (isActive && isTracking && !AppLogic.Instance.IsTrackingDisabledByUser) {
 				var items = new Dictionary<string, Java.Lang.Object> ();
 				items.Add(data[0].ToString(), new Java.Lang.String(data[1].ToString()));
-				var del = data.Skip(2);
-				// Pairs after the first come from del. For example, 6 items give del 4 items, so i
+				var rest = data.Skip(2);
+				// Pairs after the first come from rest. For example, 6 items give rest 4 items, so i
 				// is 1 and 3. With 5 items, only i = 1 runs and the last item is dropped.
-				for (int i = 1; i < del.Count(); i += 2) {
-					items.Add (del.ElementAt (i - 1).ToString (), new Java.Lang.String (del.ElementAt (i).ToString ()));
+				for (int i = 1; i < rest.Count(); i += 2) {
+					items.Add (rest.ElementAt (i - 1).ToString (), new Java.Lang.String (rest.ElementAt (i).ToString ()));
 				}
 
 				Analytics.TrackState (name, items);
@@ -71,9 +71,9 @@ namespace Raldano.Common.Control
 			if (isActive && isTracking && !AppLogic.Instance.IsTrackingDisabledByUser) {
 				var items = new Dictionary<string, Java.Lang.Object> ();
 				items.Add(data[0].ToString(), new Java.Lang.String(data[1].ToString()));
-				var del = data.Skip(2);
-				for (int i = 1; i < del.Count(); i += 2) {
-					items.Add (del.ElementAt (i - 1).ToString (), new Java.Lang.String (del.ElementAt (i).ToString ()));
+				var rest = data.Skip(2);
+				for (int i = 1; i < rest.Count(); i += 2) {
+					items.Add (rest.ElementAt (i - 1).ToString (), new Java.Lang.String (rest.ElementAt (i).ToString ()));
 				}
                 Analytics.TrackAction(name, items);
 			}

@@ -178,7 +178,7 @@ namespace Raldano.Common.UI
 				{
 					if (!this.updatedNewsText[i].Equals(e.Text[i]))
 					{
-						this.updatedTitles = e.Type;
+						this.updatedTitles = e.Title;
 						this.updatedNewsText = e.Text;
 						this.isUpdated = true;
 
@@ -189,7 +189,7 @@ namespace Raldano.Common.UI
 			}
 			else
 			{
-				this.updatedTitles = e.Type;
+				this.updatedTitles = e.Title;
 				this.updatedNewsText = e.Text;
 				this.isUpdated = true;
 			}
@@ -243,7 +243,7 @@ namespace Raldano.Common.UI
 			this.animation.Interpolator = this.interpolator;
 			// Duration grows with text length: for example 20 characters at speed factor 1 and 450
 			// per character give 9000 ms.
-			long animDuraton = this.tickerTextLabel[0].Text.Length * Convert.ToInt64(AppLogic.Instance.
+			long animDuration = this.tickerTextLabel[0].Text.Length * Convert.ToInt64(AppLogic.Instance.
 				GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetAnimationSpeed() * 
 				this.TICKER_SPEED);
 			this.animation.FillEnabled = true;
@@ -251,7 +251,7 @@ namespace Raldano.Common.UI
 			this.animation.FillBefore = true;
 			// Empty text would give zero duration, so at least 10 ms keeps the end event firing
 			// and the loop going.
-			this.animation.Duration = Math.Max(animDuraton, 10);
+			this.animation.Duration = Math.Max(animDuration, 10);
 			this.animation.RepeatCount = 0;
 			// A new animation is built each round, so handlers are attached fresh each time.
 			this.animation.AnimationEnd += this.OnAnimationEnd;

@@ -82,29 +82,29 @@ namespace Raldano.Common.UI
 		private void Init()
 		{
 			this.IsFirstCycle = true;
-			IObservable<bool> a = null;
+			IObservable<bool> condition = null;
 			if(this.HasResumePauseCondition){
 				// Nothing is emitted until Condition is set, so with a condition the fragment
 				// stays silent until the first value arrives.
-				a = Observable.Create<bool>(observer => {
+				condition = Observable.Create<bool>(observer => {
 					ConditionObserver = observer;
 					return System.Reactive.Disposables.Disposable.Empty;
 				});
 			}else{
 				// Without a condition the gate is always open.
-				a = new bool[]{true}.ToObservable();
+				condition = new bool[]{true}.ToObservable();
 			}
 
-			IObservable<STATE> b = Observable.Create<STATE>(observer => {
+			IObservable<STATE> states = Observable.Create<STATE>(observer => {
 					PauseResumeObserver = observer;
 					return System.Reactive.Disposables.Disposable.Empty;
 			});
 
 			// Emits only while the last condition is true, and never emits the same state twice in
 			// a row.
-			var c = a.CombineLatest(b , (cond, val) => {return new Tuple<bool, STATE>(cond, val);})
+			var gatedStates = condition.CombineLatest(states , (cond, val) => {return new Tuple<bool, STATE>(cond, val);})
 					.Where(t => t.Item1).Select(t => t.Item2).DistinctUntilChanged();
-			this.ResumePauseEvent = c.ToEvent ();
+			this.ResumePauseEvent = gatedStates.ToEvent ();
 		}
 
 		public override void OnHiddenChanged (bool hidden)
@@ -216,9 +216,9 @@ namespace Raldano.Common.UI
 		/// <summary>
 		/// Lets a fragment reference be used as a bool test for non-null.
 		/// </summary>
-		public static implicit operator bool(ResumableFragment foo)
+		public static implicit operator bool(ResumableFragment fragment)
 		{
-			return foo != null;
+			return fragment != null;
 		}
 	}
 }

@@ -26,14 +26,14 @@ namespace Android.Widget
 		}
 
 		public FontTextView (Context context, Android.Util.IAttributeSet attrs) : base (context, attrs) {
-			InitalizeAttributes (attrs, 0);
+			InitializeAttributes (attrs, 0);
 		}
 
 		public FontTextView (Context context, Android.Util.IAttributeSet attrs, int defStyle) : base (context, attrs, defStyle) {
-			InitalizeAttributes (attrs, defStyle);
+			InitializeAttributes (attrs, defStyle);
 		}
 
-		private void InitalizeAttributes (Android.Util.IAttributeSet attrs, int defStyle)
+		private void InitializeAttributes (Android.Util.IAttributeSet attrs, int defStyle)
 		{
 			using (var a = base.Context.ObtainStyledAttributes (attrs, Resource.Styleable.assetFont, defStyle, 0)) {
 				var _fontTypeface = a.GetString (Resource.Styleable.assetFont_typeface);
