@@ -35,11 +35,11 @@ namespace RenteTor
             JToken token = JToken.Load(reader);
             if (token.Type == JTokenType.Object)
             {
-                return ((JObject)token).Properties().Select(fs).ToList();
+                return ((JObject)token).Properties().Select(PropertyToPair).ToList();
             }
             if (token.Type == JTokenType.Array)
             {
-                return ((JArray)token).Select(ft).ToList();
+                return ((JArray)token).Select(OfferToPair).ToList();
             }
             return null;
         }
@@ -58,12 +58,12 @@ namespace RenteTor
             return objectType == typeof(IList<KeyValuePair<string, object>>);
         }
 
-        KeyValuePair<string, object> fs(JProperty prop)
+        KeyValuePair<string, object> PropertyToPair(JProperty prop)
         {
             return new KeyValuePair<string, object>(prop.Name, ConvertValue(prop.Value.ToObject<object>()));
         }
 
-        KeyValuePair<string, object> ft(JToken token, int i)
+        KeyValuePair<string, object> OfferToPair(JToken token, int i)
         {
             // Names a positional entry "offer" plus its index, e.g. "offer0".
             return new KeyValuePair<string, object>(string.Format("offer{0}", i), ConvertValue(token));

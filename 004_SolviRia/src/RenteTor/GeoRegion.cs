@@ -59,7 +59,7 @@ namespace RenteTor
             return Contains(region.TopLeft) && Contains(region.BottomRight);
         }
 
-        public bool ContainsStict(GeoRegion region)
+        public bool ContainsStrict(GeoRegion region)
         {
             return ContainsStrict(region.TopLeft) && ContainsStrict(region.BottomRight);
 

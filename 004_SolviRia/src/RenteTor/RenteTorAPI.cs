@@ -41,7 +41,7 @@ namespace RenteTor
 		const String LAT_LONG_FORMAT = "N9";
 		const int MAX_RESULTS_OVERALL = 25;
 
-		private HotelDetails CachedHotelDetials { get; set; }
+		private HotelDetails CachedHotelDetails { get; set; }
 
 		private TaskFactory taskFact = new TaskFactory(new LimitedConcurrencyLevelTaskScheduler(1));
 
@@ -108,7 +108,7 @@ namespace RenteTor
 		/// combination add up to 1, such as 0.6 + 0.04 + 0.18 + 0.18 for ALL. A single type, or an
 		/// unlisted combination, gets 1.
 		/// </summary>
-		private static PercentageNumber GetPurePercantage(POI.TYPE types, POI.TYPE type)
+		private static PercentageNumber GetPurePercentage(POI.TYPE types, POI.TYPE type)
 		{
 			float percent = -1;
 			int number = -1;
@@ -396,7 +396,7 @@ namespace RenteTor
 							if (queryResults != null)
 							{
 
-								PercentageNumber percentageOfMax = GetPurePercantage(types, currentType);
+								PercentageNumber percentageOfMax = GetPurePercentage(types, currentType);
 								// The per-type share of the overall limit. For example, with BAR|HOTEL
 								// and type BAR the share is 0.8 * 25 = 20.
 								int maxCurrentResult = (int)(percentageOfMax.percent * MAX_RESULTS_OVERALL);
@@ -419,11 +419,11 @@ namespace RenteTor
 									Console.WriteLine(e.StackTrace);
 									poisPerType = new List<POI>();
 								}
-								List<POI> currentAll = poisPerType.Take((Int32)maxCurrentResult).ToList();
+								List<POI> currentAll = poisPerType.Take(maxCurrentResult).ToList();
 								// When the new region lies strictly inside the last one, fresh server
 								// results are merged into the cached ones. Otherwise cached results
 								// are merged into the fresh ones.
-								bool boundaryRestriction = lastPoiRegion != null && lastPoiRegion.ContainsStict(searchRegion);
+								bool boundaryRestriction = lastPoiRegion != null && lastPoiRegion.ContainsStrict(searchRegion);
 								List<POI> relevantPois = boundaryRestriction ? currentAll : tempOverallCachePois;
 								tempOverallCachePois = boundaryRestriction ? tempOverallCachePois : currentAll;
 								// overlapList keeps the candidates not used yet, which FillUp may draw
@@ -623,18 +623,18 @@ namespace RenteTor
 			float percentage = 0;
 			foreach (POI.TYPE key in keys)
 			{
-				PercentageNumber percentageNumber = GetPurePercantage(types, key);
+				PercentageNumber percentageNumber = GetPurePercentage(types, key);
 				percentage += percentageNumber.percent;
 			}
 			float factor = 1f / percentage;
 			foreach (POI.TYPE key in keys)
 			{
-				int percentageOfValuesToTake = Math.Min((int)Math.Max(GetPurePercantage(types, key).percent * factor * missingNumberOfPois, 1), missingNumberOfPois - (tempCache.Count - startCount));
+				int numberToTake = Math.Min((int)Math.Max(GetPurePercentage(types, key).percent * factor * missingNumberOfPois, 1), missingNumberOfPois - (tempCache.Count - startCount));
 				IList<POI> overlapList = overlapsDict[key];
-				tempCache.AddRange(overlapList.Take(percentageOfValuesToTake));
-				if (overlapList.Count > percentageOfValuesToTake)
+				tempCache.AddRange(overlapList.Take(numberToTake));
+				if (overlapList.Count > numberToTake)
 				{
-					IEnumerable<POI> overlapsTaken = overlapList.Skip(percentageOfValuesToTake);
+					IEnumerable<POI> overlapsTaken = overlapList.Skip(numberToTake);
 					overlapsDict[key] = overlapsTaken.ToList();
 				}
 				else
@@ -718,22 +718,22 @@ namespace RenteTor
 					}
 				}
 
-				var offerSectionType = details.Details.Find(detail => detail.section_type == SECTION_TYPE.OFFERS);
-				if (offerSectionType != null)
+				var offers = details.Details.Find(detail => detail.section_type == SECTION_TYPE.OFFERS);
+				if (offers != null)
 				{
-					if (offerSectionType.OriginalTags == null)
+					if (offers.OriginalTags == null)
 					{
-						offerSectionType.OriginalTags = offerSectionType.Tags.ToList();
+						offers.OriginalTags = offers.Tags.ToList();
 					}
 					var currentTime = DateTime.Now;
 					// Only offers valid at the current time are kept. If none remain, the whole
 					// OFFERS section is removed.
-					var filteredList = offerSectionType.OriginalTags.Where(obj => (obj.Value as Offer).validFrom <= currentTime && (obj.Value as Offer).validTo >= currentTime).ToList();
-					offerSectionType.Tags = filteredList;
-					if (offerSectionType.Tags.Count <= 0)
+					var filteredList = offers.OriginalTags.Where(obj => (obj.Value as Offer).validFrom <= currentTime && (obj.Value as Offer).validTo >= currentTime).ToList();
+					offers.Tags = filteredList;
+					if (offers.Tags.Count <= 0)
 					{
 						// offer is outdated, remove it then
-						details.Details.Remove(offerSectionType);
+						details.Details.Remove(offers);
 					}
 				}
 
@@ -908,7 +908,7 @@ namespace RenteTor
 							var numberArray = Regex.Matches(street, "[0-9].*");
 							String streetNumber = numberArray != null && numberArray.Count > 0 ? numberArray [0].Value : "";
 
-							var POItemp = new POI
+							return new POI
 							{
 								ID = poi.id,
 								Name = poi.name,
@@ -919,7 +919,6 @@ namespace RenteTor
 								Streetnumber = streetNumber,
 								AddressString = string.Format("{0}, {1}, {2}", poi.name, street, poi.description.city)
 							};
-							return POItemp;
 						}).ToList();
 					}
 					OldSearchTerm = term;
@@ -953,11 +952,11 @@ namespace RenteTor
 						MissingMemberHandling = MissingMemberHandling.Ignore
 					});
 
-					CachedHotelDetials = details;
+					CachedHotelDetails = details;
 					lastDetailsTimeStamp = DateTime.Now;
 					lastDetailId = id;
 				}
-				return CachedHotelDetials;
+				return CachedHotelDetails;
 			});
 		}
 

@@ -24,15 +24,15 @@ namespace RenteTor
     {
         #region Const
 
-        private const string GOOLGE_PLACES_KEY = "YOUR_GOOGLE_PLACES_API_KEY";
+        private const string GOOGLE_PLACES_KEY = "YOUR_GOOGLE_PLACES_API_KEY";
         /// <summary>
         /// Geocode query biased toward the last known position; the position is filled with
         /// invariant culture so the decimal separator is always a dot.
         /// </summary>
         private const string LOCATION_QUERY_URL = @"http://maps.googleapis.com/maps/api/geocode/json?address={0}&sensor=true&language=de&location={1},{2}&radius=1300"; //{0}=adresse, {1}=Lat, {2}=Lon
         private const string LOCATION_QUERY_URL_WITHOUT_POS = @"http://maps.googleapis.com/maps/api/geocode/json?address={0}&sensor=false&language=de"; //{0}=adresse
-        private const string LOCATION_QUERY_REVERS_URL_WITHOUT_POS = @"https://maps.googleapis.com/maps/api/geocode/json?latlng={0},{1}&sensor=false&language=de";
-        private const string LOCATION_QUERY_REVERS_URL = @"https://maps.googleapis.com/maps/api/geocode/json?latlng={0},{1}&sensor=true&language=de&location={2},{3}"; //{0}=Lat, {1}=Lon
+        private const string LOCATION_QUERY_REVERSE_URL_WITHOUT_POS = @"https://maps.googleapis.com/maps/api/geocode/json?latlng={0},{1}&sensor=false&language=de";
+        private const string LOCATION_QUERY_REVERSE_URL = @"https://maps.googleapis.com/maps/api/geocode/json?latlng={0},{1}&sensor=true&language=de&location={2},{3}"; //{0}=Lat, {1}=Lon
         private const string AUTOCOMPLETE_QUERY_URL = @"https://maps.googleapis.com/maps/api/place/autocomplete/json?input={0}&types=geocode&language=de&sensor=false&key={1}"; //{0}=input {1}=key
         private const string AUTOCOMPLETE_QUERY_WITH_POSITION_URL = @"https://maps.googleapis.com/maps/api/place/autocomplete/json?input={0}&location={2},{3}&radius=1300&types=geocode&language=de&sensor=true&key={1}"; //{0}=input {1}=key {2}=Lat {3}=Lon
 
@@ -167,37 +167,37 @@ namespace RenteTor
             return sb.ToString();
         }
 
-        private static Location ConvertLocation(Android.Locations.Address a)
+        private static Location ConvertLocation(Android.Locations.Address address)
         {
-            Location l = new Location();
-            if (a.FeatureName != null && a.FeatureName.Length > 0)
+            Location location = new Location();
+            if (address.FeatureName != null && address.FeatureName.Length > 0)
             {
-                l.Name = a.FeatureName;
+                location.Name = address.FeatureName;
             }
-            if (a.AdminArea != null && a.AdminArea.Length > 0)
+            if (address.AdminArea != null && address.AdminArea.Length > 0)
             {
-                l.AdministrativeArea = a.AdminArea;
+                location.AdministrativeArea = address.AdminArea;
             }
-            if (a.Thoroughfare != null && a.Thoroughfare.Length > 0)
+            if (address.Thoroughfare != null && address.Thoroughfare.Length > 0)
             {
-                l.Streetname = a.Thoroughfare;
+                location.Streetname = address.Thoroughfare;
             }
-            if (a.SubThoroughfare != null && a.SubThoroughfare.Length > 0)
+            if (address.SubThoroughfare != null && address.SubThoroughfare.Length > 0)
             {
-                l.Streetnumber = a.SubThoroughfare;
+                location.Streetnumber = address.SubThoroughfare;
             }
-            if (a.PostalCode != null && a.PostalCode.Length > 0)
+            if (address.PostalCode != null && address.PostalCode.Length > 0)
             {
-                l.PostalCode = a.PostalCode;
+                location.PostalCode = address.PostalCode;
             }
-            if (a.Locality != null && a.Locality.Length > 0)
+            if (address.Locality != null && address.Locality.Length > 0)
             {
-                l.City = a.Locality;
+                location.City = address.Locality;
             }
-            l.Coordinate = new GeoCoordinate(a.Latitude, a.Longitude);
-            l.AddressString = LocationToString(a);
+            location.Coordinate = new GeoCoordinate(address.Latitude, address.Longitude);
+            location.AddressString = LocationToString(address);
 
-            return l;
+            return location;
         }
 
         /// <summary>
@@ -252,11 +252,11 @@ namespace RenteTor
             var curr = LastPos;
             if (curr != null)
             {
-                url = string.Format(LOCATION_QUERY_REVERS_URL, lat.ToString(CultureInfo.InvariantCulture), lon.ToString(CultureInfo.InvariantCulture), curr.Lat.ToString(CultureInfo.InvariantCulture), curr.Lon.ToString(CultureInfo.InvariantCulture));
+                url = string.Format(LOCATION_QUERY_REVERSE_URL, lat.ToString(CultureInfo.InvariantCulture), lon.ToString(CultureInfo.InvariantCulture), curr.Lat.ToString(CultureInfo.InvariantCulture), curr.Lon.ToString(CultureInfo.InvariantCulture));
             }
             else
             {
-                url = string.Format(LOCATION_QUERY_REVERS_URL_WITHOUT_POS, lat.ToString(CultureInfo.InvariantCulture), lon.ToString(CultureInfo.InvariantCulture));
+                url = string.Format(LOCATION_QUERY_REVERSE_URL_WITHOUT_POS, lat.ToString(CultureInfo.InvariantCulture), lon.ToString(CultureInfo.InvariantCulture));
             }
 
             string resp = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url);
@@ -281,41 +281,40 @@ namespace RenteTor
                     IEnumerable<Location> results = ((JsonArray)obj["results"]).Select(prediction =>
                     {
                         Location loc = new Location();
-                        foreach (JsonObject i in (IEnumerable)prediction["address_components"])
+                        foreach (JsonObject component in (IEnumerable)prediction["address_components"])
                         {
-                            JsonArray types = ((JsonValue)i)["types"] as JsonArray;
+                            JsonArray types = component["types"] as JsonArray;
 
                             if (CheckIfContains(types, "route"))
                             {
-                                loc.Name = (string)((JsonValue)i)["long_name"];
+                                loc.Name = (string)component["long_name"];
                             }
                             if (CheckIfContains(types, "locality"))
                             {
-                                loc.City = (string)((JsonValue)i)["long_name"];
+                                loc.City = (string)component["long_name"];
                             }
                             if (CheckIfContains(types, "country"))
                             {
-                                loc.Country = (string)((JsonValue)i)["long_name"];
+                                loc.Country = (string)component["long_name"];
                             }
                             if (CheckIfContains(types, "administrative_area_level_1"))
                             {
                                 // The state uses the short name, unlike every other field.
-                                loc.AdministrativeArea = (string)((JsonValue)i)["short_name"];
+                                loc.AdministrativeArea = (string)component["short_name"];
                             }
                             if (CheckIfContains(types, "postal_code"))
                             {
-                                loc.PostalCode = (string)((JsonValue)i)["long_name"];
+                                loc.PostalCode = (string)component["long_name"];
                             }
                             if (CheckIfContains(types, "administrative_area_level_2"))
                             {
-                                loc.AreaOfInterest = (string)((JsonValue)i)["long_name"];
+                                loc.AreaOfInterest = (string)component["long_name"];
                             }
                         }
                         loc.AddressString = (string)prediction["formatted_address"];
                         var lat = prediction["geometry"]["location"]["lat"];
                         var lon = prediction["geometry"]["location"]["lng"];
-                        GeoCoordinate co = new GeoCoordinate((double)lat, (double)lon);
-                        loc.Coordinate = co;
+                        loc.Coordinate = new GeoCoordinate((double)lat, (double)lon);
                         return loc;
                     }).Where(l => l.Country == "Deutschland" || l.Country == "Österreich");
 
@@ -348,11 +347,11 @@ namespace RenteTor
             GeoCoordinate curr = LastPos;
             if (curr != null)
             {
-                url = string.Format(AUTOCOMPLETE_QUERY_WITH_POSITION_URL, System.Web.HttpUtility.UrlEncode(address), GOOLGE_PLACES_KEY, curr.Lat.ToString(CultureInfo.InvariantCulture), curr.Lon.ToString(CultureInfo.InvariantCulture));
+                url = string.Format(AUTOCOMPLETE_QUERY_WITH_POSITION_URL, System.Web.HttpUtility.UrlEncode(address), GOOGLE_PLACES_KEY, curr.Lat.ToString(CultureInfo.InvariantCulture), curr.Lon.ToString(CultureInfo.InvariantCulture));
             }
             else
             {
-                url = string.Format(AUTOCOMPLETE_QUERY_URL, System.Web.HttpUtility.UrlEncode(address), GOOLGE_PLACES_KEY);
+                url = string.Format(AUTOCOMPLETE_QUERY_URL, System.Web.HttpUtility.UrlEncode(address), GOOGLE_PLACES_KEY);
             }
             string resp = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync(url);
             if (resp != null)
@@ -397,7 +396,7 @@ namespace RenteTor
             }
         }
 
-        static Location ipGeoLoction;
+        static Location ipGeoLocation;
         /// <summary>
         /// Locates the current IP-Adress
         /// </summary>
@@ -405,9 +404,9 @@ namespace RenteTor
         /// <param name="force">If set to <c>true</c> forces a geocode update.</param>
         public static async Task<Location> CurrentLocationViaIPAsync(bool force = false)
         {
-            if (ipGeoLoction != null && !force)
+            if (ipGeoLocation != null && !force)
             {
-                return ipGeoLoction;
+                return ipGeoLocation;
             }
 
             string publicIP = await AppLogic.Instance.GetModule<WebRequestorNew>(AppLogic.MODULE.WEB).LoadStringFromURLAsync("http://freegeoip.net/json/");
@@ -418,7 +417,7 @@ namespace RenteTor
                     Newtonsoft.Json.Linq.JObject json = Newtonsoft.Json.Linq.JObject.Parse(publicIP);
                     // Geocodes "region, country" from the IP service; FirstOrDefault throws on a
                     // null list, which the catch below turns into null.
-                    return ipGeoLoction = (await SearchForLocationResultsAsync(json["region_name"].ToString() + ", " + json["country_name"].ToString())).FirstOrDefault();
+                    return ipGeoLocation = (await SearchForLocationResultsAsync(json["region_name"].ToString() + ", " + json["country_name"].ToString())).FirstOrDefault();
                 }
                 catch (Exception)
                 {
@@ -509,7 +508,7 @@ namespace RenteTor
 
 
 
-        const string KMdDirectionsUrl = "http://maps.googleapis.com/maps/api/directions/json?origin=";
+        const string DIRECTIONS_URL = "http://maps.googleapis.com/maps/api/directions/json?origin=";
 
 
         /// <param name="src">From.lat/lon as startpoint</param>
@@ -519,7 +518,7 @@ namespace RenteTor
         public static async Task<Directions> GetDirectionsAsync(GeoCoordinate src, GeoCoordinate dest, params GeoCoordinate[] otherDest)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append(KMdDirectionsUrl);
+            sb.Append(DIRECTIONS_URL);
             sb.Append(src.Lat.ToString(CultureInfo.InvariantCulture));
             sb.Append(",");
             sb.Append(src.Lon.ToString(CultureInfo.InvariantCulture));
@@ -635,7 +634,7 @@ namespace RenteTor
 
         public override string ToString()
         {
-            return string.Format($"[GeoCoordinate: Lat={Lat}, Lon={Lon}]");
+            return $"[GeoCoordinate: Lat={Lat}, Lon={Lon}]";
         }
         #endregion
 
