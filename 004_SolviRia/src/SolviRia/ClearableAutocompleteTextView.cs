@@ -80,11 +80,11 @@ namespace SolviRia
 
         private void SetClearIconVisible(bool visible)
         {
-            Drawable x = visible ? clearButton : null;
+            Drawable rightDrawable = visible ? clearButton : null;
             // The left, top and bottom drawables are passed back unchanged so that only the right
             // slot is replaced.
             this.SetCompoundDrawables(this.GetCompoundDrawables()[0],
-                    this.GetCompoundDrawables()[1], x, this.GetCompoundDrawables()[3]);
+                    this.GetCompoundDrawables()[1], rightDrawable, this.GetCompoundDrawables()[3]);
         }
 
         protected override void OnTextChanged(Java.Lang.ICharSequence text, int start, int before, int after)

@@ -48,7 +48,7 @@ namespace SolviRia
             textView.Typeface = Raldano.Common.UI.GlobalConstants.Font.HELVETICA_FONT;
             textView.SetTextSize(Android.Util.ComplexUnitType.Dip, 17);
             
-            string itemString = ToStringFunc(GetItem(position));
+            string itemString = ToStringFunc(item);
             // LastSearchQuery must be set before the first row is drawn. It is split on spaces,
             // dots and commas, so "old town, bar" yields "old", "town", "" and "bar".
             var parts = LastSearchQuery.Split(' ', '.', ',');
@@ -63,10 +63,10 @@ namespace SolviRia
                 {
                     // Only the first case-insensitive match of each word is marked; for "Bar Bar"
                     // and the query "bar" only characters 0 to 3 become bold.
-                    int indx = itemString.IndexOf(part, StringComparison.CurrentCultureIgnoreCase);
-                    if (indx >= 0)
+                    int index = itemString.IndexOf(part, StringComparison.CurrentCultureIgnoreCase);
+                    if (index >= 0)
                         builder.SetSpan(new CustomTypefaceSpan("Helvetica", Raldano.Common.UI.GlobalConstants.Font.HELVETICA_BOLD),
-                            indx, indx + part.Length, SpanTypes.InclusiveExclusive);
+                            index, index + part.Length, SpanTypes.InclusiveExclusive);
                 }
             }
 

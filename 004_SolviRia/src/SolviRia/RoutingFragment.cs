@@ -55,9 +55,7 @@ namespace SolviRia
             {
                 if (instance == null)
                 {
-                    RoutingFragment frag = new RoutingFragment();
-                    instance = frag;
-                    return frag;
+                    return instance = new RoutingFragment();
                 }
                 else
                 {
@@ -90,8 +88,8 @@ namespace SolviRia
             textView = view.FindViewById<TextView>(Resource.Id.tv_info);
             textView.Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL)
                     .Strings.GetString("routingBottomText");
-            infoButton = (ImageButton)view.FindViewById<ImageButton>(Resource.Id.focused_view);            
-            arrowButton = (ImageButton)view.FindViewById<ImageButton>(Resource.Id.iv_send);            
+            infoButton = view.FindViewById<ImageButton>(Resource.Id.focused_view);            
+            arrowButton = view.FindViewById<ImageButton>(Resource.Id.iv_send);            
             mapAdded = false;
             view.BringToFront();
             view.RequestFocus();
@@ -207,7 +205,7 @@ namespace SolviRia
             // The keyboard is hidden 400 ms later, after focus has moved to this view.
             View.PostDelayed(() => {
                 InputMethodManager imm = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(View.WindowToken, 0);
+                imm.HideSoftInputFromWindow(View.WindowToken, HideSoftInputFlags.None);
             }, 400);
 
            
@@ -301,12 +299,11 @@ namespace SolviRia
                     {
                         foreach (var route in directions.routes)
                         {
-                            string encodedPoints = route.overview_polyline.points;
-                            var list = DecodePoly(encodedPoints);
+                            var list = DecodePoly(route.overview_polyline.points);
                             list.ForEach((point) =>
                                     {
-                                        double lat = (double)point.Latitude,
-                                                lon = (double)point.Longitude;
+                                        double lat = point.Latitude,
+                                                lon = point.Longitude;
                                         maxLat = Math.Max(lat, maxLat);
                                         maxLon = Math.Max(lon, maxLon);
                                         minLat = Math.Min(lat, minLat);
@@ -331,7 +328,7 @@ namespace SolviRia
 
                         // The endpoints are included so that both markers are inside the camera
                         // bounds even when the polyline stops short of them.
-                        maxLat = Math.Max(Math.Max(destLat, (double)srcLat), maxLat);
+                        maxLat = Math.Max(Math.Max(destLat, srcLat), maxLat);
                         maxLon = Math.Max(Math.Max(destLon, srcLon), maxLon);
                         minLat = Math.Min(Math.Min(destLat, srcLat), minLat);
                         minLon = Math.Min(Math.Min(destLon, srcLon), minLon);
@@ -395,7 +392,7 @@ namespace SolviRia
                 this.SetRoute(destPoi.Coordinate, srcCoord);
                 // A resource ID of 0 means the POI type has no custom pin, and the default marker
                 // icon is kept.
-                int resId = getDesteMarkerId(destPoi);
+                int resId = GetDestMarkerId(destPoi);
 
                 if (resId != 0)
                 {
@@ -407,7 +404,7 @@ namespace SolviRia
             }
         }
 
-        private int getDesteMarkerId(POI poi)
+        private int GetDestMarkerId(POI poi)
         {
             int resId;
            switch(poi.PioType)
