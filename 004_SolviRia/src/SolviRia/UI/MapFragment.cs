@@ -93,12 +93,12 @@ namespace SolviRia.UI
 
 			routeButton = view.FindViewById<Button>(Resource.Id.ListRouteButton);
 			searchTextView = view.FindViewById<ClearableAutocompleteTextView>(Resource.Id.MenuCommandSearchText);
-			searchResultList = view.FindViewById<ListView>(Resource.Id.AutocompleteList);
-			searchResultList2 = view.FindViewById<ListView>(Resource.Id.SearchResultList);
+			autocompleteList = view.FindViewById<ListView>(Resource.Id.AutocompleteList);
+			searchResultList = view.FindViewById<ListView>(Resource.Id.SearchResultList);
 			searchView = view.FindViewById<RelativeLayout>(Resource.Id.AcitivyMapTopLayout);
 			searchResultContainer = view.FindViewById<LinearLayout>(Resource.Id.SearchResultsContainer);
 
-			searchAdapter = new LocationsAdapter<string>(view.Context, Resource.Layout.RoutingResult, Resource.Id.RouteResultTextView, this, s => s);
+			autocompleteAdapter = new LocationsAdapter<string>(view.Context, Resource.Layout.RoutingResult, Resource.Id.RouteResultTextView, this, s => s);
 			searchResultAdapter = new LocationsAdapter<RenteTor.Location>(view.Context, Resource.Layout.GpsLocationItem, Resource.Id.LocationResultTextView, this, l => l.AddressString);
 
 			// set font sizes
@@ -136,23 +136,23 @@ namespace SolviRia.UI
 			return view;
 		}
 
-		private void HandleselectedClubFilter (string obj)
+		private void HandleselectedClubFilter (string club)
 		{
 			selectedClubLogo = null;
-			selectedClub = obj;
+			selectedClub = club;
 			SetMarkersForRegion(false);			
 
 			// An empty or null club is tracked as "default".
-			Raldano.Common.Control.OmnitureHelper.TrackAction("club filter selected", new string[] {"club filter selected", obj == null || obj.Length == 0 ? "default" : obj});
+			Raldano.Common.Control.OmnitureHelper.TrackAction("club filter selected", new string[] {"club filter selected", club == null || club.Length == 0 ? "default" : club});
 		}
 
-		private void HandleselectedClubImage (Bitmap obj)
+		private void HandleselectedClubImage (Bitmap logo)
 		{
-			if (obj == null) {
+			if (logo == null) {
 				return;
 			}
 
-			selectedClubLogo = new Android.Graphics.Drawables.BitmapDrawable (obj);	
+			selectedClubLogo = new Android.Graphics.Drawables.BitmapDrawable (logo);	
 
 			View.Post (SetFanFilterMenuItem);
 		}
@@ -225,7 +225,7 @@ namespace SolviRia.UI
 			searchTextView.EditorAction += HandleEditorAction;
 			this.SearchTextChangedEvent.OnNext += HandleSearchTextChanged;
 
-			searchResultList.ItemClick += HandleAutoSearchResultSelection;
+			autocompleteList.ItemClick += HandleAutoSearchResultSelection;
 			
 			if (keyboardListener != null) {
 				keyboardListener.View = View;
@@ -363,7 +363,7 @@ namespace SolviRia.UI
 			searchTextView.EditorAction -= HandleEditorAction;
 			searchTextView.Click -= HandleSearchTextFieldClick;
 			this.SearchTextChangedEvent.OnNext -= HandleSearchTextChanged;
-			searchResultList.ItemClick -= HandleAutoSearchResultSelection;
+			autocompleteList.ItemClick -= HandleAutoSearchResultSelection;
 			
 			if (keyboardListener != null) {
 				keyboardListener.View = null;
@@ -428,12 +428,12 @@ namespace SolviRia.UI
 			alertCount--;
 		}
 
-		void HandleKeyboardShown (bool obj)
+		void HandleKeyboardShown (bool shown)
 		{
 			// Top padding of 52 dp keeps the map clear of the search bar. Bottom padding of 70 dp
 			// is used only while the keyboard is hidden and keeps the map clear of the filter bar.
 			if (View != null && filterContainer != null && mapFrag != null && Map != null) {
-				if (obj) {
+				if (shown) {
 					Map.SetPadding (0, Raldano.Common.UI.UIUtils.ToDip (52, View), 0, 0);
 					filterContainer.Visibility = ViewStates.Gone;
 					if (quickInfoContainer != null) {
@@ -469,7 +469,7 @@ namespace SolviRia.UI
 					}
 				}
 
-				keyboardShown = obj;
+				keyboardShown = shown;
 			}
 		}
 
@@ -497,10 +497,10 @@ namespace SolviRia.UI
 			routeButtonShown = false;
 			
 			if (mapFrag != null && Map != null) {
-				if (searchResultList != null) {
-					searchAdapter.Clear();
-					searchResultList.Adapter  = searchAdapter;
-					searchResultList.BringToFront();
+				if (autocompleteList != null) {
+					autocompleteAdapter.Clear();
+					autocompleteList.Adapter  = autocompleteAdapter;
+					autocompleteList.BringToFront();
 				}
 			}		
 		}
@@ -515,7 +515,7 @@ namespace SolviRia.UI
 					if (this.View != null && searchTextView.Text.Length == 0) {
 						HideKeyboardAfterSearch ();
 						SetStandardSearchHint ();
-						searchResultList.Visibility = ViewStates.Gone;
+						autocompleteList.Visibility = ViewStates.Gone;
 						searchResultContainer.Visibility = ViewStates.Gone;
 					}
 				}, 2000);
@@ -536,9 +536,9 @@ namespace SolviRia.UI
 		}
 		
 		void HandleAutoSearchResultSelection (object sender, AdapterView.ItemClickEventArgs e) {
-			ResultToSearchText (e, searchTextView, searchResultList);
-			searchAdapter.Clear();
-			searchResultList.Visibility = ViewStates.Gone;
+			ResultToSearchText (e, searchTextView, autocompleteList);
+			autocompleteAdapter.Clear();
+			autocompleteList.Visibility = ViewStates.Gone;
 			
 			LoadResult ();
 
@@ -556,7 +556,7 @@ namespace SolviRia.UI
 		
 		private void TriggerSearch() {
 			searchStarted = false;
-			searchResultList.Visibility = ViewStates.Gone;
+			autocompleteList.Visibility = ViewStates.Gone;
 			HideKeyboardAfterSearch ();
 			
 			LoadResult ();
@@ -571,7 +571,7 @@ namespace SolviRia.UI
 				var list = await RenteTor.GeoCoordinate.SearchForLocationResultsAsync (search);
 				var poiResultList = await RenteTorAPI.Instance.SimpleSearchAsync (search);
 				// The view and its lists may have been released while the searches were awaited.
-				if (((Fragment)this).View == null) {
+				if (View == null) {
 					return;
 				}
 
@@ -584,9 +584,9 @@ namespace SolviRia.UI
 				if (jointList != null) {
 					if (jointList.Count != 0) {
 						searchResultAdapter.Clear ();						
-						searchResultList2.Adapter = searchResultAdapter;
+						searchResultList.Adapter = searchResultAdapter;
 						searchResultAdapter.LastSearchQuery = searchTextView.Text;
-						searchResultList.Visibility = ViewStates.Gone;
+						autocompleteList.Visibility = ViewStates.Gone;
 						// Several results open the result list. Exactly one result jumps straight
 						// to it, and an exact address match from the last autocomplete search is
 						// preferred over the first entry.
@@ -600,7 +600,7 @@ namespace SolviRia.UI
 							
 							// The click handler is added for each multi-result search and removed
 							// in HandleResultSelected. That removal keeps it from stacking up.
-							searchResultList2.ItemClick += HandleSearchResultItemClick;
+							searchResultList.ItemClick += HandleSearchResultItemClick;
 						} else if (jointList.Count == 1) {
 							searchResultContainer.Visibility = ViewStates.Gone;
 							Location loc = null;
@@ -645,11 +645,11 @@ namespace SolviRia.UI
 		
 		void HideKeyboardAfterSearch() {
 			if (View != null) {
-				if (searchResultList != null && searchResultList.IsShown) {
-					searchResultList.Visibility = ViewStates.Gone;
+				if (autocompleteList != null && autocompleteList.IsShown) {
+					autocompleteList.Visibility = ViewStates.Gone;
 				}
 				
-				((InputMethodManager)Activity.GetSystemService(Context.InputMethodService)).HideSoftInputFromWindow(searchTextView.WindowToken, 0);
+				((InputMethodManager)Activity.GetSystemService(Context.InputMethodService)).HideSoftInputFromWindow(searchTextView.WindowToken, HideSoftInputFlags.None);
 				
 				if (filterContainer != null && searchTextView != null) {
 					filterContainer.Visibility = ViewStates.Visible;
@@ -663,29 +663,29 @@ namespace SolviRia.UI
 			if (searchResultAdapter.Count > 0) {
 				var loc = searchResultAdapter.GetItem (e.Position);
 				HandleResultSelected (loc);
-				ResultToSearchText (e, searchTextView, searchResultList2);
+				ResultToSearchText (e, searchTextView, searchResultList);
 				searchResultAdapter.Clear();
 			}
 		}
 
 		private List<Marker> Markers {get;set;}
 
-		void HandleResultSelected (Location obj)
+		void HandleResultSelected (Location location)
 		{			
-			if (searchTextView.Text != obj.AddressString) {
-				searchTextView.Text = obj.AddressString;
+			if (searchTextView.Text != location.AddressString) {
+				searchTextView.Text = location.AddressString;
 			}
 			
-			var coord = obj.Coordinate;
-			if (obj is POI) {
-				NextItemToBeSelected = obj as POI;
+			var coord = location.Coordinate;
+			if (location is POI) {
+				NextItemToBeSelected = location as POI;
 			} else {
 				NextItemToBeSelected = null;
 			}
 			// The camera goes to zoom 18 for a picked search result. The POI is selected after a
 			// post, once new markers may exist.
 			GotoPos (coord, 18);
-			searchResultList2.ItemClick -= HandleSearchResultItemClick;
+			searchResultList.ItemClick -= HandleSearchResultItemClick;
 			
 			routeButton.Visibility = ViewStates.Visible;
 			routeButtonShown = true;
@@ -767,7 +767,7 @@ namespace SolviRia.UI
 					// SrcCoord.
 					RoutingFragment.DestCoord = BarsHotelsListFragment.SelectedPOI.Coordinate;
 					RoutingFragment.SrcCoord = currentPos;
-					this.NavigateToNextFragment(RoutingFragment, "routing_screen_fragment");
+					this.NavigateToNextFragment(RoutingFragment, SolviRia.RoutingFragment.ROUTING_FRAGMENT_TAG);
 					if (alert != null && alert.IsAdded) {
 						alert.ForceClose ();
 						alert = null;
@@ -805,37 +805,37 @@ namespace SolviRia.UI
 		/// single-result search can prefer the exact POI match.
 		/// </summary>
 		async void LoadAutocompleteStrings(string search) {
-			if (((Fragment)this).View != null) {
-				var autoCompeleteList = await RenteTor.GeoCoordinate.SearchForLocationAutocompleteAsync (search);
+			if (View != null) {
+				var autocompleteResults = await RenteTor.GeoCoordinate.SearchForLocationAutocompleteAsync (search);
 				LastSimpleSearch = await RenteTor.RenteTorAPI.Instance.SimpleSearchAsync (search);
-				if (((Fragment)this).View != null) {	// Check to see if it still exists
+				if (View != null) {	// Check to see if it still exists
 					var poiResultList = RenteTorAPI.Instance.DeriveAddressListFromSimpleSearch (LastSimpleSearch);
 
-					var jointList = autoCompeleteList != null ? new List<string> (autoCompeleteList) : new List<string> ();
+					var jointList = autocompleteResults != null ? new List<string> (autocompleteResults) : new List<string> ();
 
 					if (poiResultList != null) {
 						jointList.AddRange (poiResultList);
 					}
 
 					if (jointList != null) {
-						searchAdapter.Clear ();
+						autocompleteAdapter.Clear ();
 					}
 
-					searchAdapter.LastSearchQuery = searchTextView.Text;
+					autocompleteAdapter.LastSearchQuery = searchTextView.Text;
 					
-					foreach (var string_ in jointList) {
-						searchAdapter.Add (string_);
+					foreach (var suggestion in jointList) {
+						autocompleteAdapter.Add (suggestion);
 					}
 
-					((Fragment)this).View.Post (() => {
+					View.Post (() => {
 						if (this.View != null) {
 							// The autocomplete list is shown only while a search is active, text
 							// is present, there are suggestions, and the full result list is
 							// hidden.
-							if  (searchTextView.Text.Length > 0 && searchAdapter.Count > 0 && !searchResultList2.IsShown && searchStarted) {
-								searchResultList.Visibility = ViewStates.Visible;
+							if  (searchTextView.Text.Length > 0 && autocompleteAdapter.Count > 0 && !searchResultList.IsShown && searchStarted) {
+								autocompleteList.Visibility = ViewStates.Visible;
 							} else {
-								searchResultList.Visibility = ViewStates.Gone;
+								autocompleteList.Visibility = ViewStates.Gone;
 							}
 						}
 					});
@@ -1013,14 +1013,14 @@ namespace SolviRia.UI
 			// The camera first goes to the default position at zoom 5, then to the device position
 			// at zoom 14. mapFirstCreated stays true until a position is found, so the next resume
 			// tries again.
-			if (((Fragment)this).View != null) {
+			if (View != null) {
 				filterFrag.View.Enabled = false;
 				// Moves to a default pos first
 				GotoPos(GeoCoordinate.DefPos, 5);
 				// Requests the current pos
 				try {
 					var currentPos = await GeoCoordinate.CurrentPosAsync ();
-					if (((Fragment)this).View == null) {
+					if (View == null) {
 						return;
 					}
 					if (currentPos != null) {
@@ -1040,7 +1040,7 @@ namespace SolviRia.UI
 				} catch (Exception e) {
 					Console.WriteLine (e.StackTrace);
 				} finally {
-					if (((Fragment)this).View	!= null && filterFrag != null && filterFrag.View != null) {
+					if (View	!= null && filterFrag != null && filterFrag.View != null) {
 						filterFrag.View.Enabled = true;
 					}	
 				}
@@ -1074,9 +1074,9 @@ namespace SolviRia.UI
 			}
 		}
 
-		void HandleGoToSettings (bool obj)
+		void HandleGoToSettings (bool accepted)
 		{
-			if (obj) {
+			if (accepted) {
 				// The user is sent to the system location settings. The flag is cleared either way
 				// so the alert can appear again later.
 				Intent intent = new Intent (Android.Provider.Settings.ActionLocationSourceSettings);
@@ -1093,8 +1093,8 @@ namespace SolviRia.UI
 			if (currentPos != null) {
 				var loc = await currentPos.QueryLocationAsync();
 				// The zoom is 14 when a street or city is known and 10 otherwise.
-				int distance = (loc.Streetname != null) ? 14 : ((loc.City != null) ? 14 : 10); 
-				GotoPos(currentPos, distance);
+				int zoomLevel = (loc.Streetname != null) ? 14 : ((loc.City != null) ? 14 : 10); 
+				GotoPos(currentPos, zoomLevel);
 			}
 		}
 
@@ -1127,14 +1127,14 @@ namespace SolviRia.UI
 
 		}
 
-		private void GotoPos (GeoCoordinate pos, int distance)
+		private void GotoPos (GeoCoordinate pos, int zoomLevel)
 		{
 			if (View != null && pos != null) {
 				alphaFadeAnimation = Raldano.Common.UI.UIUtils.StartFlashing (posMenuItem, View.Context);
 
 				if (mapFrag != null && Map != null && pos != null) {
 					using (var camPos = (LatLng)pos) {
-						using (var camUpdate = CameraUpdateFactory.NewLatLngZoom (camPos, distance)) {
+						using (var camUpdate = CameraUpdateFactory.NewLatLngZoom (camPos, zoomLevel)) {
 							Map.AnimateCamera (camUpdate, cancelableCallback);
 						}
 					}
@@ -1153,7 +1153,7 @@ namespace SolviRia.UI
 				// step counts as equal. When the camera is already at the target and zoom,
 				// AnimateCamera may not fire its finish callback, so the flashing is cancelled
 				// here after one second.
-				if (Math.Round (currentCameraTarget.Lat, 4) == Math.Round (pos.Lat, 4) && Math.Round (currentCameraTarget.Lon, 4) == Math.Round (pos.Lon, 4) && distance == zoom) {
+				if (Math.Round (currentCameraTarget.Lat, 4) == Math.Round (pos.Lat, 4) && Math.Round (currentCameraTarget.Lon, 4) == Math.Round (pos.Lon, 4) && zoomLevel == zoom) {
 					View.PostDelayed (() => {
 						Raldano.Common.UI.UIUtils.CancelFlashing (posMenuItem, alphaFadeAnimation);
 					}, 1000);
@@ -1211,16 +1211,16 @@ namespace SolviRia.UI
 		/// in list2 returns false at once, and any leftover non-zero count also means the lists
 		/// differ. Two empty lists compare as equal.
 		/// </summary>
-		public static bool EqualPois<POI>(IEnumerable<POI> list1, IEnumerable<POI> list2) {
-			var cnt = new Dictionary<POI, int>();
-			foreach (POI s in list1) {
+		public static bool EqualPois<T>(IEnumerable<T> list1, IEnumerable<T> list2) {
+			var cnt = new Dictionary<T, int>();
+			foreach (T s in list1) {
 				if (cnt.ContainsKey(s)) {
 					cnt[s]++;
 				} else {
 					cnt.Add(s, 1);
 				}
 			}
-			foreach (POI s in list2) {
+			foreach (T s in list2) {
 				if (cnt.ContainsKey(s)) {
 					cnt[s]--;
 				} else {
@@ -1276,9 +1276,9 @@ namespace SolviRia.UI
 			return 0;
 		}
 		
-		private void HandleFilterSelected (POI.TYPE obj)
+		private void HandleFilterSelected (POI.TYPE types)
 		{
-			selectedFilter = obj;
+			selectedFilter = types;
 			SetMarkersForRegion(false);
 		}
 				
@@ -1465,7 +1465,7 @@ namespace SolviRia.UI
 			}
 		}
 		
-		void HandleQuickInfoClosed(bool obj)
+		void HandleQuickInfoClosed(bool closed)
 		{
 			// A marker that does not match removes the quick info fragment, and that repeats for
 			// each marker before a match is found.
@@ -1543,7 +1543,7 @@ namespace SolviRia.UI
 
 		private async void SetMarkersForRegion (bool force = false)
 		{
-			if (((Fragment)this).View != null && mapFrag != null && Map != null) {
+			if (View != null && mapFrag != null && Map != null) {
 				GeoRegion region = null;
 				using (var projection = Map.Projection) {
 					using (var mapRegion = projection.VisibleRegion) {
@@ -1569,8 +1569,8 @@ namespace SolviRia.UI
 								var newTopLeftP = projection.ToScreenLocation ((LatLng)region.TopLeft);
 								var oldTopLeftP = projection.ToScreenLocation ((LatLng)CurrentRegion.TopLeft);
 								var points = Math.Abs (Raldano.Common.UI.UIUtils.Distance (oldTopLeftP, newTopLeftP));
-								var t = ((Fragment)this).View.Width / 4f;
-								if (points < t) {
+								var minShift = View.Width / 4f;
+								if (points < minShift) {
 									return;
 								}
 							}
@@ -1600,7 +1600,7 @@ namespace SolviRia.UI
 
 				// The view may have been destroyed while the search was awaited, so results are
 				// discarded in that case.
-				if (((Fragment)this).View != null) {
+				if (View != null) {
 					poiList = poiList == null ? poiList : RenteTor.Favourites.Instance.EnrichFavsPois (poiList);
 					HandleIncomingPois(poiList, region, selectedFilter);
 				}
@@ -1622,7 +1622,7 @@ namespace SolviRia.UI
 					// {A,B} and {A,B,B} are not.
 					if (OldPOIs == null || !EqualPois(CurrentPOIs, OldPOIs) || !addOnly) {
 						View.Post (delegate {
-							if (((Fragment)this).View != null && mapFrag != null && mapFrag != null) {
+							if (View != null && mapFrag != null) {
 								
 								Raldano.Common.UI.UIUtils.ClearAndDispose (Markers);
 
@@ -1633,7 +1633,7 @@ namespace SolviRia.UI
 								
 								// Adds markers for favourites and current pois
 								int i = 0;
-								while(i < ((ICollection<POI>)CurrentPOIs).Count) {
+								while(i < CurrentPOIs.Count) {
 									var poi = CurrentPOIs[i];
 									var pos = poi.Coordinate;
 									
@@ -1691,9 +1691,9 @@ namespace SolviRia.UI
 			}
 		}
 
-		private bool HandleMenuOptionClick (int ItemId)
+		private bool HandleMenuOptionClick (int itemId)
 		{
-			switch (ItemId) {
+			switch (itemId) {
 			case Resource.Id.positionActionItem:
 				HandleCurrentLocation();
 				break;
@@ -1758,9 +1758,9 @@ namespace SolviRia.UI
 				// If adding the list fragment throws an IllegalStateException, the same fragment
 				// is put in with Replace instead.
 				try {
-					transaction.Add (Resource.Id.BarsHotelsFragmentContainer, BarsHotelsListFragment, "bars_hotels_list_fragmnet");
+					transaction.Add (Resource.Id.BarsHotelsFragmentContainer, BarsHotelsListFragment, BarsHotelsListFragment.BARS_HOTELS_LIST_FRAGMENT_TAG);
 				} catch (Java.Lang.IllegalStateException) {
-					transaction.Replace (Resource.Id.BarsHotelsFragmentContainer, BarsHotelsListFragment, "bars_hotels_list_fragmnet");
+					transaction.Replace (Resource.Id.BarsHotelsFragmentContainer, BarsHotelsListFragment, BarsHotelsListFragment.BARS_HOTELS_LIST_FRAGMENT_TAG);
 				}
 				transaction.CommitAllowingStateLoss ();
 
@@ -1831,7 +1831,7 @@ namespace SolviRia.UI
 
 				if (!FanClubFilterFragment.IsAdded) {
 					var transaction = FragmentManager.BeginTransaction ();		
-					transaction.Add (Resource.Id.FragmentMapLayout, FanClubFilterFragment, "fan_club_fragment");
+					transaction.Add (Resource.Id.FragmentMapLayout, FanClubFilterFragment, FanClubFilterFragment.FAN_CLUB_FRAGMENT_TAG);
 					transaction.CommitAllowingStateLoss ();
 				}
 
@@ -1878,7 +1878,7 @@ namespace SolviRia.UI
 			}
 		}
 
-		void HandleclubFilterClosed (bool obj)
+		void HandleclubFilterClosed (bool closed)
 		{
 			ShowMapStandardUI();
 			if (quickInfoFrag != null && quickInfoContainer != null && quickInfoContainer.Visibility == ViewStates.Invisible && !keyboardShown && !routeFrag.IsVisible) {	
@@ -1981,13 +1981,13 @@ namespace SolviRia.UI
 			// earlier check View for null and so skip their work once it is gone.
 			Raldano.Common.UI.UIUtils.ClearAndDispose (Markers);
 
-			CameraEvent = null;;
+			CameraEvent = null;
 			SearchTextChangedEvent = null;
 
-			Raldano.Common.UI.UIUtils.ClearAndDispose (view, searchButton, routeButton, searchTextView, searchResultList, searchResultList2, searchView, searchResultContainer, searchAdapter, searchResultAdapter, filterContainer, quickInfoContainer, posLayout, selectedClubLogo, posMenuItem);
+			Raldano.Common.UI.UIUtils.ClearAndDispose (view, searchButton, routeButton, searchTextView, autocompleteList, searchResultList, searchView, searchResultContainer, autocompleteAdapter, searchResultAdapter, filterContainer, quickInfoContainer, posLayout, selectedClubLogo, posMenuItem);
 
 			view = null;
-			FilterSelectEvent = null;;
+			FilterSelectEvent = null;
 
 			selectedClubLogo = null;
 			selectedClub = null;
@@ -1998,9 +1998,9 @@ namespace SolviRia.UI
 			posLayout = null;
 			routeButton = null;
 			searchTextView = null;
+			autocompleteList = null;
 			searchResultList = null;
-			searchResultList2 = null;
-			searchAdapter = null;
+			autocompleteAdapter = null;
 			searchResultAdapter = null;
 			searchButton = null;
 			CurrentRegion = null;
@@ -2034,8 +2034,8 @@ namespace SolviRia.UI
 		private LinearLayout  searchResultContainer;
 		public Button routeButton;
 		public ClearableAutocompleteTextView searchTextView;
+		private ListView autocompleteList;
 		private ListView searchResultList;
-		private ListView searchResultList2;
 
 		private POI SelectedPOI;
 
@@ -2072,7 +2072,7 @@ namespace SolviRia.UI
 
 		private	ImageButton searchButton { get;set; }
 
-		private LocationsAdapter<string> searchAdapter { get; set; }
+		private LocationsAdapter<string> autocompleteAdapter { get; set; }
 		private LocationsAdapter<Location> searchResultAdapter { get; set; }
 		public List<POI> changedFavPois { get; set; }
 
