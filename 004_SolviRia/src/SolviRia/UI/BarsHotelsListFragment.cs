@@ -129,11 +129,10 @@ namespace SolviRia.UI
 
             POIListView = view.FindViewById<SwipeListView>(Resource.Id.POIListView);
 
-            // Swipe mode 0 turns swiping off for the nearby list; only favourites can be swiped to
-            // delete.
+            // Swiping is off for the nearby list; only favourites can be swiped to delete.
             if (!IsFav)
             {
-                POIListView.setSwipeMode(0);
+                POIListView.setSwipeMode(SwipeListView.SWIPE_MODE_NONE);
             }
             else
             {
@@ -142,19 +141,18 @@ namespace SolviRia.UI
 
             // A vertical container with a progress bar and the empty-state text is added as the
             // list header, which is why row positions are offset by one.
-            using (LinearLayout l = new LinearLayout(inflater.Context))
+            using (LinearLayout headerLayout = new LinearLayout(inflater.Context))
             {
-                // -1 and -2 are MATCH_PARENT and WRAP_CONTENT.
-                using (var layout = new AbsListView.LayoutParams(
-                    -1, // width
-                    -2)) //height
+                using (var headerParams = new AbsListView.LayoutParams(
+                    ViewGroup.LayoutParams.MatchParent, // width
+                    ViewGroup.LayoutParams.WrapContent)) //height
                 {
-                    l.LayoutParameters = layout;
-                    l.Orientation = Android.Widget.Orientation.Vertical;
+                    headerLayout.LayoutParameters = headerParams;
+                    headerLayout.Orientation = Android.Widget.Orientation.Vertical;
 
                     using (var lpr = new LinearLayout.LayoutParams(
-                            -1, // width
-                            (int)UIUtils.ToDip(30, Activity)))
+                            ViewGroup.LayoutParams.MatchParent, // width
+                            UIUtils.ToDip(30, Activity)))
                     {
 
                         ProgressBar bar = new ProgressBar(inflater.Context);
@@ -164,12 +162,12 @@ namespace SolviRia.UI
 
                         lpr.TopMargin = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 8.0f, inflater.Context.Resources.DisplayMetrics);
 
-                        l.AddView(bar, lpr);
+                        headerLayout.AddView(bar, lpr);
                     }
 
                     EmptyTextView = new TextView(inflater.Context);
 
-                    using (var lpr = new LinearLayout.LayoutParams(-1, -2))
+                    using (var lpr = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent))
                     {
                         int margin = UIUtils.ToDip(6, Activity);
                         lpr.LeftMargin = lpr.RightMargin = lpr.TopMargin = margin;
@@ -177,12 +175,12 @@ namespace SolviRia.UI
                         EmptyTextView.SetTextSize(ComplexUnitType.Dip, 14);
                         EmptyTextView.Text = IsFav ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelNoEventFavsDescriptions") : AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelNoNearestPlaces");
 
-                        l.AddView(EmptyTextView, lpr);
+                        headerLayout.AddView(EmptyTextView, lpr);
                     }
 
                     // The header is added with isSelectable false so it cannot be clicked like a
                     // row.
-                    POIListView.AddHeaderView(l, null, false);
+                    POIListView.AddHeaderView(headerLayout, null, false);
                 }
             }
 
@@ -258,7 +256,7 @@ namespace SolviRia.UI
                     {
                         detailSelected = true;
 
-                        nav.NavigateToNextFragment(POIDetailsFragment, "poi_details_fragment");
+                        nav.NavigateToNextFragment(POIDetailsFragment, POIDetailsFragment.POI_DETAIL_FRAGMENT_TAG);
                     }
 
                     // Any route alert still on screen is closed so it does not linger above the
@@ -451,7 +449,7 @@ namespace SolviRia.UI
 				RoutingFragment.SrcCoord = CurrentPosition;
 
 				routeButtonClicked = true;
-				this.NavigateToNextFragment (RoutingFragment, "routing_screen_fragment");
+				this.NavigateToNextFragment (RoutingFragment, SolviRia.RoutingFragment.ROUTING_FRAGMENT_TAG);
 				
 				if (alert != null && alert.IsAdded) {
 					alert.ForceClose ();
@@ -477,9 +475,9 @@ namespace SolviRia.UI
 			alertCount--;
 		}
 
-		private void HandleGoToSettings(bool obj)
+		private void HandleGoToSettings(bool accepted)
 		{
-			if (!obj)
+			if (!accepted)
 				return;
 			Intent intent = new Intent (Android.Provider.Settings.ActionLocationSourceSettings);
 			this.StartActivity (intent);
@@ -642,7 +640,7 @@ namespace SolviRia.UI
 
 			AlertFragment alert;
 			int alertCount;
-			POI changeFavPOi;
+			POI changedFavPoi;
 
             int DISTANCE_BOTTOM_MARGIN_BAR = -38;
             int DISTANCE_BOTTOM_MARGIN_HOTEL = -2;
@@ -778,7 +776,7 @@ namespace SolviRia.UI
 				        wrapper.AddToFavImageButton.SetImageResource(Resource.Drawable.listunfav);
                     }
 					
-                    ViewGroup.MarginLayoutParams distanceLayout = ((ViewGroup.MarginLayoutParams)wrapper.DistaceTextView.LayoutParameters);
+                    ViewGroup.MarginLayoutParams distanceLayout = ((ViewGroup.MarginLayoutParams)wrapper.DistanceTextView.LayoutParameters);
                     if (item.PioType == POI.TYPE.HOTEL || item.PioType == POI.TYPE.HOTELBAR)
                     {
                         distanceLayout.SetMargins(0, DISTANCE_BOTTOM_MARGIN_HOTEL, 0, 0);
@@ -824,12 +822,12 @@ namespace SolviRia.UI
 
                     // Distance shows with two decimals, for example 1.2345 becomes "1.23 km"; the
                     // number format follows the current culture.
-                    wrapper.DistaceTextView.Text = barsHotelsListFragment.CurrentPosition != null ? String.Format("{0:N2} km",
+                    wrapper.DistanceTextView.Text = barsHotelsListFragment.CurrentPosition != null ? String.Format("{0:N2} km",
                         barsHotelsListFragment.CurrentPosition.Distance(item.Coordinate, GeoCoordinate.UNIT.KM)) : "";
 
-					wrapper.DistaceTextView.Visibility = barsHotelsListFragment.CurrentPosition != null?ViewStates.Visible:ViewStates.Gone;
+					wrapper.DistanceTextView.Visibility = barsHotelsListFragment.CurrentPosition != null?ViewStates.Visible:ViewStates.Gone;
 
-                    wrapper.RadioButton.Tag = (Java.Lang.Object)position;
+                    wrapper.RadioButton.Tag = position;
                     // Removing before adding ensures one click handler per reused row.
                     wrapper.RadioButton.Click -= POISelected;
                     wrapper.RadioButton.Click += POISelected;
@@ -864,10 +862,10 @@ namespace SolviRia.UI
 				POIListViewWrapper wrapper = ((sender as ImageButton).Parent.Parent.Parent as ViewGroup).Tag as POIListViewWrapper;
 				if (wrapper != null) {
 
-					// changeFavPOi remembers the entry until the alert answers, since the alert
+					// changedFavPoi remembers the entry until the alert answers, since the alert
 					// callback gets only a bool.
-					this.changeFavPOi = wrapper.Poi;
-					if (this.changeFavPOi.IsFavourite) {
+					this.changedFavPoi = wrapper.Poi;
+					if (this.changedFavPoi.IsFavourite) {
 						this.BuildFavAlert(true);
 					} else {
 						this.BuildFavAlert(false);
@@ -907,17 +905,17 @@ namespace SolviRia.UI
 			}
 				
 			/// <summary>
-			/// b is true for an entry that is already a favourite, showing a remove confirmation;
+			/// isFavourite is true for an entry that is already a favourite, showing a remove confirmation;
 			/// false shows the add alert whose accept adds it.
 			/// </summary>
-			private void BuildFavAlert(bool b)
+			private void BuildFavAlert(bool isFavourite)
 			{
-					alert = new AlertFragment(b);
+					alert = new AlertFragment(isFavourite);
 					
 					alert.header = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("alertStandardHeader");
 					alertCount++;
 
-					if (b) {
+					if (isFavourite) {
 						alert.message = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertDescription");
 						alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString("labelDeleteFavouriteAlertYes");
 						alert.Accepted += HandleRemoveFavAccepted;
@@ -932,21 +930,21 @@ namespace SolviRia.UI
 				
 			}
 
-			private async void HandleAddFav(bool obj)
+			private async void HandleAddFav(bool accepted)
 			{
-				if (obj && this.changeFavPOi != null)
+				if (accepted && this.changedFavPoi != null)
 				{
-					await Favourites.Instance.AddToFavAsync (this.changeFavPOi);
-                    this.barsHotelsListFragment.changedFavPois.Add(this.changeFavPOi);
+					await Favourites.Instance.AddToFavAsync (this.changedFavPoi);
+                    this.barsHotelsListFragment.changedFavPois.Add(this.changedFavPoi);
 					((this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged ();
 				}
 			}
 
-			private async void HandleRemoveFavAccepted(bool obj)
+			private async void HandleRemoveFavAccepted(bool accepted)
 			{
-				if (obj && this.changeFavPOi != null) {
-					await Favourites.Instance.RemoveFromFavAsync (this.changeFavPOi);
-                    this.barsHotelsListFragment.changedFavPois.Add(this.changeFavPOi);
+				if (accepted && this.changedFavPoi != null) {
+					await Favourites.Instance.RemoveFromFavAsync (this.changedFavPoi);
+                    this.barsHotelsListFragment.changedFavPois.Add(this.changedFavPoi);
 					((this.barsHotelsListFragment.POIListView.Adapter as HeaderViewListAdapter).WrappedAdapter as BaseAdapter).NotifyDataSetChanged ();
 				}
 			}
@@ -1170,7 +1168,7 @@ namespace SolviRia.UI
                     }
                 }
 
-                public TextView DistaceTextView
+                public TextView DistanceTextView
                 {
                     get
                     {

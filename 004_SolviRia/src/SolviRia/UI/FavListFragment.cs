@@ -158,10 +158,10 @@ namespace SolviRia.UI
 		/// The places list is reloaded with the chosen filter before relayout, so heights reflect
 		/// the filtered count.
 		/// </summary>
-		async void HandleFilterSelected (POI.TYPE obj)
+		async void HandleFilterSelected (POI.TYPE types)
 		{
 			if(BarsHotelsListFragment != null) {
-				await BarsHotelsListFragment.RefreshAsync (obj);
+				await BarsHotelsListFragment.RefreshAsync (types);
 			}
 			DoFavListLayout ();
 		}
@@ -209,13 +209,13 @@ namespace SolviRia.UI
 								);
 						}
 
-						private void HandlePOICheckedChange (bool obj)
+						private void HandlePOICheckedChange (bool isChecked)
 						{
 								LastClicked = LAST_CLICKED.POIS;
 								DoFavListLayout ();
 						}
 		
-						private void HandleFavCheckedChange (bool obj)
+						private void HandleFavCheckedChange (bool isChecked)
 						{
 								LastClicked = LAST_CLICKED.LIVE;
 								DoFavListLayout ();
@@ -261,7 +261,6 @@ namespace SolviRia.UI
 				// (keeping their space) and the filter becomes Gone.
 				int total = Favourites.Instance.TotalNrOfFavs ();
 				int nrPOIS = Favourites.Instance.PoiCount;
-				int nrLive = Favourites.Instance.LiveCount;
 
 
 				loadingProgressBar.Visibility = ViewStates.Gone;
@@ -273,11 +272,10 @@ namespace SolviRia.UI
 				// this is skipped.
 				if (total > 0 && LivePlannerFragment.ExpandButton != null && BarsHotelsListFragment.ExpandCollapseButton != null) {
 					int collapsedHeight = UIUtils.ToDip(40f, View);
-					int headerHeight = UIUtils.ToDip(40f, View);
 					int rest = UIUtils.ToDip(80, View);
 
-					var buttonlp = favPoiContainer.LayoutParameters;
-					var liveCheckListlp = favLiveContainer.LayoutParameters;
+					var poiContainerParams = favPoiContainer.LayoutParameters;
+					var liveContainerParams = favLiveContainer.LayoutParameters;
 
 					// Space for one expanded section: view height minus 80dp for other content and
 					// 40dp for the other, collapsed header. For example, 600 px at density 1
@@ -293,15 +291,15 @@ namespace SolviRia.UI
 							BarsHotelsListFragment.ExpandCollapseButton.Checked = true;
 							LivePlannerFragment.ExpandButton.Checked = false;
 
-							buttonlp.Height = System.Math.Min (availableHeight, BarsHotelsListFragment.GetOverallHeight ());
-							liveCheckListlp.Height = collapsedHeight;
+							poiContainerParams.Height = System.Math.Min (availableHeight, BarsHotelsListFragment.GetOverallHeight ());
+							liveContainerParams.Height = collapsedHeight;
 						} else {
 							//favs live
 							BarsHotelsListFragment.ExpandCollapseButton.Checked = false;
 							LivePlannerFragment.ExpandButton.Checked = true;
 
-							buttonlp.Height = collapsedHeight;
-							liveCheckListlp.Height = System.Math.Min (availableHeight, LivePlannerFragment.GetOverallHeight ());
+							poiContainerParams.Height = collapsedHeight;
+							liveContainerParams.Height = System.Math.Min (availableHeight, LivePlannerFragment.GetOverallHeight ());
 						}
 					} else {
 
@@ -313,8 +311,8 @@ namespace SolviRia.UI
 							// are.
 							if (availableHeight - poisNeeded - liveNeeded > 0) {
 								// split in the middle
-								buttonlp.Height = BarsHotelsListFragment.GetOverallHeight ();
-								liveCheckListlp.Height = LivePlannerFragment.GetOverallHeight ();
+								poiContainerParams.Height = BarsHotelsListFragment.GetOverallHeight ();
+								liveContainerParams.Height = LivePlannerFragment.GetOverallHeight ();
 							} else {
 								// revert to LAST_CLICKED check: it means that now the list is not enough
 								if (LastClicked == LAST_CLICKED.LIVE) {
@@ -324,20 +322,20 @@ namespace SolviRia.UI
 								}
 							}
 						} else if (BarsHotelsListFragment.ExpandCollapseButton.Checked) {
-							buttonlp.Height = Math.Min (availableHeight, BarsHotelsListFragment.GetOverallHeight ());
-							liveCheckListlp.Height = collapsedHeight;
+							poiContainerParams.Height = Math.Min (availableHeight, BarsHotelsListFragment.GetOverallHeight ());
+							liveContainerParams.Height = collapsedHeight;
 						} else if (LivePlannerFragment.ExpandButton.Checked) {
-							buttonlp.Height = collapsedHeight;
-							liveCheckListlp.Height = Math.Min (availableHeight, LivePlannerFragment.GetOverallHeight ());
+							poiContainerParams.Height = collapsedHeight;
+							liveContainerParams.Height = Math.Min (availableHeight, LivePlannerFragment.GetOverallHeight ());
 						} else {
-							buttonlp.Height = collapsedHeight;
-							liveCheckListlp.Height = collapsedHeight;
+							poiContainerParams.Height = collapsedHeight;
+							liveContainerParams.Height = collapsedHeight;
 						}
 					}
 
 					// Layout parameters are reassigned so the new heights are applied.
-					favPoiContainer.LayoutParameters = buttonlp;
-					favLiveContainer.LayoutParameters = liveCheckListlp;
+					favPoiContainer.LayoutParameters = poiContainerParams;
+					favLiveContainer.LayoutParameters = liveContainerParams;
 
 					// manage route button at the bottom
 					var routeButton = BarsHotelsListFragment.RouteButton;
@@ -363,7 +361,7 @@ namespace SolviRia.UI
 			/// <summary>
 			/// Every menu item is reported as handled, with no action.
 			/// </summary>
-			private bool HandleMenuOptionClick (int ItemId)
+			private bool HandleMenuOptionClick (int itemId)
 			{
 				return true;
 			}

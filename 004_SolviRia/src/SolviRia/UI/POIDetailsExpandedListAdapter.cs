@@ -476,13 +476,13 @@ namespace SolviRia.UI
 			
 		}
 
-		public class SoicalEmptyLoadingViewHolder : AHolder
+		public class SocialEmptyLoadingViewHolder : AHolder
 		{
 			private View view;
 			private ProgressBar _progress = null;
 			private TextView _title = null;
 			
-			public SoicalEmptyLoadingViewHolder(View view)
+			public SocialEmptyLoadingViewHolder(View view)
 			{
 				this.view = view;
 			}
@@ -695,10 +695,10 @@ namespace SolviRia.UI
 				}
 			}
 
-			// The arrow shows only when every set bit of section_type lies within mask 4080 (bits
-			// 4 to 11). A value of 16 keeps the arrow, while 20 has bit 2 outside the mask and
+			// The arrow shows only when every set bit of section_type lies within ICONLESS_SECTION
+			// (bits 4 to 11). A value of 16 keeps the arrow, while 20 has bit 2 outside the mask and
 			// hides it. Zero also passes the test, so it keeps the arrow.
-			viewHolder.ArrowButton.Visibility = (((int)item.section_type & 4080) != (int)item.section_type) ? ViewStates.Gone : ViewStates.Visible;
+			viewHolder.ArrowButton.Visibility = (((int)item.section_type & (int)SECTION_TYPE.ICONLESS_SECTION) != (int)item.section_type) ? ViewStates.Gone : ViewStates.Visible;
 			viewHolder.ArrowButton.Checked = isExpanded;
 
 			return convertView;
@@ -744,13 +744,12 @@ namespace SolviRia.UI
 			
 			VIEW_TYPES type = (VIEW_TYPES)GetChildType (groupPosition, childPosition);
 
-			Detail item = fragment.HotelDetail.Details[groupPosition];
 			Detail detail = fragment.HotelDetail.Details[groupPosition];
 			// The _HB sections read HotelBarTags and all other sections read Tags.
 			// ElementAtOrDefault returns a pair with null key and value for the extra trailing
 			// child, and the CONNECTION and CONTACT branches below rely on that.
-			KeyValuePair<string,object> tag = (item.section_type == SECTION_TYPE.DESC_HB ||
-			                                   item.section_type == SECTION_TYPE.OPENINGTIMES_HB )
+			KeyValuePair<string,object> tag = (detail.section_type == SECTION_TYPE.DESC_HB ||
+			                                   detail.section_type == SECTION_TYPE.OPENINGTIMES_HB )
 				? detail.HotelBarTags.ElementAtOrDefault(childPosition)
 				: detail.Tags.ElementAtOrDefault (childPosition);
 
@@ -760,34 +759,34 @@ namespace SolviRia.UI
 			{
 				var inflater = fragment.Activity.LayoutInflater;
 				
-				int vt = 0;
+				int layoutId = 0;
 				switch(type)
 				{
 				
 				case VIEW_TYPES.SOCIAL_CELL_EMPTY_LOADING:
-					vt = Resource.Layout.POI_SOCIAL_EMPTY_LOADING_CELL;
+					layoutId = Resource.Layout.POI_SOCIAL_EMPTY_LOADING_CELL;
 					break;
 				case VIEW_TYPES.DEFAULT_TWO_TEXTVIEW_CELL:
-					vt = Resource.Layout.POI_DEFAULT_TWO_TEXTVIEW_CELL;
+					layoutId = Resource.Layout.POI_DEFAULT_TWO_TEXTVIEW_CELL;
 					break;
 				case VIEW_TYPES.PICTURE_CELL:
-					vt = Resource.Layout.POI_DETAILS_PICTURE_CELL;
+					layoutId = Resource.Layout.POI_DETAILS_PICTURE_CELL;
 					break;
 				case VIEW_TYPES.DEFAULT_TWO_TEXTVIEW_IMAGE_CELL:
-					vt = Resource.Layout.POI_DETAILS_DEFAULT_TWO_TEXTVIEW_IMAGE_CELL;
+					layoutId = Resource.Layout.POI_DETAILS_DEFAULT_TWO_TEXTVIEW_IMAGE_CELL;
 					break;
 				case VIEW_TYPES.DEFAULT_BUTTON_TEXTVIEW_CELL:
-					vt = Resource.Layout.POI_DETAILS_DEFAULT_BUTTON_TEXTVIEW_CELL;
+					layoutId = Resource.Layout.POI_DETAILS_DEFAULT_BUTTON_TEXTVIEW_CELL;
 					break;
 				case VIEW_TYPES.SOCIAL_CELL:
-					vt = Resource.Layout.POI_DETAILS_SOCIAL_CELL;
+					layoutId = Resource.Layout.POI_DETAILS_SOCIAL_CELL;
 					break;
 					default:
-						vt = Resource.Layout.POI_DETAILS_HEADER_CELL;
+						layoutId = Resource.Layout.POI_DETAILS_HEADER_CELL;
 						break;
 				}
 
-				v = inflater.Inflate(vt, 
+				v = inflater.Inflate(layoutId, 
 				            parent, 
 				            false);
 
@@ -799,15 +798,15 @@ namespace SolviRia.UI
 				}
 				else if (type == VIEW_TYPES.DEFAULT_TWO_TEXTVIEW_IMAGE_CELL)
 				{
-					var v3 = new DefaultTwoTextViewImageCellViewHolder (v);
+					var imageCellHolder = new DefaultTwoTextViewImageCellViewHolder (v);
 					
-					v3.POIVerTitleTextView.Typeface = GlobalConstants.Font.RALDANO_TEXT_BOLD;
-					v3.POIVerTitleTextView.SetTextSize (Android.Util.ComplexUnitType.Sp, 16.0f);
+					imageCellHolder.POIVerTitleTextView.Typeface = GlobalConstants.Font.RALDANO_TEXT_BOLD;
+					imageCellHolder.POIVerTitleTextView.SetTextSize (Android.Util.ComplexUnitType.Sp, 16.0f);
 					
-					v3.POIVerDescriptionTextView.Typeface = GlobalConstants.Font.RALDANO_TEXT_REGULAR;
-					v3.POIVerDescriptionTextView.SetTextSize (Android.Util.ComplexUnitType.Sp, 16.0f);
+					imageCellHolder.POIVerDescriptionTextView.Typeface = GlobalConstants.Font.RALDANO_TEXT_REGULAR;
+					imageCellHolder.POIVerDescriptionTextView.SetTextSize (Android.Util.ComplexUnitType.Sp, 16.0f);
 
-					vh = v3;
+					vh = imageCellHolder;
 				}
 				else if (type == VIEW_TYPES.DEFAULT_BUTTON_TEXTVIEW_CELL)
 				{
@@ -826,7 +825,7 @@ namespace SolviRia.UI
 				}
 				else if (type == VIEW_TYPES.SOCIAL_CELL_EMPTY_LOADING)
 				{
-					vh = new SoicalEmptyLoadingViewHolder (v) {
+					vh = new SocialEmptyLoadingViewHolder (v) {
 						TitleTextView = { Text = AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString(RenteTor.Strings.NO_FEED_FOUND) }
 					};
 
@@ -921,7 +920,7 @@ namespace SolviRia.UI
 						PicExt.Default().Load(tmpviewholder.ImageUrl).Fit().CenterCrop().Into(tmpviewholder.POICellImageView);
 					}
 					
-					GetHolderBackground(tmpviewholder,childPosition);
+					SetHolderBackground(tmpviewholder,childPosition);
 					
 				}
 			}
@@ -939,9 +938,9 @@ namespace SolviRia.UI
 					// have been bound as route or reserve before, and without this clicks would
 					// pile up handlers.
 					vh.RouteReserveButton.Click -= 
-						new EventHandler(fragment.HandleRoutePressed);
+						fragment.HandleRoutePressed;
 					vh.RouteReserveButton.Click -= 
-						new EventHandler(fragment.HandleReservePressed);
+						fragment.HandleReservePressed;
 
 					if (detail.section_type == SECTION_TYPE.RESERVE)
 					{
@@ -956,14 +955,14 @@ namespace SolviRia.UI
 						// matched without regard to case. Without a CONTACT section or its Tags,
 						// or when no tag matches, the default pair gives an empty URL.
 						var contact = fragment.HotelDetail.Details.FirstOrDefault(dd=> dd.section_type == SECTION_TYPE.CONTACT);
-						var x = contact == null || contact.Tags == null ? default(KeyValuePair<string, object>) : contact.Tags.FirstOrDefault(kvp=>Raldano.Common.Control.Tools.EqualsIgnoreCase(kvp.Key.ToString(),"website"));
+						var website = contact == null || contact.Tags == null ? default(KeyValuePair<string, object>) : contact.Tags.FirstOrDefault(kvp=>Raldano.Common.Control.Tools.EqualsIgnoreCase(kvp.Key.ToString(),"website"));
 
-						fragment.RoomReservationUrl = x.Value!=null? x.Value.ToString() : "";
+						fragment.RoomReservationUrl = website.Value!=null? website.Value.ToString() : "";
 
 						
 						
 						vh.RouteReserveButton.Click += 
-							new EventHandler (fragment.HandleReservePressed);
+							fragment.HandleReservePressed;
 						
 
 					}
@@ -974,12 +973,12 @@ namespace SolviRia.UI
 						vh.InfoTextView.Text = Raldano.Common.Control.AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelInfo");
 						
 						vh.RouteReserveButton.Click += 
-							new EventHandler(fragment.HandleRoutePressed);
+							fragment.HandleRoutePressed;
 						
 
 					}
 
-					GetHolderBackground(vh,childPosition);
+					SetHolderBackground(vh,childPosition);
 				}
 				
 			}
@@ -989,7 +988,7 @@ namespace SolviRia.UI
 				// single row shows either the spinner or the no-feed text.
 				if (SocialRealCount == 0 || fragment.IsSocialFeedLoading)
 				{
-					var aholder = v.Tag as SoicalEmptyLoadingViewHolder;
+					var aholder = v.Tag as SocialEmptyLoadingViewHolder;
 					aholder.ProgressView.Visibility = fragment.IsSocialFeedLoading ? ViewStates.Visible : ViewStates.Gone;
 					aholder.TitleTextView.Visibility = !fragment.IsSocialFeedLoading ? ViewStates.Visible : ViewStates.Gone;
 				}
@@ -1026,7 +1025,7 @@ namespace SolviRia.UI
 
 					PicExt.Default().Load(tmpviewholder.IconUrl).Fit().CenterCrop().Into(tmpviewholder.ImageView);
 
-					GetHolderBackground(tmpviewholder,childPosition);
+					SetHolderBackground(tmpviewholder,childPosition);
 				}
 			}
 			else if (
@@ -1067,7 +1066,7 @@ namespace SolviRia.UI
 					}
 				}
 
-				GetHolderBackground(tmpviewholder,childPosition);
+				SetHolderBackground(tmpviewholder,childPosition);
 
 			}
 			
@@ -1081,7 +1080,7 @@ namespace SolviRia.UI
 		/// Rows alternate backgrounds: even positions use the blue cell drawable and odd positions
 		/// have none. Each bind sets it again so recycled rows stay in step.
 		/// </summary>
-		private void GetHolderBackground(AHolder holder,int childPosition)
+		private void SetHolderBackground(AHolder holder,int childPosition)
 		{
 			if (childPosition % 2 == 1)
 			{

@@ -50,7 +50,7 @@ namespace SolviRia.UI
 		/// <summary>
 		/// This is the JNI constructor used when the runtime wraps an existing Java object.
 		/// </summary>
-		public POIDetailsFragment(IntPtr h, JniHandleOwnership o) : base(h, o)
+		public POIDetailsFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 		{
 		}
 
@@ -128,24 +128,23 @@ namespace SolviRia.UI
 
 		public bool OnGroupClick(ExpandableListView parent, View clickedView, int groupPosition, long id)
 		{
-			int GroupPosition = groupPosition;
-			RenteTor.SECTION_TYPE SectionType = HotelDetail.Details [GroupPosition].section_type;
-			// Only section types whose value has no bits outside 0xFF0 can expand or collapse. For
-			// example, 0x010 passes and 0x011 does not. Returning true consumes the click, so the
-			// group stays as it is.
-			if ((0xFF0 & (int) SectionType) != (int) SectionType) {
+			RenteTor.SECTION_TYPE sectionType = HotelDetail.Details [groupPosition].section_type;
+			// Only section types whose value has no bits outside ICONLESS_SECTION (0xFF0) can expand
+			// or collapse. For example, 0x010 passes and 0x011 does not. Returning true consumes the
+			// click, so the group stays as it is.
+			if (((int) RenteTor.SECTION_TYPE.ICONLESS_SECTION & (int) sectionType) != (int) sectionType) {
 				return true;
 			}
 
-			if (!poiDetailsExpandedlistView.IsGroupExpanded (GroupPosition)) {
+			if (!poiDetailsExpandedlistView.IsGroupExpanded (groupPosition)) {
 			
 				// Feeds load only on expand and only while both are null. A new place resets both,
 				// so its first expand loads them.
-				if (HotelDetail.Details.Count > GroupPosition && SectionType == RenteTor.SECTION_TYPE.SOCIALMEDIA && FacebookFeed == null && Tweets == null) {
+				if (HotelDetail.Details.Count > groupPosition && sectionType == RenteTor.SECTION_TYPE.SOCIALMEDIA && FacebookFeed == null && Tweets == null) {
 					LoadSocialMedia ();
 				}
 
-				if (HotelDetail.Details.Count >= GroupPosition && SectionType == RenteTor.SECTION_TYPE.PROGRAM) {
+				if (HotelDetail.Details.Count >= groupPosition && sectionType == RenteTor.SECTION_TYPE.PROGRAM) {
 					try{	
 						Raldano.Common.Control.OmnitureHelper.TrackAction ("raldano program clicked", "location.type", this.LastScreenName);
 					}catch(Exception){
@@ -156,7 +155,7 @@ namespace SolviRia.UI
 					// The selection is posted so it runs after the expanded children are laid out.
 					// This scrolls the last group's first child into view.
 					this.View.Post (() => {
-						poiDetailsExpandedlistView.SetSelectedChild (GroupPosition, 0, false);
+						poiDetailsExpandedlistView.SetSelectedChild (groupPosition, 0, false);
 					});
 				}
 			}
@@ -187,11 +186,11 @@ namespace SolviRia.UI
 			return menu;
 		}
 
-		private bool HandleMenuOptionClick(int arg)
+		private bool HandleMenuOptionClick(int itemId)
 		{
 			if (this.favMenuItem != null)
 			{
-				if (this.favMenuItem.ItemId == arg)
+				if (this.favMenuItem.ItemId == itemId)
 				{
 					HandleMenuOptionFavClick();
 				}
@@ -259,9 +258,9 @@ namespace SolviRia.UI
 			this.Activity.InvalidateOptionsMenu ();
 		}
 
-		async void HandleAddFav(bool obj)
+		async void HandleAddFav(bool accepted)
 		{
-			if (obj && PoiItem != null)
+			if (accepted && PoiItem != null)
 			{
 				await Favourites.Instance.AddToFavAsync(PoiItem);
 				favMenuItem.SetIcon(Resource.Drawable.ic_favs);
@@ -269,9 +268,9 @@ namespace SolviRia.UI
 			}
 		}
 
-		async void HandleRemoveFavAccepted(bool obj)
+		async void HandleRemoveFavAccepted(bool accepted)
 		{
-			if (obj && PoiItem != null)
+			if (accepted && PoiItem != null)
 			{
 				await Favourites.Instance.RemoveFromFavAsync(PoiItem);
 				favMenuItem.SetIcon(Resource.Drawable.ic_favorites);
@@ -322,7 +321,7 @@ namespace SolviRia.UI
 					// Resume resets it.
 					if(!routebuttonClicked){
 						routebuttonClicked = true;
-						this.NavigateToNextFragment(RoutingFragment, "routing_screen_fragment");
+						this.NavigateToNextFragment(RoutingFragment, SolviRia.RoutingFragment.ROUTING_FRAGMENT_TAG);
 					}
 					if (alert != null && alert.IsAdded) {
 						alert.ForceClose();
@@ -332,9 +331,9 @@ namespace SolviRia.UI
 			}
 		}
 
-		private void HandleGoToSettings(bool obj)
+		private void HandleGoToSettings(bool accepted)
 		{
-			if (obj)
+			if (accepted)
 			{
 				Intent intent = new Intent(Android.Provider.Settings.ActionLocationSourceSettings);
 				StartActivity(intent);
@@ -351,8 +350,8 @@ namespace SolviRia.UI
 					RoomReservationUrl = "http://" + RoomReservationUrl;
 				}
 
-				Intent resreservationIntent = new Intent(Intent.ActionView, Uri.Parse(RoomReservationUrl));
-				Activity.StartActivity(resreservationIntent);
+				Intent reservationIntent = new Intent(Intent.ActionView, Uri.Parse(RoomReservationUrl));
+				Activity.StartActivity(reservationIntent);
 			}
 		}
 
@@ -387,9 +386,9 @@ namespace SolviRia.UI
 					{
 						return;
 					}
-					int num = poiDetailsExpandedlistView.ChildCount;
+					int childCount = poiDetailsExpandedlistView.ChildCount;
 
-					for (int i = 0; i <= num; i ++) {
+					for (int i = 0; i <= childCount; i ++) {
 
 						if (poiDetailsExpandedlistView == null) {
 							return;
@@ -449,30 +448,30 @@ namespace SolviRia.UI
 
 					// The title is matched by case-insensitive substring, and the first match wins
 					// in the order tel, mail, web.
-					if (title != null && Tools.ContainsIgnoreCase((string) title, "tel"))
+					if (title != null && Tools.ContainsIgnoreCase(title, "tel"))
 					{
 						// The order matters. Whitespace is removed first, then "+" becomes "00",
 						// then "(0)" is dropped. For example, "+49 (0) 30 123" becomes
 						// "+49(0)30123", then "0049(0)30123", then "004930123". ActionDial only
 						// opens the dialer with the number; it does not place the call.
-						var number = Regex.Replace(Regex.Replace(Regex.Replace((string) description, "\\s+", ""), "\\+", "00"), "\\s*\\(\\s*0\\s*\\)\\s*", "");
+						var number = Regex.Replace(Regex.Replace(Regex.Replace(description, "\\s+", ""), "\\+", "00"), "\\s*\\(\\s*0\\s*\\)\\s*", "");
 						var phoneCallIntent = new Intent(Intent.ActionDial, Uri.Parse("tel:" + number));
 						Activity.StartActivity(phoneCallIntent);
 					}
-					else if (title != null && Tools.ContainsIgnoreCase((string) title.ToString(), "mail"))
+					else if (title != null && Tools.ContainsIgnoreCase(title, "mail"))
 					{
-						var emailIntent = new Intent(Intent.ActionSendto, Uri.FromParts("mailto", (string) description, null));
+						var emailIntent = new Intent(Intent.ActionSendto, Uri.FromParts("mailto", description, null));
 						emailIntent.PutExtra(Intent.ExtraSubject, "EXTRA_SUBJECT");
 						Activity.StartActivity(Intent.CreateChooser(emailIntent, "Sende Email..."));
 					}
-					else if (title != null && Tools.ContainsIgnoreCase(title.ToString(),"web"))
+					else if (title != null && Tools.ContainsIgnoreCase(title,"web"))
 					{
-						if(!(((string) description).StartsWith("http://") || ((string) description).StartsWith("https://")))
+						if(!(description.StartsWith("http://") || description.StartsWith("https://")))
 						{
 							description = "http://" + description;
 						}
 
-						var urlIntent = new Intent(Intent.ActionView, Uri.Parse((string)description));
+						var urlIntent = new Intent(Intent.ActionView, Uri.Parse(description));
 						Activity.StartActivity(urlIntent);
 					}
 				}
@@ -586,8 +585,8 @@ namespace SolviRia.UI
 				// adapter is notified. If it does, the first child of that group is re-selected
 				// after layout so the newly loaded feed stays in view.
 				int selected = poiDetailsExpandedlistView.LastVisiblePosition;
-				long lets_determine_it = poiDetailsExpandedlistView.GetExpandableListPosition (selected);
-				int groupPosition = ExpandableListView.GetPackedPositionGroup (lets_determine_it);
+				long packedPosition = poiDetailsExpandedlistView.GetExpandableListPosition (selected);
+				int groupPosition = ExpandableListView.GetPackedPositionGroup (packedPosition);
 				bool updateNeeded = groupPosition == poiDetailsExpandedlistView.ExpandableListAdapter.GroupCount - 1;
 				(poiDetailsExpandedlistView.ExpandableListAdapter as BaseExpandableListAdapter).NotifyDataSetChanged();
 				if(updateNeeded)
