@@ -273,7 +273,7 @@ namespace SolviRia.UI
         {
             view = inflater.Inflate(Resource.Layout.FanClubFilterRight, container, false);
 
-			TextView fanClubTextView = view.FindViewById<Button>(Resource.Id.FanClubFilterText) as TextView;
+			TextView fanClubTextView = view.FindViewById<Button>(Resource.Id.FanClubFilterText);
             DEButton = view.FindViewById<Button>(Resource.Id.FanClubFilterDE);
             ATButton = view.FindViewById<Button>(Resource.Id.FanClubFilterAT);
             FilterCloseButton = view.FindViewById<ImageButton>(Resource.Id.FanClubCloseFilter);
@@ -355,7 +355,7 @@ namespace SolviRia.UI
         {
             if (selectedClubIcon != null)
             {
-                ((Activity) Activity).RunOnUiThread(() => {
+                Activity.RunOnUiThread(() => {
                     int filterHeight = 0;
                     // below 4.2 jelly bean the icon gets a smaller height
                     if ((int)Build.VERSION.SdkInt < 17) {
@@ -373,16 +373,16 @@ namespace SolviRia.UI
             }
         }
 
-        public void OnBitmapFailed(Drawable p0)
+        public void OnBitmapFailed(Drawable errorDrawable)
         { 
         }
 
-        public void OnBitmapLoaded(Bitmap p0, Squareup.Picasso.Picasso.LoadedFrom p1)
+        public void OnBitmapLoaded(Bitmap bitmap, Squareup.Picasso.Picasso.LoadedFrom from)
         {
-            ((Activity)AppLogic.Instance.CurrentActivity).RunOnUiThread(() => { selectedClubIcon(p0); });
+            AppLogic.Instance.CurrentActivity.RunOnUiThread(() => { selectedClubIcon(bitmap); });
         }
 
-        public void OnPrepareLoad(Drawable p0)
+        public void OnPrepareLoad(Drawable placeHolderDrawable)
         {
         }
 

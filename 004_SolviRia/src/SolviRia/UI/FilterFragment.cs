@@ -39,7 +39,7 @@ namespace SolviRia.UI
             base.OnCreate(savedInstanceState);
         }
 
-        public FilterFragment(IntPtr handler, Android.Runtime.JniHandleOwnership transfer) : base(handler, transfer)
+        public FilterFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
         /// <summary>

@@ -35,7 +35,7 @@ namespace SolviRia.UI
 
 	    private MapFragment MapFragment { get; set; }
 		private LivePlannerFragment LivePlannerFragment { get; set; }
-		private LiveGlimpseFragment LiveGlimpeFragment { get; set; }
+		private LiveGlimpseFragment LiveGlimpseFragment { get; set; }
 		private FavListFragment FavListFragment { get; set; }
         SettingsFragment SettingsFragment { get; set; }
 		private Raldano.Common.UI.NewstickerFragment NewstickerFragment { get; set; }
@@ -56,7 +56,7 @@ namespace SolviRia.UI
 		const String SETTINGS_FRAGMENT_TAG = "settings";
         const String WEB_FRAGMENT_TAG = "web_view_fragment";
 
-		public HomeFragment(IntPtr p, JniHandleOwnership o) : base(p, o)
+		public HomeFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 		{
 		}
 
@@ -93,7 +93,7 @@ namespace SolviRia.UI
 
 		    // Both child fragments are looked up by id and may be null; Resume and Pause check for
 		    // that before forwarding.
-		    LiveGlimpeFragment = FragmentManager.FindFragmentById(Resource.Id.liveglimpseFragment) as LiveGlimpseFragment;
+		    LiveGlimpseFragment = FragmentManager.FindFragmentById(Resource.Id.liveglimpseFragment) as LiveGlimpseFragment;
 		    NewstickerFragment = FragmentManager.FindFragmentById (Resource.Id.newsticker_fragment) as Raldano.Common.UI.NewstickerFragment;
 
 		    hotelButton.Typeface = barButton.Typeface = favButton.Typeface = liveButton.Typeface = GlobalConstants.Font.RALDANO_TEXT_MEDIUM;
@@ -132,20 +132,20 @@ namespace SolviRia.UI
         /// </summary>
         public async void ShowDetailExternal(String id)
         {
-            var detailFragement = POIDetailsFragment.Instance;
+            var detailFragment = POIDetailsFragment.Instance;
             var poi = await RenteTorAPI.Instance.GetSingleItemAsync(id);
             // An unknown id (or no network) leaves the screen as it is.
             if (poi == null)
                 return;
-            detailFragement.PoiItem = Favourites.Instance.EnrichFavsPois(new[] { poi })[0];
-            if (detailFragement.IsAdded)
+            detailFragment.PoiItem = Favourites.Instance.EnrichFavsPois(new[] { poi })[0];
+            if (detailFragment.IsAdded)
             {
-                detailFragement.Refresh();
+                detailFragment.Refresh();
                 Activity.InvalidateOptionsMenu();
             }
             else
             {
-                this.NavigateToNextFragment(detailFragement, "poi_details_fragment");
+                this.NavigateToNextFragment(detailFragment, POIDetailsFragment.POI_DETAIL_FRAGMENT_TAG);
             }
         }
 
@@ -172,9 +172,9 @@ namespace SolviRia.UI
             infoButton.Click += HandleInfoButtonClick;
             settingsButton.Click += HandleSettingsButtonClick;
 
-			if(LiveGlimpeFragment != null)
+			if(LiveGlimpseFragment != null)
 			{
-				LiveGlimpeFragment.TriggerResume();
+				LiveGlimpseFragment.TriggerResume();
 			}
 
 			if(NewstickerFragment != null)
@@ -225,9 +225,9 @@ namespace SolviRia.UI
         /// False means the second button ("Datenschutz") was pressed: the privacy page opens and
         /// consent stays unaccepted, so the alert returns on the next resume. True records consent.
         /// </summary>
-        private void HandlePrivacyClicked(bool obj)
+        private void HandlePrivacyClicked(bool accepted)
         {
-            if (!obj)
+            if (!accepted)
             {
                 if (webFragment == null)
                 {
@@ -259,9 +259,9 @@ namespace SolviRia.UI
             ((MainActivity)Activity).CreateMenu = null;
 			Activity.InvalidateOptionsMenu (); 
 
-			if(LiveGlimpeFragment != null)
+			if(LiveGlimpseFragment != null)
 			{
-				LiveGlimpeFragment.TriggerPause();
+				LiveGlimpseFragment.TriggerPause();
 			}
 
 			if(NewstickerFragment != null)
@@ -279,9 +279,9 @@ namespace SolviRia.UI
 
 		public override void TrackPageVisit ()
 		{
-			const string data = "home";
+			const string pageName = "home";
 
-			OmnitureHelper.TrackState (data, new object[] { "site.pagename", data });
+			OmnitureHelper.TrackState (pageName, new object[] { "site.pagename", pageName });
 		}
 
 		void HandleBarButtonClick (object sender, EventArgs e)
@@ -363,7 +363,7 @@ namespace SolviRia.UI
 			}
 			else
 			{
-				this.NavigateToNextFragment (LiveDetailsFragment.Instance, "live_details_fragment");
+				this.NavigateToNextFragment (LiveDetailsFragment.Instance, LivePlannerFragment.LIVE_DETAILS_FRAGMENT);
 			}
         }
 

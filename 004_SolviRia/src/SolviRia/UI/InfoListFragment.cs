@@ -65,7 +65,6 @@ namespace SolviRia.UI
 
 								infoList.Adapter = adapter;
 								versionLabel = view.FindViewById<TextView> (Resource.Id.versionLabel);
-								Context appContext = Android.App.Application.Context;
 								String version = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).AppVersion;
 								versionLabel.Text = "Version: " + version;
 								versionLabel.Typeface = GlobalConstants.Font.RALDANO_TEXT_REGULAR;
@@ -104,7 +103,6 @@ namespace SolviRia.UI
 
 						void HandleListItemClick (object sender, AdapterView.ItemClickEventArgs e)
 						{
-								View vw = e.View;
 								int clickedPos = e.Position;
 
 								// A single web fragment is reused for every page; only its type

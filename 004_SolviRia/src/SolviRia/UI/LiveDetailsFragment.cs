@@ -162,7 +162,7 @@ namespace SolviRia.UI
             return menu;
         }
 
-        private bool HandleMenuOptionClick(int arg)
+        private bool HandleMenuOptionClick(int itemId)
         {
             if (alert != null)
             {
@@ -170,7 +170,7 @@ namespace SolviRia.UI
             }
 
             // Every item other than the favourite is treated as share.
-            if (favMenuItem.ItemId != arg)
+            if (favMenuItem.ItemId != itemId)
             {
                 var sendIntent = new Intent (Intent.ActionSend);
                 sendIntent.AddFlags(ActivityFlags.NewDocument);
@@ -250,18 +250,18 @@ namespace SolviRia.UI
         }
 
 
-        private async void HandleAddFav(bool obj)
+        private async void HandleAddFav(bool accepted)
         {
-            if (obj == true)
+            if (accepted == true)
             {
                 await Favourites.Instance.AddToFavAsync(LiveEvent);
                 UpdateLiveEvent(LiveEvent);
             }
         }
 
-        private async void HandleRemoveFavAccepted(bool obj)
+        private async void HandleRemoveFavAccepted(bool accepted)
         {
-            if (obj == true)
+            if (accepted == true)
             {
                 await Favourites.Instance.RemoveFromFavAsync(LiveEvent);
                 UpdateLiveEvent(LiveEvent);

@@ -30,7 +30,7 @@ namespace SolviRia.UI
 		private TextView HeaderTextView { get; set; }
 
 		public IList<FilterCategory> CurrentFilters { get; set; }
-		public int CurrentFilterId { get; set; }
+		public int CurrentFilterIndex { get; set; }
 
 		private ListView ListView { get; set; }
 
@@ -78,10 +78,10 @@ namespace SolviRia.UI
 					// still closes below.
 					if(this.FilterSelected != null){	
 						
-						// CurrentFilterId is a list position, not a category id; the adapter
-						// checks the row whose position equals it, and IndexOf returns -1 when the
-						// tapped category is no longer in the list, which leaves no row checked.
-						this.CurrentFilterId = filterIndex;
+						// The adapter checks the row whose position equals CurrentFilterIndex, and IndexOf
+						// returns -1 when the tapped category is no longer in the list, which leaves no
+						// row checked.
+						this.CurrentFilterIndex = filterIndex;
 						
 						// Index 0 is the "no filter" entry, so subscribers get null rather than
 						// that category and must treat null as clearing the filter.
@@ -115,7 +115,7 @@ namespace SolviRia.UI
 		/// </summary>
 		public void Reset(){
 			CurrentFilters = null;
-			CurrentFilterId = 0;
+			CurrentFilterIndex = 0;
 		}
 
 		protected override void Resume ()
@@ -179,8 +179,8 @@ namespace SolviRia.UI
 			var strings = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).GetStrings ();
 			
 			// The header is set from the previous list before the reload; after Reset, or when that
-			// list (a failed or shorter reload) no longer holds CurrentFilterId, the default label is shown.
-			this.HeaderTextView.Text = CurrentFilterId > 0 && CurrentFilters != null && CurrentFilterId < CurrentFilters.Count ? CurrentFilters[CurrentFilterId].Name : strings.GetString("labelFilterDialog"); 
+			// list (a failed or shorter reload) no longer holds CurrentFilterIndex, the default label is shown.
+			this.HeaderTextView.Text = CurrentFilterIndex > 0 && CurrentFilters != null && CurrentFilterIndex < CurrentFilters.Count ? CurrentFilters[CurrentFilterIndex].Name : strings.GetString("labelFilterDialog"); 
 			
 			// The adapter reads CurrentFilters on every call, so swapping the list here and
 			// notifying is enough to redraw; a null result shows an empty list.
@@ -193,27 +193,27 @@ namespace SolviRia.UI
 
 		public class LiveFilterAdapter : BaseAdapter<FilterCategory>
 		{
-			private LiveFilterFragment liveFilterFragement;
+			private LiveFilterFragment liveFilterFragment;
 			
-			public LiveFilterAdapter (LiveFilterFragment _liveFilterFragement)
+			public LiveFilterAdapter (LiveFilterFragment liveFilterFragment)
 			{
-				this.liveFilterFragement = _liveFilterFragement;
+				this.liveFilterFragment = liveFilterFragment;
 			}
 			
 			protected override void Dispose (bool disposing)
 			{
 				base.Dispose (disposing);
 				
-				this.liveFilterFragement = null;
+				this.liveFilterFragment = null;
 			}
 
 
 			public override int Count {
 				get {
-					if(liveFilterFragement.CurrentFilters == null){
+					if(liveFilterFragment.CurrentFilters == null){
 						return 0;
 					}
-					return liveFilterFragement.CurrentFilters.Count;
+					return liveFilterFragment.CurrentFilters.Count;
 				}
 			}
 
@@ -225,7 +225,7 @@ namespace SolviRia.UI
 
 			public override FilterCategory this [int position] {
 				get {
-					return liveFilterFragement.CurrentFilters[position];
+					return liveFilterFragment.CurrentFilters[position];
 				}
 			}
 
@@ -237,7 +237,7 @@ namespace SolviRia.UI
 				// Rows are recycled; the wrapper stored in Tag is reused so child views are looked
 				// up only once per row.
 				if(row == null){
-					row = liveFilterFragement.Activity.LayoutInflater.Inflate(Resource.Layout.LiveFilterSelectionContentLayoutItem, parent, false);
+					row = liveFilterFragment.Activity.LayoutInflater.Inflate(Resource.Layout.LiveFilterSelectionContentLayoutItem, parent, false);
 					
 					liveFilterWrapper = new LiveFilterWrapper(row);
 					
@@ -250,7 +250,7 @@ namespace SolviRia.UI
 				// Even rows get a dark stripe, odd rows stay transparent.
 				row.SetBackgroundColor(position % 2 == 0 ? Color.Argb(216,35,42,49) : Color.Transparent);
 				
-				liveFilterWrapper.RadioButtonView.Checked = (position) == this.liveFilterFragement.CurrentFilterId; 
+				liveFilterWrapper.RadioButtonView.Checked = (position) == this.liveFilterFragment.CurrentFilterIndex; 
 				
 				// The wrapper keeps the bound category so ItemSelected can map a tapped row back
 				// to its position.

@@ -122,7 +122,6 @@ namespace SolviRia.UI
 		{
 			if (View != null)
 			{
-				var index = viewFlipper.DisplayedChild;
 				// Only event views carry a ViewHolder tag. A tap with no holder is on the banner,
 				// so it opens the ad when one has loaded.
 				var holder = viewFlipper.CurrentView.Tag as ViewHolder;
@@ -391,10 +390,10 @@ namespace SolviRia.UI
 
 		async void LoadLiveEvents()
 		{
-			var lm = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LIVE_LOADER);
-			if (lm != null)
+			var liveLoader = AppLogic.Instance.GetModule<LiveLoader>(AppLogic.MODULE.LIVE_LOADER);
+			if (liveLoader != null)
 			{
-				var result = await lm.GetLiveEventsAsync(false);
+				var result = await liveLoader.GetLiveEventsAsync(false);
 				// Writes to views only if the view still exists once the await returns, because
 				// the fragment may have been torn down meanwhile.
 				if (View != null && result != null && result.Count > 0)
@@ -405,13 +404,13 @@ namespace SolviRia.UI
 					var today = new DateTime(now.Year, now.Month, now.Day);
 					var dayAfterTomorrow = today.AddDays(2);
 					var currentEvents = result.Where(ev => ev.StartDate >= today && ev.StartDate < dayAfterTomorrow).ToList();
-					createUpdateViews(currentEvents);
+					CreateUpdateViews(currentEvents);
 
 				}
 			}
 		}
 
-		void createUpdateViews(List<LiveEvent> currentEvents)
+		void CreateUpdateViews(List<LiveEvent> currentEvents)
 		{
 			if (currentEvents != null && currentEvents.Count > 0 && View != null)
 			{
@@ -445,27 +444,27 @@ namespace SolviRia.UI
 				}
 				for (var i = 0; i < currentEvents.Count; i++)
 				{
-					var le = currentEvents[i];
+					var liveEvent = currentEvents[i];
 					var view = viewFlipper.GetChildAt(i);
-					var tag = view.Tag as ViewHolder;
-					using (var live_title = tag.GetView<TextView>(Resource.Id.dfp_top_text))
+					var holder = view.Tag as ViewHolder;
+					using (var titleView = holder.GetView<TextView>(Resource.Id.dfp_top_text))
 					{
-						live_title.Text = le.Title;
+						titleView.Text = liveEvent.Title;
 					}
-					using (var live_date = tag.GetView<TextView>(Resource.Id.dfp_bottom_text))
+					using (var dateView = holder.GetView<TextView>(Resource.Id.dfp_bottom_text))
 					{
-						live_date.Text = le.StartDate.ToString(@"dd.MM.yy, H:mm") + " - " + le.EndDate.ToString(@"H:mm") + " Uhr";
+						dateView.Text = liveEvent.StartDate.ToString(@"dd.MM.yy, H:mm") + " - " + liveEvent.EndDate.ToString(@"H:mm") + " Uhr";
 					}
-					if (le.Pictures != null && le.Pictures.Count > 0)
+					if (liveEvent.Pictures != null && liveEvent.Pictures.Count > 0)
 					{
 						// Takes the widest picture; when widths are equal, the later one wins.
-						tag.ImgUrl = le.Pictures.Aggregate((i1, i2) => { return i1.Width > i2.Width ? i1 : i2; }).ImageURL;
+						holder.ImgUrl = liveEvent.Pictures.Aggregate((i1, i2) => { return i1.Width > i2.Width ? i1 : i2; }).ImageURL;
 					}
 					else
 					{
-						tag.ImgUrl = null;
+						holder.ImgUrl = null;
 					}
-					tag.LiveEvent = le;
+					holder.LiveEvent = liveEvent;
 				}
 				// The banner ends up second, after the first event. Index-based code such as
 				// LoadCurrentPict sees the banner at 1 and each later event one slot past its list
@@ -497,11 +496,11 @@ namespace SolviRia.UI
 			}
 		}
 
-		void HandleRotationAnimationTimed(bool test)
+		void HandleRotationAnimationTimed(bool keepRotating)
 		{
 			// Rotation needs at least two children; with only the banner there is nothing to flip
 			// to.
-			if (test && viewFlipper.ChildCount > 1)
+			if (keepRotating && viewFlipper.ChildCount > 1)
 			{
 				View.Post(delegate
 				{
@@ -568,7 +567,7 @@ namespace SolviRia.UI
 			{
 				if (view == null)
 				{
-					return default(T);
+					return null;
 				}
 				return view.FindViewById<T>(resourceId);
 			}

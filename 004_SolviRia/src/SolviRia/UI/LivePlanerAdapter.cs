@@ -177,7 +177,7 @@ namespace SolviRia.UI {
 				// The separator is hidden on the last row and before a header, so lines appear
 				// only between events of the same section. The first check keeps position+1 from
 				// running past the end.
-				holder.SperatorImage.Visibility = position == this.Count - 1 || this [position+1] is LiveEventSection
+				holder.SeparatorImage.Visibility = position == this.Count - 1 || this [position+1] is LiveEventSection
 					? Android.Views.ViewStates.Gone : Android.Views.ViewStates.Visible;
 
 
@@ -257,19 +257,19 @@ namespace SolviRia.UI {
 
 
 
-		void BuildFavAlert(bool b)
+		void BuildFavAlert(bool twoButtons)
 		{
 
 			// Each call creates a new dialog. The flag chooses the remove wording and handler when
 			// true, and the add wording and handler when false.
-			alert = new AlertFragment (b);
+			alert = new AlertFragment (twoButtons);
 			this.alertCount++;
 
 			
 			//adjust texts
 			alert.header = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("alertStandardHeader");
 			
-			if (b) {
+			if (twoButtons) {
 				alert.message = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("labelDeleteFavouriteAlertDescription");
 				alert.okButtonText = AppLogic.Instance.GetModule<ConfigParser> (AppLogic.MODULE.CONFIG_GLOBAL).Strings.GetString ("labelDeleteFavouriteAlertYes");
 				alert.Accepted += HandleRemoveFavAccepted;
@@ -289,17 +289,17 @@ namespace SolviRia.UI {
 
 
 
-		async void HandleRemoveFavAccepted (bool obj)
+		async void HandleRemoveFavAccepted (bool accepted)
 		{
 			// Nothing changes unless the dialog was accepted and an event was recorded.
-			if (obj && favChangedLiveEvent != null) {
+			if (accepted && favChangedLiveEvent != null) {
 				await RenteTor.Favourites.Instance.RemoveFromFavAsync (favChangedLiveEvent);
 			}
 		}
 
-		async void HandleAddFav (bool obj)
+		async void HandleAddFav (bool accepted)
 		{
-			if (obj && favChangedLiveEvent != null) {
+			if (accepted && favChangedLiveEvent != null) {
 				await RenteTor.Favourites.Instance.AddToFavAsync (favChangedLiveEvent);
 			}
 		}
@@ -450,10 +450,10 @@ namespace SolviRia.UI {
 				}
 			}
 
-			ImageView _speratorImage;
-			public ImageView SperatorImage {
+			ImageView _separatorImage;
+			public ImageView SeparatorImage {
 				get {
-					return _speratorImage ?? (_speratorImage = view.FindViewById<ImageView> (Resource.Id.SeperatorImage));
+					return _separatorImage ?? (_separatorImage = view.FindViewById<ImageView> (Resource.Id.SeperatorImage));
 				}
 			}
 

@@ -55,7 +55,7 @@ namespace SolviRia.UI
 
 		private LiveFilterFragment LiveFilterFragment { get; set; }
 
-		public LiveEvent ItemToBeDispayed { get; set; }
+		public LiveEvent ItemToBeDisplayed { get; set; }
 
 		public RefreshSwipeListView ListView { get; private set; }
 
@@ -106,33 +106,32 @@ namespace SolviRia.UI
 
 			ListView = view.FindViewById<RefreshSwipeListView>(Resource.Id.listView);
 
-			using (LinearLayout v = new LinearLayout(inflater.Context))
-			using (var p = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent) )
+			using (LinearLayout header = new LinearLayout(inflater.Context))
+			using (var headerParams = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent) )
 			{
-				v.LayoutParameters = p;
-				v.Orientation = Orientation.Vertical;
+				header.LayoutParameters = headerParams;
+				header.Orientation = Orientation.Vertical;
 
-				using (var p2 = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, UIUtils.ToDip(30f, Activity)))
+				using (var progressParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, UIUtils.ToDip(30f, Activity)))
 				{
-					p2.TopMargin = UIUtils.ToDip(8f, Activity);
-					ProgressBar s = new ProgressBar(inflater.Context) { Indeterminate = true };
-					ProgressView = s;
-					v.AddView(s, p2);
+					progressParams.TopMargin = UIUtils.ToDip(8f, Activity);
+					ProgressView = new ProgressBar(inflater.Context) { Indeterminate = true };
+					header.AddView(ProgressView, progressParams);
 				}
 
-				var v2 = EmptyTextView = new TextView(inflater.Context);
-				using (var p3 = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent))
+				EmptyTextView = new TextView(inflater.Context);
+				using (var emptyTextParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent))
 				{
-					p3.LeftMargin = p3.RightMargin = p3.TopMargin = UIUtils.ToDip(6f, Activity);
-					v2.Typeface = GlobalConstants.Font.RALDANO_TEXT_MEDIUM;
-					v2.SetTextSize(ComplexUnitType.Sp, 14f);
-					v2.Text = IsFav ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelNoLiveFavsDescription") : "" ;
-					v.AddView(v2, p3);
+					emptyTextParams.LeftMargin = emptyTextParams.RightMargin = emptyTextParams.TopMargin = UIUtils.ToDip(6f, Activity);
+					EmptyTextView.Typeface = GlobalConstants.Font.RALDANO_TEXT_MEDIUM;
+					EmptyTextView.SetTextSize(ComplexUnitType.Sp, 14f);
+					EmptyTextView.Text = IsFav ? AppLogic.Instance.GetModule<ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("labelNoLiveFavsDescription") : "" ;
+					header.AddView(EmptyTextView, emptyTextParams);
 				}
 
 				// The progress bar and empty text live in one non-selectable header row, so they
 				// scroll with the list and every adapter position is shifted by one.
-				ListView.AddHeaderView(v, null, false);
+				ListView.AddHeaderView(header, null, false);
 			}
 
 			ListView.SwipeAdapter = new LivePlanerAdapter(this);
@@ -203,13 +202,13 @@ namespace SolviRia.UI
 
 			ListView.RefreshActivated += HandleRefreshActivated;
 			ExpandButton.CheckedChange += HandleCheckedChange;  
-			if (this.ItemToBeDispayed != null) 
+			if (this.ItemToBeDisplayed != null) 
 			{
 				// Both the pending detail item and the refresh are posted 500 ms late; the detail
 				// item is cleared only after it has been shown, so it opens once.
 				this.View.PostDelayed(() => {
-					OnSelected(this.ItemToBeDispayed);
-					this.ItemToBeDispayed = null;
+					OnSelected(this.ItemToBeDisplayed);
+					this.ItemToBeDisplayed = null;
 				}, 500L);
 			}
 			this.View.PostDelayed(Refresh, 500L);
@@ -257,12 +256,12 @@ namespace SolviRia.UI
 			// Position counts the header view added in OnCreateView, so one is subtracted to index
 			// the wrapped adapter. Rows that are not LiveEvent, such as date section headers, are
 			// ignored.
-			var ev = ((ListView.Adapter as HeaderViewListAdapter).WrappedAdapter as LivePlanerAdapter)[pos - 1];
+			var item = ((ListView.Adapter as HeaderViewListAdapter).WrappedAdapter as LivePlanerAdapter)[pos - 1];
 
-			if (ev is LiveEvent)
+			if (item is LiveEvent)
 			{
-				var eve = ev as LiveEvent;
-				this.OnSelected(eve);
+				var liveEvent = item as LiveEvent;
+				this.OnSelected(liveEvent);
 			}
 		}
 
@@ -498,36 +497,36 @@ namespace SolviRia.UI
 			});
 		}
 
-		private void HandleFilterSelected(FilterCategory obj, bool refresh)
+		private void HandleFilterSelected(FilterCategory category, bool refresh)
 		{
 			if (filterActionButton != null)
 			{
-				filterActionButton.SetIcon(obj == null || obj.Id == null ? Resource.Drawable.action_filter : Resource.Drawable.action_filter_applied);
+				filterActionButton.SetIcon(category == null || category.Id == null ? Resource.Drawable.action_filter : Resource.Drawable.action_filter_applied);
 			}
 
 			// A category with a null Id means no filter, so it is stored as null and the plain
 			// title and default filter icon are used.
-			CurrentCatFilter = obj == null || obj.Id == null ? null : obj;
+			CurrentCatFilter = category == null || category.Id == null ? null : category;
 
 			if (dialogTitleTextView != null)
 			{
 				// The title becomes "label: name" only when a real category is chosen, for example
 				// a category named Football gives the live label, a colon and Football.
-				dialogTitleTextView.Text = string.Format(obj == null || obj.Id == null ? "{0}" : "{0}: {1}",
+				dialogTitleTextView.Text = string.Format(category == null || category.Id == null ? "{0}" : "{0}: {1}",
 					AppLogic.Instance.GetModule <ConfigParser>(AppLogic.MODULE.CONFIG_GLOBAL).GetStrings().GetString("buttonLive"),
-					(obj != null ? obj.Name : ""));
+					(category != null ? category.Name : ""));
 			}
 
 			if (refresh)
 			{	
 				this.Refresh();
 			}
-			OmnitureHelper.TrackAction("live filter selected", "live.filter", obj == null || obj.Name == null ? "default" : obj.Name);
+			OmnitureHelper.TrackAction("live filter selected", "live.filter", category == null || category.Name == null ? "default" : category.Name);
 		}
 
-		private void HandleFilterSelected(FilterCategory obj)
+		private void HandleFilterSelected(FilterCategory category)
 		{
-			HandleFilterSelected(obj, true);
+			HandleFilterSelected(category, true);
 		}
 
 		public void OnSelected(LiveEvent liveEvent)
@@ -551,15 +550,15 @@ namespace SolviRia.UI
 		private IMenu HandleMenuCreate(IMenu menu)
 		{
 
-			(this.Activity as global::Android.App.Activity).MenuInflater.Inflate(Resource.Menu.menu_filter, menu);
+			this.Activity.MenuInflater.Inflate(Resource.Menu.menu_filter, menu);
 			filterActionButton = menu.FindItem(Resource.Id.menu_item_filter);
 
 			return menu;
 		}
 
-		private bool HandleMenuOptionClick (int ItemId)
+		private bool HandleMenuOptionClick (int itemId)
 		{
-			if (ItemId == Resource.Id.menu_item_filter) 
+			if (itemId == Resource.Id.menu_item_filter) 
 			{
 				HandleFilterPressed();
 			}
@@ -584,7 +583,7 @@ namespace SolviRia.UI
 
 			var headerDayLayoutHeight = UIUtils.ToDip(88, this.View);
 
-			var cellLayouHeight = UIUtils.ToDip(38, this.View);
+			var cellLayoutHeight = UIUtils.ToDip(38, this.View);
 
 			var adapter = (ListView.Adapter as HeaderViewListAdapter).WrappedAdapter; 
 
@@ -593,7 +592,7 @@ namespace SolviRia.UI
 				if (adapter.GetItemViewType(i) == 1)
 					result = result + headerDayLayoutHeight;
 				else
-					result = result + cellLayouHeight;
+					result = result + cellLayoutHeight;
 			}
 
 			return result;

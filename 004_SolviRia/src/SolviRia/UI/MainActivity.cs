@@ -63,8 +63,8 @@ namespace SolviRia.UI
             InitHomeFragment();
         }
 
-        public MainActivity(IntPtr p, Android.Runtime.JniHandleOwnership o) 
-            : base(p, o) 
+        public MainActivity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) 
+            : base(javaReference, transfer) 
         {
             InitHomeFragment();
         }
@@ -246,9 +246,9 @@ namespace SolviRia.UI
 			}
 			else
 			{
-				Android.Support.V4.App.FragmentTransaction t = this.SupportFragmentManager.BeginTransaction();
-				t.Add(SolviRia.Resource.Id.container, HomeFragment, HOME_FRAGMENT_TAG);
-				t.CommitAllowingStateLoss();
+				Android.Support.V4.App.FragmentTransaction transaction = this.SupportFragmentManager.BeginTransaction();
+				transaction.Add(SolviRia.Resource.Id.container, HomeFragment, HOME_FRAGMENT_TAG);
+				transaction.CommitAllowingStateLoss();
 			}
 
             BackEnabled = true;
@@ -307,14 +307,13 @@ namespace SolviRia.UI
 		private RelativeLayout SetContentViewWithWrapper(int resContent)
 		{
 			// Moves the decor's only content child under a new RelativeLayout. Views added to the
-			// wrapper later, like the title bar, can then overlay the whole window. The -1, -1
-			// sizes are MatchParent.
+			// wrapper later, like the title bar, can then overlay the whole window.
 			ViewGroup decor = (ViewGroup)this.Window.DecorView;
 			View child = decor.GetChildAt(0);
 			decor.RemoveAllViews();
 			RelativeLayout wrapperView = new RelativeLayout(this);
             wrapperView.Id = Resource.Id.fragment;
-			decor.AddView(wrapperView, -1, -1);
+			decor.AddView(wrapperView, ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 
 			wrapperView.AddView(child, child.LayoutParameters);
 
@@ -362,19 +361,19 @@ namespace SolviRia.UI
 					// disable back button
 					TitleView.Clickable = !(BackButton.Enabled = BackEnabled = false);
 
-					Android.Support.V4.App.FragmentManager.IBackStackEntry stackFragment = this.SupportFragmentManager.GetBackStackEntryAt(this.SupportFragmentManager.BackStackEntryCount - 1);
+					Android.Support.V4.App.FragmentManager.IBackStackEntry backStackEntry = this.SupportFragmentManager.GetBackStackEntryAt(this.SupportFragmentManager.BackStackEntryCount - 1);
 					// Back stack entries must be named with the tag of their fragment, or the
 					// lookup returns null.
-					Android.Support.V4.App.Fragment f = this.SupportFragmentManager.FindFragmentByTag(stackFragment.Name);
+					Android.Support.V4.App.Fragment fragment = this.SupportFragmentManager.FindFragmentByTag(backStackEntry.Name);
 
-                    if (f is NavigationFragment)
+                    if (fragment is NavigationFragment)
                     {
-                        if (f.View != null)
+                        if (fragment.View != null)
                         {
                             // Slides the top fragment right by its own width over 500 ms, then
                             // pops it when the animation ends.
-                            Xamarin.NineOldAndroids.Views.ViewPropertyAnimator.Animate(f.View)
-                                .TranslationXBy(f.View.Width)
+                            Xamarin.NineOldAndroids.Views.ViewPropertyAnimator.Animate(fragment.View)
+                                .TranslationXBy(fragment.View.Width)
                                 .SetDuration(500)
                                 .SetListener(new Com.FortySevenDeg.SwipeListView.AnimatorEndedListenerAdapterWrapper((animator) =>
                                 {
@@ -445,8 +444,8 @@ namespace SolviRia.UI
 		{
 			if (this.SupportFragmentManager.BackStackEntryCount > 0)
 			{
-				Android.Support.V4.App.FragmentManager.IBackStackEntry stackFragment = this.SupportFragmentManager.GetBackStackEntryAt(this.SupportFragmentManager.BackStackEntryCount - 1);
-				var frag = this.SupportFragmentManager.FindFragmentByTag(stackFragment.Name);
+				Android.Support.V4.App.FragmentManager.IBackStackEntry backStackEntry = this.SupportFragmentManager.GetBackStackEntryAt(this.SupportFragmentManager.BackStackEntryCount - 1);
+				var frag = this.SupportFragmentManager.FindFragmentByTag(backStackEntry.Name);
 				// Pops the entry and also removes the fragment explicitly. Both commits are
 				// allowed after state has been saved.
 				this.SupportFragmentManager.PopBackStack();

@@ -230,7 +230,7 @@ namespace SolviRia.UI
 					RoutingFragment.DestCoord = destGeo;
 					RoutingFragment.SrcCoord = srcGeo;
 
-					navFrag.NavigateToNextFragment(RoutingFragment, "routing_screen_fragment");
+					navFrag.NavigateToNextFragment(RoutingFragment, SolviRia.RoutingFragment.ROUTING_FRAGMENT_TAG);
 					// This panel closes only after it has handed over to the routing screen.
 					this.Close ();
 				} else {
@@ -311,7 +311,7 @@ namespace SolviRia.UI
 
 			// hide keyboard
 			var inputManager = this.Activity.GetSystemService(Context.InputMethodService) as InputMethodManager;
-			inputManager.HideSoftInputFromWindow(textView.WindowToken, 0);
+			inputManager.HideSoftInputFromWindow(textView.WindowToken, HideSoftInputFlags.None);
 		}
 
 		/// <summary>

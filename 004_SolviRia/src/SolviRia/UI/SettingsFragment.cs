@@ -113,9 +113,9 @@ namespace SolviRia.UI
 		/// <summary>
 		/// Removes every saved favourite, venues and live events, also those no listing shows any more.
 		/// </summary>
-		async void HandleRemoveFavsAccepted (bool obj)
+		async void HandleRemoveFavsAccepted (bool accepted)
 		{
-			if (!obj)
+			if (!accepted)
 				return;
 
 			await Favourites.Instance.RemoveAllAsync ();
