@@ -10,11 +10,11 @@ namespace Java.Interop {
 
 		static System.Type Lookup (string[] mappings, string javaType)
 		{
-			string net = TypeManager.LookupTypeMapping (mappings, javaType);
-			if (net == null) {
+			string managedType = TypeManager.LookupTypeMapping (mappings, javaType);
+			if (managedType == null) {
 				return null;
 			}
-			return System.Type.GetType (net);
+			return System.Type.GetType (managedType);
 		}
 	}
 }

@@ -14,10 +14,9 @@ namespace Com.Galrelio.Android.Library.Controller {
 		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/galrelio/android/library/controller/SASAdViewController", typeof (SASAdViewController));
 
 		/// <summary>
-		/// Hidden with "new" because the base type has its own class_ref. This one must point at
-		/// the Java class for this type, not at java.lang.Object.
+		/// Points at the Java class for this type, not at java.lang.Object.
 		/// </summary>
-		internal static new IntPtr class_ref {
+		internal static IntPtr class_ref {
 			get {
 				return _members.JniPeerType.PeerReference.Handle;
 			}

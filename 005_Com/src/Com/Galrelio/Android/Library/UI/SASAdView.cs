@@ -1873,10 +1873,9 @@ namespace Com.Galrelio.Android.Library.UI
 			}
 
 			/// <summary>
-			/// Hides the inherited GetObject so callers receive the interface type directly,
-			/// without a cast.
+			/// Gives callers the interface type directly, without a cast.
 			/// </summary>
-			public static new global::Com.Galrelio.Android.Library.UI.SASAdView.IAdResponseHandler GetObject (IntPtr handle, JniHandleOwnership transfer)
+			public static global::Com.Galrelio.Android.Library.UI.SASAdView.IAdResponseHandler GetObject (IntPtr handle, JniHandleOwnership transfer)
 			{
 				return global::Java.Lang.Object.GetObject<global::Com.Galrelio.Android.Library.UI.SASAdView.IAdResponseHandler> (handle, transfer);
 			}
@@ -2035,7 +2034,7 @@ namespace Com.Galrelio.Android.Library.UI
 				get { return _members.ManagedPeerType; }
 			}
 
-			public static new global::Com.Galrelio.Android.Library.UI.SASAdView.IMessageHandler GetObject (IntPtr handle, JniHandleOwnership transfer)
+			public static global::Com.Galrelio.Android.Library.UI.SASAdView.IMessageHandler GetObject (IntPtr handle, JniHandleOwnership transfer)
 			{
 				return global::Java.Lang.Object.GetObject<global::Com.Galrelio.Android.Library.UI.SASAdView.IMessageHandler> (handle, transfer);
 			}

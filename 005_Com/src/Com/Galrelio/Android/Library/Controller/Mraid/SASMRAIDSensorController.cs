@@ -87,7 +87,7 @@ namespace Com.Galrelio.Android.Library.Controller.Mraid
 				var __args = stackalloc JniArgumentValue [1];
 				// A null p0 is passed as a null Java reference. Any check against null is left to
 				// the Java constructor.
-				__args [0] = new JniArgumentValue (((global::Java.Lang.Object) p0) == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+				__args [0] = new JniArgumentValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				// For a managed subclass, GetType() differs from the bound type, so the Java
 				// wrapper class generated for that subclass is created instead of the base Java
 				// class.
